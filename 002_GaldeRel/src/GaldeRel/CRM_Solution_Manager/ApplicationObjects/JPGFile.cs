@@ -1,0 +1,36 @@
+using System.Xml.Linq;
+using GaldeRel.Crm.Common2011;
+using GaldeRel.CRM_Solution_Manager.Interfaces;
+using GaldeRel.CRM_Solution_Manager.Helpers;
+using GaldeRel.Xml;
+
+namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
+{
+    /// <summary>
+    /// JPEG image resource, sent as base64 content.
+    /// </summary>
+    public class JPGFile : ImageFile
+    {
+        public JPGFile()
+        {
+        }
+
+        public JPGFile(FileCollection Parent, XElement Element)
+            : base(Parent, Element)
+        {
+        }
+
+        public override GaldeRel.Crm.Common2011.eResourceType FileType
+        {
+            get { return GaldeRel.Crm.Common2011.eResourceType.JPG; }
+        }
+
+        /// <summary>
+        /// The storage type matches the other image types.
+        /// </summary>
+        public override eCRMFileStorageType CRMStorageType
+        {
+            get { return eCRMFileStorageType.Base64StringContent; }
+        }
+    }
+}
