@@ -6,7 +6,6 @@ using Microsoft.Xrm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Metadata;
 using Microsoft.Xrm.Sdk.Metadata.Query;
 using Microsoft.Xrm.Sdk.Query;
-using Logger;
 using GaldeRel.Crm.Common2011.Helpers;
 using GaldeRel.Xml;
 using System;

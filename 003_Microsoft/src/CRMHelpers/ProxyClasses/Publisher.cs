@@ -7,8 +7,7 @@ using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Client;
 using Microsoft.Xrm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Query;
-using CRMHelpers.Utility;
-using CRMHelpers.Views;
+using CRM_Solution_Manager_Common.ProxyClasses;
 
 namespace CRMHelpers.ProxyClasses
 {

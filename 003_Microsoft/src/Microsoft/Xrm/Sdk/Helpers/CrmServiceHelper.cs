@@ -1,3 +1,4 @@
+using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Client;
 using Microsoft.Xrm.Sdk.Discovery;
 using Microsoft.Xrm.Sdk.Messages;
@@ -10,7 +11,7 @@ using System.ServiceModel.Description;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 
-namespace Microsoft.Xrm.Sdk.Helpers
+namespace GaldeRel.Crm.Common2011.Helpers
 {
     public class CrmServiceHelper
     {
@@ -93,6 +94,18 @@ namespace Microsoft.Xrm.Sdk.Helpers
         public static DiscoveryServiceProxy GetDiscoveryService(string DiscoveryServerAddress, string UserName, string Password)
         {
 
+            Uri Address = GetDiscoveryServiceURI(DiscoveryServerAddress);
+
+
+            ClientCredentials Credentials = GetClientCredentials(UserName, Password);
+
+            DiscoveryServiceProxy Proxy = new ManagedTokenDiscoveryServiceProxy(Address, Credentials);
+
+            return Proxy;
+        }
+
+        private static Uri GetDiscoveryServiceURI(string DiscoveryServerAddress)
+        {
             if (DiscoveryServerAddress.EndsWith("/"))
             {
                 DiscoveryServerAddress = DiscoveryServerAddress.Substring(0, DiscoveryServerAddress.Length - 1);
@@ -101,14 +114,35 @@ namespace Microsoft.Xrm.Sdk.Helpers
             {
                 DiscoveryServerAddress = DiscoveryServerAddress + "/XrmServices/2011/Discovery.svc";
             }
-            Uri Address = new Uri(DiscoveryServerAddress);
+            return new Uri(DiscoveryServerAddress);
+        }
 
+        /// <summary>
+        /// Signs in through the given home realm (a federated identity provider); without one this
+        /// is the plain sign-in.
+        /// </summary>
+        public static OrganizationServiceProxy GetOrganizationService(string ServerAddress, string UserName, string Password, string HomeRealmUri)
+        {
+            if (string.IsNullOrEmpty(HomeRealmUri))
+            {
+                return GetOrganizationService(ServerAddress, UserName, Password);
+            }
 
-            ClientCredentials Credentials = GetClientCredentials(UserName, Password);
+            OrganizationServiceProxy Proxy = new ManagedTokenOrganizationServiceProxy(GetOrganizationServiceURI(ServerAddress), new Uri(HomeRealmUri), GetClientCredentials(UserName, Password));
 
-            DiscoveryServiceProxy Proxy = new ManagedTokenDiscoveryServiceProxy(Address, Credentials);
+            Proxy.Timeout = TimeSpan.FromMinutes(5);
 
             return Proxy;
+        }
+
+        public static DiscoveryServiceProxy GetDiscoveryService(string DiscoveryServerAddress, string UserName, string Password, string HomeRealmUri)
+        {
+            if (string.IsNullOrEmpty(HomeRealmUri))
+            {
+                return GetDiscoveryService(DiscoveryServerAddress, UserName, Password);
+            }
+
+            return new ManagedTokenDiscoveryServiceProxy(GetDiscoveryServiceURI(DiscoveryServerAddress), new Uri(HomeRealmUri), GetClientCredentials(UserName, Password));
         }
 
         /// <summary>

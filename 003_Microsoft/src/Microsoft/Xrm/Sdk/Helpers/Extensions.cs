@@ -13,7 +13,7 @@ using Microsoft.Xrm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Query;
 using Microsoft.Xrm.Sdk.Metadata;
 
-namespace Microsoft.Xrm.Sdk.Helpers
+namespace GaldeRel.Crm.Common2011.Helpers
 {
     public static class Extensions
     {

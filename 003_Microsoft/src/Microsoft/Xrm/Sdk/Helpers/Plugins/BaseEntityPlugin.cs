@@ -10,6 +10,7 @@ using Microsoft.Crm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Metadata;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Query;
+using GaldeRel.Crm.Common2011.Helpers;
 
 namespace Microsoft.Xrm.Sdk.Helpers.Plugins
 {

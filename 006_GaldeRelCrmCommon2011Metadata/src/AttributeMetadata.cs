@@ -1,0 +1,74 @@
+using System;
+using System.Linq;
+using System.Xml.Linq;
+using GaldeRel.Xml;
+using Xrmsdk = Microsoft.Xrm.Sdk;
+
+namespace GaldeRel.Crm.Common2011.Metadata
+{
+    /// <summary>
+    /// An attribute of a cached entity; the typed subclasses add what their kind carries.
+    /// </summary>
+    public class AttributeMetadata : BaseVisibleMetadataObject
+    {
+        public AttributeMetadata()
+            : this(null, new XElement("AttributeMetadata"))
+        {
+        }
+
+        public AttributeMetadata(BaseXMLObject Collection, XElement Element)
+            : base(Collection, Element)
+        {
+        }
+
+        /// <summary>
+        /// The entity whose Attributes collection holds this attribute; null when detached.
+        /// </summary>
+        public EntityMetadata Entity
+        {
+            get { return Parent == null ? null : Parent.Parent as EntityMetadata; }
+        }
+
+        /// <summary>
+        /// Labels are replaced only when CRM supplies at least one localized label.
+        /// </summary>
+        public virtual void PopulateFromCRMMetadata(Xrmsdk.Metadata.AttributeMetadata CRMAttributeMeta)
+        {
+            LogicalName = CRMAttributeMeta.LogicalName;
+            MetadataId = CRMAttributeMeta.MetadataId;
+            if (CRMAttributeMeta.DisplayName != null && CRMAttributeMeta.DisplayName.LocalizedLabels != null && CRMAttributeMeta.DisplayName.LocalizedLabels.Count > 0)
+            {
+                DisplayName = new Label(CRMAttributeMeta.DisplayName);
+            }
+            if (CRMAttributeMeta.Description != null && CRMAttributeMeta.Description.LocalizedLabels != null && CRMAttributeMeta.Description.LocalizedLabels.Count > 0)
+            {
+                Description = new Label(CRMAttributeMeta.Description);
+            }
+        }
+    }
+
+    public class AttributeMetadataCollection : BaseXMLCollectionObject<AttributeMetadata>
+    {
+        public AttributeMetadataCollection(EntityMetadata Parent, string CollectionName)
+            : base(Parent, CollectionName)
+        {
+        }
+
+        /// <summary>
+        /// Matches on logical name. A new attribute is made as the class of this namespace named
+        /// like the CRM metadata class (plain AttributeMetadata when there is none), added first so
+        /// that it reaches its entity, then filled in.
+        /// </summary>
+        public void AddOrUpdateAttributeMetadata(Xrmsdk.Metadata.AttributeMetadata Metadata)
+        {
+            AttributeMetadata ExistingMetadata = this.Where(ChildMetadata => ChildMetadata.LogicalName == Metadata.LogicalName).FirstOrDefault();
+            if (ExistingMetadata == null)
+            {
+                Type MetadataType = Type.GetType("GaldeRel.Crm.Common2011.Metadata." + Metadata.GetType().Name) ?? typeof(AttributeMetadata);
+                ExistingMetadata = (AttributeMetadata)Activator.CreateInstance(MetadataType);
+                Add(ExistingMetadata);
+            }
+            ExistingMetadata.PopulateFromCRMMetadata(Metadata);
+        }
+    }
+}
