@@ -1,3 +1,5 @@
+using CustomControls;
+
 namespace CRM_Solution_Manager_Common
 {
     /// <summary>

@@ -233,7 +233,7 @@ namespace CustomControls
         /// </summary>
         public bool IsAllSelected()
         {
-            foreach (TreeListNode n in AllNodes())
+            foreach (TreeListNode n in this.AllNodes())
             {
                 if (n.TreeList.OptionsView.ShowCheckBoxes && !n.Checked) return false;
                 if (!n.TreeList.OptionsView.ShowCheckBoxes && !n.Selected) return false;

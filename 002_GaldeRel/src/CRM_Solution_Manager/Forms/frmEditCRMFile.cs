@@ -522,7 +522,7 @@ namespace CRM_Solution_Manager.Forms
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmEditCRMFile));
             this.layoutControl2 = new DevExpress.XtraLayout.LayoutControl();
-            this.EnumLookupEditMinify = new GaldeRel.CRM_Solution_Manager.EnumLookupEdit();
+            this.EnumLookupEditMinify = new EnumLookupEdit();
             this.CheckEditAutoBackup = new DevExpress.XtraEditors.CheckEdit();
             this.CheckEditIsPersonal = new DevExpress.XtraEditors.CheckEdit();
             this.CheckEditIsCustomizable = new DevExpress.XtraEditors.CheckEdit();
