@@ -35,62 +35,14 @@ namespace Microsoft.Xrm.Sdk.Client
         #region Binding
 
         /// <summary>
-        /// SOAP 1.2 with WS-Addressing 1.0 text messages over HTTP, with no security and quotas
-        /// large enough for whole-organization metadata.
+        /// The stand-in binding (StandInWire), with calls allowed five minutes.
         /// </summary>
         internal static Binding CreateBinding()
         {
-            TextMessageEncodingBindingElement Encoding = new TextMessageEncodingBindingElement(MessageVersion.Soap12WSAddressing10, System.Text.Encoding.UTF8);
-            XmlDictionaryReaderQuotas.Max.CopyTo(Encoding.ReaderQuotas);
-            HttpTransportBindingElement Transport = new HttpTransportBindingElement();
-            Transport.MaxReceivedMessageSize = int.MaxValue;
-            Transport.MaxBufferSize = int.MaxValue;
-            CustomBinding Binding = new CustomBinding(Encoding, Transport);
+            Binding Binding = StandInWire.CreateBinding();
             Binding.SendTimeout = TimeSpan.FromMinutes(5);
             Binding.ReceiveTimeout = TimeSpan.FromMinutes(5);
             return Binding;
-        }
-
-        /// <summary>
-        /// Mono's WCF does not pass the SDK's KnownTypesResolver to the serializer, so request and
-        /// response types such as WhoAmIRequest are refused. Each operation gets a serializer
-        /// behaviour that passes it.
-        /// </summary>
-        internal static void UseKnownTypesResolver(ContractDescription Contract)
-        {
-            foreach (OperationDescription Operation in Contract.Operations)
-            {
-                DataContractSerializerOperationBehavior Existing = Operation.Behaviors.Find<DataContractSerializerOperationBehavior>();
-                if (Existing is KnownTypesSerializerBehavior)
-                {
-                    continue;
-                }
-
-                if (Existing != null)
-                {
-                    Operation.Behaviors.Remove(Existing);
-                }
-
-                Operation.Behaviors.Add(new KnownTypesSerializerBehavior(Operation));
-            }
-        }
-
-        private sealed class KnownTypesSerializerBehavior : DataContractSerializerOperationBehavior
-        {
-            public KnownTypesSerializerBehavior(OperationDescription Operation) : base(Operation)
-            {
-                this.MaxItemsInObjectGraph = int.MaxValue;
-            }
-
-            public override XmlObjectSerializer CreateSerializer(Type SerializedType, string Name, string Ns, IList<Type> KnownTypes)
-            {
-                return new DataContractSerializer(SerializedType, Name, Ns, KnownTypes, int.MaxValue, false, false, null, new KnownTypesResolver());
-            }
-
-            public override XmlObjectSerializer CreateSerializer(Type SerializedType, XmlDictionaryString Name, XmlDictionaryString Ns, IList<Type> KnownTypes)
-            {
-                return new DataContractSerializer(SerializedType, Name, Ns, KnownTypes, int.MaxValue, false, false, null, new KnownTypesResolver());
-            }
         }
 
         #endregion
@@ -151,7 +103,7 @@ namespace Microsoft.Xrm.Sdk.Client
         public ChannelFactory<TService> CreateChannelFactory(ClientCredentials ClientCredentials)
         {
             ChannelFactory<TService> Factory = new ChannelFactory<TService>(new ServiceEndpoint(ContractDescription.GetContract(typeof(TService)), mCurrentServiceEndpoint.Binding, mCurrentServiceEndpoint.Address));
-            UseKnownTypesResolver(Factory.Endpoint.Contract);
+            StandInWire.UseKnownTypesResolver(Factory.Endpoint.Contract);
 
             // Mono leaves the factory without a ClientCredentials behaviour, which the SDK proxy
             // reads; the caller's credentials are carried even though nothing checks them.

@@ -73,7 +73,7 @@ namespace CrmServer
             CrmService Service = new CrmService(State);
             Uri Root = new Uri("http://127.0.0.1:" + Port + "/");
             ServiceHost Host = new ServiceHost(Service, Root);
-            Binding Binding = CreateBinding();
+            Binding Binding = Microsoft.Xrm.Sdk.Client.StandInWire.CreateBinding();
             string[] OrganizationPrefixes = new[] { State.Organization.UrlName, State.Organization.UrlName.ToLowerInvariant() }.Distinct().ToArray();
 
             List<ServiceEndpoint> Endpoints = new List<ServiceEndpoint>();
@@ -93,65 +93,11 @@ namespace CrmServer
 
             foreach (ServiceEndpoint Endpoint in Endpoints)
             {
-                UseKnownTypesResolver(Endpoint.Contract);
+                Microsoft.Xrm.Sdk.Client.StandInWire.UseKnownTypesResolver(Endpoint.Contract);
             }
 
             Host.Open();
             return Host;
         }
-
-        #region Binding
-
-        /// <summary>
-        /// The binding of the stand-in ManagedToken proxies (stubs/CrmSdkSamples): SOAP 1.2 with
-        /// WS-Addressing 1.0 text over HTTP, no security, quotas large enough for all metadata.
-        /// </summary>
-        private static Binding CreateBinding()
-        {
-            TextMessageEncodingBindingElement Encoding = new TextMessageEncodingBindingElement(MessageVersion.Soap12WSAddressing10, System.Text.Encoding.UTF8);
-            XmlDictionaryReaderQuotas.Max.CopyTo(Encoding.ReaderQuotas);
-            HttpTransportBindingElement Transport = new HttpTransportBindingElement();
-            Transport.MaxReceivedMessageSize = int.MaxValue;
-            Transport.MaxBufferSize = int.MaxValue;
-            return new CustomBinding(Encoding, Transport);
-        }
-
-        /// <summary>
-        /// Mono's WCF does not pass the SDK's KnownTypesResolver to the serializer, so requests
-        /// such as WhoAmIRequest would be refused: each operation gets a behaviour that passes it.
-        /// </summary>
-        private static void UseKnownTypesResolver(ContractDescription Contract)
-        {
-            foreach (OperationDescription Operation in Contract.Operations)
-            {
-                DataContractSerializerOperationBehavior Existing = Operation.Behaviors.Find<DataContractSerializerOperationBehavior>();
-                if (Existing != null)
-                {
-                    Operation.Behaviors.Remove(Existing);
-                }
-
-                Operation.Behaviors.Add(new KnownTypesSerializerBehavior(Operation));
-            }
-        }
-
-        private sealed class KnownTypesSerializerBehavior : DataContractSerializerOperationBehavior
-        {
-            public KnownTypesSerializerBehavior(OperationDescription Operation) : base(Operation)
-            {
-                this.MaxItemsInObjectGraph = int.MaxValue;
-            }
-
-            public override XmlObjectSerializer CreateSerializer(Type SerializedType, string Name, string Ns, IList<Type> KnownTypes)
-            {
-                return new DataContractSerializer(SerializedType, Name, Ns, KnownTypes, int.MaxValue, false, false, null, new KnownTypesResolver());
-            }
-
-            public override XmlObjectSerializer CreateSerializer(Type SerializedType, XmlDictionaryString Name, XmlDictionaryString Ns, IList<Type> KnownTypes)
-            {
-                return new DataContractSerializer(SerializedType, Name, Ns, KnownTypes, int.MaxValue, false, false, null, new KnownTypesResolver());
-            }
-        }
-
-        #endregion
     }
 }
