@@ -7,7 +7,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraBars;
-using GaldeRel.EntityGenerator.Crm;
+using CRM_Solution_Manager_Common.XMLObjects;
 using Microsoft.Crm.Sdk.Messages;
 
 namespace CRM_Solution_Manager_Common

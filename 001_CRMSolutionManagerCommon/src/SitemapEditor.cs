@@ -23,6 +23,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using CRM_Solution_Manager_Common.Properties;
+using CRM_Solution_Manager_Common.XMLObjects;
 using CustomControls;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Discovery;
@@ -43,6 +44,7 @@ namespace CRM_Solution_Manager_Common
         XDocument mNavigationTitles;
 
         Dictionary<string, ImageInfo> mImageInfos;
+        static string mAssemblydirectory;
 
         SiteMap mSiteMap;
         XDocument mDocument;
@@ -399,7 +401,7 @@ namespace CRM_Solution_Manager_Common
             // This fetches systemform records whose type is 0. The type is then checked again on
             // the option set value before the records are sorted by name and wrapped as Dashboard
             // items.
-            var UserQueries = ObjectHelper.FindEntitiesByAttributeValue(mService, "systemform", "type", 0, new ColumnSet("name", "type"));
+            var UserQueries = ObjectHelper.FindEntitiesByAttributeValue(mService, "systemform", "type", 0, new ColumnSet("name", "type"), false);
             LookUpEditDefaultDashboard.Properties.DataSource = UserQueries.Entities.OrderBy(EntityTemp => EntityTemp.Attribute<string>("name")).Where(EntityTemp => EntityTemp.Attribute<OptionSetValue>("type").Value == 0).Select(EntityTemp => new Dashboard(EntityTemp)).ToList();
 
         }

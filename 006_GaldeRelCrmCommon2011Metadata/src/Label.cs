@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 
 using Sxml = GaldeRel.Xml;
@@ -6,7 +7,7 @@ using Xrmsdk = Microsoft.Xrm.Sdk;
 
 namespace GaldeRel.Crm.Common2011.Metadata
 {
-    public class Label : Sxml.BaseXMLObject
+    public class Label : Sxml.BaseXMLObject, IComparable
     {
         #region Member Variables
 
@@ -129,5 +130,17 @@ namespace GaldeRel.Crm.Common2011.Metadata
         }
 
         #endregion ToString Overloads
+
+        #region IComparable Members
+
+        /// <summary>
+        /// Labels sort by their text, as strings do.
+        /// </summary>
+        public int CompareTo(object Other)
+        {
+            return string.Compare(ToString(), Other == null ? null : Other.ToString(), StringComparison.CurrentCulture);
+        }
+
+        #endregion IComparable Members
     }
 }

@@ -35,6 +35,17 @@ namespace DevExpress.XtraBars
 
     public class BarAndDockingController : Component
     {
+        public BarAndDockingController()
+        {
+        }
+
+        public BarAndDockingController(IContainer Container)
+        {
+            if (Container != null)
+            {
+                Container.Add(this);
+            }
+        }
     }
 
     public class BarDockControls : DXCollection<BarDockControl>

@@ -11,6 +11,20 @@ namespace DevExpress.XtraEditors
 {
     public class ComboBoxEdit : PopupBaseEdit
     {
+        /// <summary>
+        /// Raised after the EditValueChanged of a new value.
+        /// </summary>
+        public event EventHandler SelectedValueChanged;
+
+        protected override void OnEditValueChanged()
+        {
+            base.OnEditValueChanged();
+            if (SelectedValueChanged != null)
+            {
+                SelectedValueChanged(this, EventArgs.Empty);
+            }
+        }
+
         protected override bool IsTextEditable
         {
             get { return false; }

@@ -307,6 +307,23 @@ namespace DevExpress.XtraLayout
 
         private int GetStackedHeight(BaseLayoutItem Item)
         {
+            LayoutGroup Group = Item as LayoutGroup;
+            if (Group != null)
+            {
+                // A group made in code is as tall as its margins and the items it shows.
+                List<BaseLayoutItem> Items = Group.Items.ToList();
+                Padding Margins = GetMargins(Group, Items);
+                List<BaseLayoutItem> Shown = Items.Where(ItemTemp => ItemTemp.Visibility != LayoutVisibility.Never).ToList();
+                int Content = Shown.Any(ItemTemp => !ItemTemp.Size.IsEmpty) ? Shown.Max(ItemTemp => ItemTemp.Location.Y + ItemTemp.Size.Height) : Shown.Sum(ItemTemp => GetStackedHeight(ItemTemp));
+                return Margins.Top + Margins.Bottom + Content;
+            }
+            TabbedGroup Tabs = Item as TabbedGroup;
+            if (Tabs != null)
+            {
+                // Tabs made in code are as tall as their tallest page that is not hidden.
+                List<LayoutGroup> Pages = Tabs.GetPages().Where(PageTemp => PageTemp.Visibility != LayoutVisibility.Never).ToList();
+                return (Tabs.ShowTabHeader != DefaultBoolean.False ? TabHeaderHeight : 0) + 4 + (Pages.Count == 0 ? 0 : Pages.Max(PageTemp => GetStackedHeight(PageTemp)));
+            }
             LayoutControlItem ControlItem = Item as LayoutControlItem;
             int ControlHeight = ControlItem != null && ControlItem.Control != null ? ControlItem.Control.Height : Font.Height + 6;
             if (ControlItem != null && ControlItem.TextVisible && ControlItem.TextLocation == Locations.Top)

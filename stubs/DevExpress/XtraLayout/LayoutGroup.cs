@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.XtraLayout.Utils;
 
 namespace DevExpress.XtraLayout
 {
@@ -154,22 +155,32 @@ namespace DevExpress.XtraLayout
         }
 
         /// <summary>
-        /// The page shown; a page chosen before the pages were added is found once they are.
+        /// The page shown; a page chosen before the pages were added is found once they are. While the chosen page
+        /// is hidden, the first page not hidden is shown.
         /// </summary>
         public LayoutGroup SelectedTabPage
         {
             get
             {
                 List<LayoutGroup> Pages = GetPages();
+                LayoutGroup Chosen;
                 if (mSelectedPage != null && Pages.Contains(mSelectedPage))
                 {
-                    return mSelectedPage;
+                    Chosen = mSelectedPage;
                 }
-                if (mSelectedIndex >= 0 && mSelectedIndex < Pages.Count)
+                else if (mSelectedIndex >= 0 && mSelectedIndex < Pages.Count)
                 {
-                    return Pages[mSelectedIndex];
+                    Chosen = Pages[mSelectedIndex];
                 }
-                return Pages.Count > 0 ? Pages[0] : null;
+                else
+                {
+                    Chosen = Pages.Count > 0 ? Pages[0] : null;
+                }
+                if (Chosen != null && Chosen.Visibility == LayoutVisibility.Never)
+                {
+                    Chosen = Pages.Find(PageTemp => PageTemp.Visibility != LayoutVisibility.Never) ?? Chosen;
+                }
+                return Chosen;
             }
             set
             {

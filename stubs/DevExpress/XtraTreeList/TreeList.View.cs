@@ -37,6 +37,8 @@ namespace DevExpress.XtraTreeList
         private List<TreeListNode> mVisibleRows = new List<TreeListNode>();
         private int mTopVisibleNodeIndex;
         private TreeListColumn mPressedColumn;
+        private TreeListNode mDragNode;
+        private Point mDragStart;
         private Rectangle mHeaderBounds;
         private Rectangle mFilterRowBounds;
         private Rectangle mRowsBounds;
@@ -478,7 +480,7 @@ namespace DevExpress.XtraTreeList
             }
             int TextLeft = Row.DataBoundsLocation.X;
             IList<Image> StateImages = GetStateImages();
-            if (Node.StateImageIndex >= 0 && Node.StateImageIndex < StateImages.Count)
+            if (Node.StateImageIndex >= 0 && Node.StateImageIndex < StateImages.Count && StateImages[Node.StateImageIndex] != null)
             {
                 Size StateSize = ViewInfo.RC.StateImageSize;
                 Graphics.DrawImage(StateImages[Node.StateImageIndex], new Rectangle(Row.StateImageLocation, StateSize));
@@ -601,6 +603,8 @@ namespace DevExpress.XtraTreeList
                         Hit.Node.Selected = !Hit.Node.Selected;
                     }
                     SetFocusedNode(Hit.Node);
+                    mDragNode = Hit.Node;
+                    mDragStart = e.Location;
                     break;
                 case HitInfoType.AutoFilterRow:
                     if (Hit.Column != null && Hit.Column.OptionsFilter.AllowAutoFilter)
@@ -611,8 +615,30 @@ namespace DevExpress.XtraTreeList
             }
         }
 
+        /// <summary>
+        /// With DragNodes, dragging a node past the drag size starts a drag and drop of the node (a TreeListNode)
+        /// that the tree list's own DragOver and DragDrop handlers can take.
+        /// </summary>
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (mDragNode == null || e.Button != MouseButtons.Left || !OptionsBehavior.DragNodes)
+            {
+                return;
+            }
+            Size DragSize = SystemInformation.DragSize;
+            if (Math.Abs(e.X - mDragStart.X) > DragSize.Width / 2 || Math.Abs(e.Y - mDragStart.Y) > DragSize.Height / 2)
+            {
+                TreeListNode Node = mDragNode;
+                mDragNode = null;
+                AllowDrop = true;
+                DoDragDrop(Node, DragDropEffects.All);
+            }
+        }
+
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            mDragNode = null;
             base.OnMouseUp(e);
             if (e.Button != MouseButtons.Left)
             {

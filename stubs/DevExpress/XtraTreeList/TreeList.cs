@@ -289,7 +289,21 @@ namespace DevExpress.XtraTreeList
             ApplyFilter();
             OnNodesChanged();
             TreeListNode Focus = FocusedData == null ? null : AllNodesList().FirstOrDefault(NodeTemp => ReferenceEquals(NodeTemp.Data, FocusedData));
-            SetFocusedNode(Focus ?? (VisibleRows.Count > 0 ? VisibleRows[0] : null));
+            Focus = Focus ?? (VisibleRows.Count > 0 ? VisibleRows[0] : null);
+            if (mLoaded)
+            {
+                SetFocusedNode(Focus);
+            }
+            else
+            {
+                // A tree list not yet loaded (not shown, no ForceInitialize) focuses its node without raising
+                // FocusedNodeChanged.
+                mFocusedNode = Focus;
+                if (Focus != null)
+                {
+                    mSelection.Add(Focus);
+                }
+            }
         }
 
         private static List<object> ReadList(object Source)

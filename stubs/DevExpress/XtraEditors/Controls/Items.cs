@@ -54,6 +54,13 @@ namespace DevExpress.XtraEditors.Controls
         {
         }
 
+        /// <summary>
+        /// An item whose value is its description, shown with that image.
+        /// </summary>
+        public ImageComboBoxItem(string Description, int ImageIndex) : this(Description, Description, ImageIndex)
+        {
+        }
+
         public ImageComboBoxItem(string Description, object Value, int ImageIndex)
         {
             this.Description = Description;

@@ -29,6 +29,11 @@ namespace DevExpress.XtraEditors.Repository
         /// </summary>
         public event EventHandler PropertiesChanged;
 
+        /// <summary>
+        /// Raised when a cell edited with these settings takes a new value.
+        /// </summary>
+        public event EventHandler EditValueChanged;
+
         public string Name { get; set; }
 
         public bool AutoHeight { get; set; }
@@ -91,6 +96,23 @@ namespace DevExpress.XtraEditors.Repository
                 return string.Empty;
             }
             return Convert.ToString(EditValue);
+        }
+
+        /// <summary>
+        /// The value for a text typed in a cell edited with these settings: the text itself, unless the settings
+        /// show values by other texts.
+        /// </summary>
+        internal virtual object ParseDisplayText(string Text)
+        {
+            return Text;
+        }
+
+        internal void RaiseEditValueChanged(object Sender)
+        {
+            if (EditValueChanged != null)
+            {
+                EditValueChanged(Sender, EventArgs.Empty);
+            }
         }
 
         internal static bool IsNullValue(object Value)

@@ -61,7 +61,7 @@ namespace DevExpress.XtraEditors.Repository
             {
                 return null;
             }
-            ImageCollection Collection = SmallImages as ImageCollection;
+            ImageCollection Collection = SmallImages is SharedImageCollection ? ((SharedImageCollection)SmallImages).ImageSource : SmallImages as ImageCollection;
             if (Collection != null && Item.ImageIndex < Collection.Images.Count)
             {
                 return Collection.Images[Item.ImageIndex];
@@ -187,6 +187,24 @@ namespace DevExpress.XtraEditors.Repository
                 }
                 ItemTemp.CheckState = IsChecked ? CheckState.Checked : CheckState.Unchecked;
             }
+        }
+
+        /// <summary>
+        /// With SetFlags, the enum value of the items named in the text (as GetDisplayText lists them).
+        /// </summary>
+        internal override object ParseDisplayText(string Text)
+        {
+            if (FlagsType == null)
+            {
+                return Text;
+            }
+            List<string> Named = Text.Split(',').Select(PartTemp => PartTemp.Trim()).ToList();
+            ulong Bits = 0;
+            foreach (CheckedListBoxItem ItemTemp in Items.Where(ItemTemp => Named.Contains(ItemTemp.Description)))
+            {
+                Bits |= Convert.ToUInt64(ItemTemp.Value);
+            }
+            return Enum.ToObject(FlagsType, Bits);
         }
 
         public override string GetDisplayText(object EditValue)

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
@@ -153,6 +154,15 @@ namespace DevExpress.XtraEditors.Repository
                 }
             }
             return -1;
+        }
+
+        /// <summary>
+        /// The value of the row shown by that text; the text itself when no row shows it.
+        /// </summary>
+        internal override object ParseDisplayText(string Text)
+        {
+            object Row = GetRows().FirstOrDefault(RowTemp => GetRowDisplayText(RowTemp) == Text);
+            return Row == null ? Text : GetRowValue(Row);
         }
 
         public override string GetDisplayText(object EditValue)

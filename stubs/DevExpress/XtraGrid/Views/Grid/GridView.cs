@@ -183,11 +183,23 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             }
             Type Target = Nullable.GetUnderlyingType(Property.PropertyType) ?? Property.PropertyType;
+            if (Value is string && Column.ColumnEdit != null)
+            {
+                Value = Column.ColumnEdit.ParseDisplayText((string)Value);
+            }
             if (Value != null && !Target.IsInstanceOfType(Value))
             {
                 Value = Convert.ChangeType(Value, Target);
             }
+            if (object.Equals(Property.GetValue(Row), Value))
+            {
+                return;
+            }
             Property.SetValue(Row, Value);
+            if (Column.ColumnEdit != null)
+            {
+                Column.ColumnEdit.RaiseEditValueChanged(this);
+            }
         }
 
         private static PropertyDescriptor FindProperty(object Row, string FieldName)
