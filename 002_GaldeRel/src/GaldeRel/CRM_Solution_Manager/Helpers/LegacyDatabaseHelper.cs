@@ -7,11 +7,13 @@ using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Metadata;
-using GaldeRel.Core;
 using System;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
 using GaldeRel.CRM_Solution_Manager;
-using GaldeRel.CRM_Solution_Manager.ProxyClasses;
+// Both namespaces above hold a ProjectBase and a UserSettings; this helper reads the legacy database's.
+using ProjectBase = CRM_Solution_Manager.XPO.ProjectBase;
+using UserSettings = CRM_Solution_Manager.XPO.UserSettings;
+using DatabaseStatus = CRM_Solution_Manager.DatabaseInfo.eTestConnectionResult;
 #pragma warning disable 0618
 
 namespace GaldeRel.CRM_Solution_Manager.Helpers
