@@ -129,9 +129,9 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
             // matches it apart from case.
             _baseDirectories.Add(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory).ToUpperInvariant());
             _baseDirectories.Add(CRM_Solution_ManagerPackage.AssemblyDirectory);
-            _baseDirectories.Add(CRM_Solution_ManagerPackage.CRM40ReferenceDirectory);
-            _baseDirectories.Add(CRM_Solution_ManagerPackage.CRM2011ReferenceDirectory);
-            _baseDirectories.Add(CRM_Solution_ManagerPackage.CRM2013ReferenceDirectory);
+            _baseDirectories.Add(FileHelper.CRM40ReferenceDirectory);
+            _baseDirectories.Add(FileHelper.CRM2011ReferenceDirectory);
+            _baseDirectories.Add(FileHelper.CRM2013ReferenceDirectory);
             string AltDir = Path.GetDirectoryName(Environment.CurrentDirectory);
             if (!_baseDirectories.Contains(AltDir)) _baseDirectories.Add(AltDir);
             //Add additional directory locations above

@@ -92,7 +92,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
                         Isolatable = true;
                         // The version comes from the assembly the interface reference points to,
                         // which is the SDK the plugin was compiled against.
-                        SdkVersion = NewPluginInterface.Scope.Version;
+                        SdkVersion = ((AssemblyNameReference)NewPluginInterface.Scope).Version;
                     }
                     else if (OldPluginInterface != null)
                     {
@@ -102,13 +102,16 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
                         // class is marked not isolatable.
                         SdkVersion = new Version(4, 0);
                     }
-                    else if (Type.IsSubclassOf(typeof(System.Workflow.ComponentModel.Activity).FullName) || Type.IsSubclassOf(typeof(System.Activities.Activity).FullName))
+                    // The workflow bases are named by their full names only, as Cecil compares
+                    // them: where the framework lacks their assemblies (Mono), naming the types
+                    // would stop this method loading.
+                    else if (Type.IsSubclassOf("System.Workflow.ComponentModel.Activity") || Type.IsSubclassOf("System.Activities.Activity"))
                     {
                         ClassType = eClassType.Workflow;
                         // Only the older workflow base needs the attribute. Classes on the
                         // System.Activities base skip this check and keep their full type name as
                         // ClassName.
-                        if (Type.IsSubclassOf(typeof(System.Workflow.ComponentModel.Activity).FullName))
+                        if (Type.IsSubclassOf("System.Workflow.ComponentModel.Activity"))
                         {
                             // Set up front and cleared only when the attribute is found with a
                             // non-empty Name, so a class without the attribute is reported and
@@ -274,7 +277,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
             }
             // The type's own interfaces come first and base class interfaces are appended
             // recursively. Duplicates by full name are then dropped, keeping the first.
-            var interfaces = new List<TypeReference>(Type.Interfaces);
+            var interfaces = new List<TypeReference>(Type.Interfaces.Select(InterfaceTemp => InterfaceTemp.InterfaceType));
             if (Type.BaseType != null)
             {
                 var BaseTypeDef = Type.BaseType.Resolve();
