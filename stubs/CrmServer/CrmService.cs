@@ -28,7 +28,7 @@ namespace CrmServer
         private static readonly Dictionary<int, string> mComponentEntities = new Dictionary<int, string>
         {
             { 26, "savedquery" }, { 31, "report" }, { 59, "savedqueryvisualization" }, { 60, "systemform" }, { 61, "webresource" },
-            { 62, "sitemap" }, { 91, "pluginassembly" }, { 92, "sdkmessageprocessingstep" }
+            { 62, "sitemap" }, { 90, "plugintype" }, { 91, "pluginassembly" }, { 92, "sdkmessageprocessingstep" }, { 93, "sdkmessageprocessingstepimage" }
         };
 
         private readonly CrmState mState;
