@@ -10,7 +10,6 @@ using System.Resources;
 using System.Windows.Forms;
 using BitFactory.Logging;
 using CRM_Solution_Manager;
-using CRM_Solution_Manager.Common;
 using CRM_Solution_Manager_Common;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
@@ -25,20 +24,12 @@ using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
 using Microsoft.Xrm.Sdk.Metadata;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
-using GaldeRel.CRM_Solution_Manager.Configuration;
 using GaldeRel.CRM_Solution_Manager.Helpers;
-using GaldeRel.CRM_Solution_Manager.Output;
-using GaldeRel.CRM_Solution_Manager.Properties;
-using GaldeRel.CRM_Solution_Manager.PublishCustomizationsReport;
-using GaldeRel.CRM_Solution_Manager.SolutionCommentReport;
-using GaldeRel.CRM_Solution_Manager.SolutionCommentReport.Controls;
 using GaldeRel.CRM_Solution_Manager.ToolWindows;
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Helpers;
 using GaldeRel.Crm.Common2011.Metadata;
 using GaldeRel.Utils;
-using GaldeRel.Utils.Encryption;
-using GaldeRel.Utils.Encryption.Crypto;
 using GaldeRel.Xml;
 using Logger = BitFactory.Logging.Logger;
 using System.ComponentModel.Composition;
@@ -46,7 +37,6 @@ using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Client;
 using Microsoft.Crm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Discovery;
-using WorkflowViewLib.XAML;
 
 namespace GaldeRel.CRM_Solution_Manager
 {
@@ -60,9 +50,9 @@ namespace GaldeRel.CRM_Solution_Manager
         /// </summary>
         private static void OnLoggedOntoOrganization()
         {
-            if (pa != null)
+            if (LoggedOntoOrganizationEvent != null)
             {
-                pa(new EventArgs());
+                LoggedOntoOrganizationEvent(new EventArgs());
             }
         }
 
@@ -83,9 +73,9 @@ namespace GaldeRel.CRM_Solution_Manager
             // goes back to plain "CRM".
             UpdateCRMMenuCaptions();
 
-            if (pb != null)
+            if (LoggedOffOrganizationEvent != null)
             {
-                pb(new EventArgs());
+                LoggedOffOrganizationEvent(new EventArgs());
             }
         }
 
@@ -94,9 +84,9 @@ namespace GaldeRel.CRM_Solution_Manager
         /// </summary>
         private static void OnMetadataRefreshing()
         {
-            if (pc != null)
+            if (MetadataRefreshingEvent != null)
             {
-                pc(new EventArgs());
+                MetadataRefreshingEvent(new EventArgs());
             }
         }
 
@@ -105,9 +95,9 @@ namespace GaldeRel.CRM_Solution_Manager
         /// </summary>
         private static void OnMetadataRefreshed()
         {
-            if (pd != null)
+            if (MetadataRefreshedEvent != null)
             {
-                pd(new EventArgs());
+                MetadataRefreshedEvent(new EventArgs());
             }
         }
 
@@ -617,8 +607,14 @@ namespace GaldeRel.CRM_Solution_Manager
             Logger.LogInfo("LogonToOrganization called");
             Logger.LogInfo("Retrieving the login information from the user.");
 
-            var ConnectionInfo = GetConnectionInfoFromUser();
+            LogonToOrganization(GetConnectionInfoFromUser());
+        }
 
+        /// <summary>
+        /// Logs on with the given connection, whose organization must be in the solution file.
+        /// </summary>
+        internal static void LogonToOrganization(CRM_Solution_Manager_Common.ConnectionInfo ConnectionInfo)
+        {
             if (ConnectionInfo != null)
             {
                 Logger.LogInfo("Connection info contains data.");

@@ -28,22 +28,16 @@ using GaldeRel.Xml;
 using GaldeRel.Utils;
 using GaldeRel.CRM_Solution_Manager.CRMSolutionManager;
 using GaldeRel.CRM_Solution_Manager.CRMSolutionManager.Licensing;
-using GaldeRel.CRM_Solution_Manager.Exceptions;
 using GaldeRel.Crm.Common2011.Metadata;
 using Microsoft.Xrm.Sdk;
 using CRM_Solution_Manager.Helpers;
 using CRM_Solution_Manager_Common;
 
-using CRM_Solution_Manager.XPO;
 using GaldeRel.CRM_Solution_Manager.ToolWindows;
 
 using DevExpress.XtraRichEdit;
 
-using Guids = GaldeRel.CRM_Solution_Manager.Controller.GuidList;
 using System.Xml.Linq;
-using GaldeRel.CRM_Solution_Manager.LinkProviders;
-using Microsoft.VisualStudio.Editor;
-using DevExpress.CodeParser;
 using Microsoft.CSharp;
 using System.CodeDom.Compiler;
 
@@ -448,7 +442,7 @@ namespace GaldeRel.CRM_Solution_Manager
                 if (CRMSolutionFile == null && IsDatabaseSetup)
                 {
                     UnitOfWork unitOfWork = LegacyDatabaseHelper.GetNewUnitOfWork();
-                    XPCollection<UserSolution> userSolutions = LegacyDatabaseHelper.FindUserSolutions(unitOfWork, this.Solution.FullName);
+                    XPCollection<global::CRM_Solution_Manager.XPO.UserSolution> userSolutions = LegacyDatabaseHelper.FindUserSolutions(unitOfWork, this.Solution.FullName);
                     if (userSolutions.Count > 0)
                     {
                         global::CRM_Solution_Manager.XPO.UserSettings legacySettings = LegacyDatabaseHelper.GetUserSettings(unitOfWork);

@@ -383,9 +383,13 @@ namespace GaldeRel.CRM_Solution_Manager
                     int iNonPublishableCount = oUserSolutionItems.Where(UserSolutionItemTemp => UserSolutionItemTemp.FileType == eResourceType.SilverlightPackage || UserSolutionItemTemp.FileType == eResourceType.JScriptClient || UserSolutionItemTemp.FileType == eResourceType.Library).Count();
                     int iServerJSCount = oUserSolutionItems.Where(UserSolutionItemTemp => UserSolutionItemTemp.FileType == eResourceType.JScriptServer).Count();
 
-                    // Appends "s" to the current text to make it plural. For a debug command, the
-                    // "s" stays in place and the text is not rewritten.
-                    oCommand.Text = oCommand.Text + "s";
+                    // Appends "s" to the current text to make it plural, once: the text is kept
+                    // between queries, so a text already ending in "s" is left as it is. For a
+                    // debug command, the text is not rewritten.
+                    if (!oCommand.Text.EndsWith("s"))
+                    {
+                        oCommand.Text = oCommand.Text + "s";
+                    }
 
                     if (oCommand.Text.ToLowerInvariant().Contains("debug"))
                     {

@@ -24,22 +24,15 @@ using Microsoft.Xrm.Sdk.Metadata;
 
 using BitFactory.Logging;
 
-using GaldeRel.Core;
 using GaldeRel.Crm.Common2011;
-using GaldeRel.Crm.Common2011.ApplicationObjects;
 using GaldeRel.Crm.Common2011.Helpers;
 using GaldeRel.Crm.Common2011.Metadata;
-using GaldeRel.Crm.Common2011.ProgressObjects;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
-using GaldeRel.CRM_Solution_Manager.CodeGeneration;
 using GaldeRel.CRM_Solution_Manager.Helpers;
-using GaldeRel.CRM_Solution_Manager.Serialization;
 using GaldeRel.CRM_Solution_Manager.ToolWindows;
 using GaldeRel.Utils;
-using GaldeRel.Utils.Assemblies;
 using GaldeRel.Xml;
 
-using GaldeRel.Xml.ServiceObjects.Settings;
 
 namespace GaldeRel.CRM_Solution_Manager
 {
@@ -85,7 +78,7 @@ namespace GaldeRel.CRM_Solution_Manager
                                     // Projects are selected - add them all...
                                     foreach (var visualProj in projects)
                                     {
-                                        ProjectBase proj = this.FindProject(visualProj);
+                                        ProjectBase proj = FindProject(visualProj);
 
                                         if (proj != null)
                                         {
@@ -99,7 +92,7 @@ namespace GaldeRel.CRM_Solution_Manager
                                     // Files are selected - add them all...
                                     foreach (var item in projItems)
                                     {
-                                        FileLinkBase file = this.FindFile(item);
+                                        FileLinkBase file = FindFile(item);
 
                                         if (file != null)
                                         {
@@ -125,12 +118,12 @@ namespace GaldeRel.CRM_Solution_Manager
                                         {
                                             if (p.Status == eProgressStatus.Processing)
                                             {
-                                                this.UpdateSplashScreenCaption("Downloading from CRM:");
-                                                this.UpdateSplashScreenDescription(p.Description);
+                                                UpdateSplashScreenCaption("Downloading from CRM:");
+                                                UpdateSplashScreenDescription(p.Description);
                                             }
                                             else if (p.Status == eProgressStatus.Completed)
                                             {
-                                                this.CloseSplashScreen();
+                                                CloseSplashScreen();
                                             }
                                         });
 
@@ -546,8 +539,8 @@ namespace GaldeRel.CRM_Solution_Manager
                         if (SelectedProjectItems.Count == 1)
                         {
                             var SelectedProjectItem = SelectedProjectItems[0];
-                            FileLinkBase file = this.FindFile(SelectedProjectItem);
-                            ProjectBase proj = this.FindProject(SelectedProjectItem);
+                            FileLinkBase file = FindFile(SelectedProjectItem);
+                            ProjectBase proj = FindProject(SelectedProjectItem);
 
                             if (file != null)
                             {

@@ -12,7 +12,6 @@ using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.Shell.Interop;
-using Microsoft.VisualStudio.Editor;
 using Microsoft.VisualStudio.TextManager.Interop;
 using IOleServiceProvider = Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
 using DevExpress.XtraEditors;
@@ -36,7 +35,6 @@ using BitFactory.Logging;
 using DevExpress.XtraSplashScreen;
 using GaldeRel.CRM_Solution_Manager;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
-using CRM_Solution_Manager_Common.FileFormatHandlers;
 
 
 namespace GaldeRel.CRM_Solution_Manager
@@ -526,7 +524,7 @@ namespace GaldeRel.CRM_Solution_Manager
                 if (mUsers == null)
                 {
                     IOrganizationService Service = CreateNewService();
-                    EntityCollection Entities = ObjectHelper.GetAllEntities(Service, "systemuser", new ColumnSet("fullname", "domainname"));
+                    EntityCollection Entities = ObjectHelper.GetAllEntities(Service, "systemuser", new ColumnSet("fullname", "domainname"), true);
                     // Users are ordered by full name before being wrapped as CRMUser.
                     mUsers = Entities.Entities.OrderBy(UserTemp => UserTemp.Attribute<string>("fullname")).Select(UserTemp => new CRMUser(UserTemp)).ToList();
                 }

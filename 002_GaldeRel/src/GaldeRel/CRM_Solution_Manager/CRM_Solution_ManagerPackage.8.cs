@@ -1,5 +1,4 @@
 using BitFactory.Logging;
-using CRM_Solution_Manager.FileReader;
 using Microsoft;
 using Microsoft.Crm.Sdk.Messages;
 using Microsoft.VisualStudio;
@@ -16,9 +15,7 @@ using Mono.Cecil.Metadata;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
 using GaldeRel.CRM_Solution_Manager.CRMSolutionManager.Licensing;
 using CRM_Solution_Manager.DatabaseInfo;
-using GaldeRel.CRM_Solution_Manager.ExtensionMethods;
 using GaldeRel.CRM_Solution_Manager.Forms;
-using GaldeRel.CRM_Solution_Manager.PluginAssemblyVisitors;
 using System;
 using System.Collections.Generic;
 using System.Linq;

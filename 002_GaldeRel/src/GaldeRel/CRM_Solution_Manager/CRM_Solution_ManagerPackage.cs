@@ -28,7 +28,6 @@ namespace GaldeRel.CRM_Solution_Manager
     using DevExpress.XtraSplashScreen;
     using BitFactory.Logging;
 
-    using GaldeRel.CRM_Solution_Manager.Connector;
 
     using GaldeRel.CRM_Solution_Manager.ToolWindows;
     using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
@@ -36,13 +35,10 @@ namespace GaldeRel.CRM_Solution_Manager
     using global::CRM_Solution_Manager.Helpers;
     using System.Threading;
     using GaldeRel.Crm.Common2011.Metadata;
-    using GaldeRel.CRM_Solution_Manager.DataServices;
     using System.Collections.Concurrent;
     using CRM_Solution_Manager_Common;
     using GaldeRel.Crm.Common2011;
-    using Crm_Solution_Manager_Common.Helpers;
     using System.Activities;
-    using GaldeRel.CRM_Solution_Manager.WizardObjects;
     using System.Security.Cryptography;
     using System.Diagnostics.CodeAnalysis;
     using CRM_Solution_Manager_Common.ProxyClasses;
@@ -96,20 +92,16 @@ namespace GaldeRel.CRM_Solution_Manager
             internal static string mComputerName;
             internal static string mUserName;
 
-            internal delegate void LoggedOntoOrganizationHandler(object sender, EventArgs e);
             /// <summary>
             /// The four events below are static, so handlers live for the whole process. A
             /// subscriber that is never removed is kept alive by the event.
             /// </summary>
             internal static event LoggedOntoOrganizationHandler LoggedOntoOrganizationEvent;
 
-            internal delegate void LoggedOffOrganizationHandler(object sender, EventArgs e);
             internal static event LoggedOffOrganizationHandler LoggedOffOrganizationEvent;
 
-            internal delegate void MetadataRefreshingHandler(object sender, EventArgs e);
             internal static event MetadataRefreshingHandler MetadataRefreshingEvent;
 
-            internal delegate void MetadataRefreshedHandler(object sender, EventArgs e);
             internal static event MetadataRefreshedHandler MetadataRefreshedEvent;
 
             private static GaldeRel.CRM_Solution_Manager.Helpers.LegacyDatabaseHelper mLegacyHelper = null;
