@@ -429,11 +429,6 @@ namespace GaldeRel.CRM_Solution_Manager
 
                 LogonToOrganizationIfNecessary();
 
-                foreach (Project project in this.Solution.Projects)
-                {
-                    WatchProjectFolderForEvents(project);
-                }
-
                 InitializeConfigurationFile();
 
                 // Legacy database settings are offered for upgrade only when no solution file was
@@ -454,6 +449,7 @@ namespace GaldeRel.CRM_Solution_Manager
                             mCRMSolutionFile.SaveAs(GetSuggestedCRMSolutionManagerFileName(), false);
                             mUserPreferences = dialog.UserPreferences;
                             mUserPreferences.SaveAs(GetSuggestedUserPreferencesFileName(), false);
+                            InitializeMetadataCache();
                         }
                     }
                 }
@@ -468,6 +464,13 @@ namespace GaldeRel.CRM_Solution_Manager
                 if (UserSettings.PromptToLogonToOrganizationWhenOpeningALinkedSolution)
                 {
                     LogonToOrganizationIfNecessary();
+                }
+
+                // The report folders are watched once the solution's links are loaded, since only
+                // linked projects of the current organization are watched.
+                foreach (Project project in this.Solution.Projects)
+                {
+                    WatchProjectFolderForEvents(project);
                 }
             }
             catch (Exception ex)
