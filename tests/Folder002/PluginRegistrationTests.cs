@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using CRM_Solution_Manager_Common;
 using CRM_Solution_Manager_Common.ProxyClasses;
 using GaldeRel.Crm.Common2011.Helpers;
 using GaldeRel.CRM_Solution_Manager;

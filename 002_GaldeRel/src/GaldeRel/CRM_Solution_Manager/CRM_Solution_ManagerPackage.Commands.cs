@@ -224,7 +224,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     LicenseHelper.Logger = Logger;
                     DeactivateLicenseResponse2 Response = LicenseHelper.DeactivateLicense(LicenseInfo);
 
-                    if (Response.IsValid)
+                    if (Response.Success)
                     {
                         File.Delete(LicenseInfo.FilePath);
                         mLicenseInfo = null;
