@@ -28,22 +28,16 @@ using GaldeRel.Xml;
 using GaldeRel.Utils;
 using GaldeRel.CRM_Solution_Manager.CRMSolutionManager;
 using GaldeRel.CRM_Solution_Manager.CRMSolutionManager.Licensing;
-using GaldeRel.CRM_Solution_Manager.Exceptions;
 using GaldeRel.Crm.Common2011.Metadata;
 using Microsoft.Xrm.Sdk;
 using CRM_Solution_Manager.Helpers;
 using CRM_Solution_Manager_Common;
 
-using CRM_Solution_Manager.XPO;
 using GaldeRel.CRM_Solution_Manager.ToolWindows;
 
 using DevExpress.XtraRichEdit;
 
-using Guids = GaldeRel.CRM_Solution_Manager.Controller.GuidList;
 using System.Xml.Linq;
-using GaldeRel.CRM_Solution_Manager.LinkProviders;
-using Microsoft.VisualStudio.Editor;
-using DevExpress.CodeParser;
 using Microsoft.CSharp;
 using System.CodeDom.Compiler;
 
@@ -435,11 +429,6 @@ namespace GaldeRel.CRM_Solution_Manager
 
                 LogonToOrganizationIfNecessary();
 
-                foreach (Project project in this.Solution.Projects)
-                {
-                    WatchProjectFolderForEvents(project);
-                }
-
                 InitializeConfigurationFile();
 
                 // Legacy database settings are offered for upgrade only when no solution file was
@@ -448,7 +437,7 @@ namespace GaldeRel.CRM_Solution_Manager
                 if (CRMSolutionFile == null && IsDatabaseSetup)
                 {
                     UnitOfWork unitOfWork = LegacyDatabaseHelper.GetNewUnitOfWork();
-                    XPCollection<UserSolution> userSolutions = LegacyDatabaseHelper.FindUserSolutions(unitOfWork, this.Solution.FullName);
+                    XPCollection<global::CRM_Solution_Manager.XPO.UserSolution> userSolutions = LegacyDatabaseHelper.FindUserSolutions(unitOfWork, this.Solution.FullName);
                     if (userSolutions.Count > 0)
                     {
                         global::CRM_Solution_Manager.XPO.UserSettings legacySettings = LegacyDatabaseHelper.GetUserSettings(unitOfWork);
@@ -460,6 +449,7 @@ namespace GaldeRel.CRM_Solution_Manager
                             mCRMSolutionFile.SaveAs(GetSuggestedCRMSolutionManagerFileName(), false);
                             mUserPreferences = dialog.UserPreferences;
                             mUserPreferences.SaveAs(GetSuggestedUserPreferencesFileName(), false);
+                            InitializeMetadataCache();
                         }
                     }
                 }
@@ -474,6 +464,13 @@ namespace GaldeRel.CRM_Solution_Manager
                 if (UserSettings.PromptToLogonToOrganizationWhenOpeningALinkedSolution)
                 {
                     LogonToOrganizationIfNecessary();
+                }
+
+                // The report folders are watched once the solution's links are loaded, since only
+                // linked projects of the current organization are watched.
+                foreach (Project project in this.Solution.Projects)
+                {
+                    WatchProjectFolderForEvents(project);
                 }
             }
             catch (Exception ex)
