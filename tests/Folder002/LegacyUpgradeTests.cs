@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using CRM_Solution_Manager.DatabaseInfo;
 using CRM_Solution_Manager.XPO;
@@ -22,40 +20,9 @@ using V3 = GaldeRel.CRM_Solution_Manager.ApplicationObjects;
 namespace CRMSolutionManager.Tests
 {
     /// <summary>
-    /// Visual Studio's part for one test: an object of the interface that answers the named members (a property
-    /// getter is get_Name) and throws for the others.
-    /// </summary>
-    internal class FakeComObject : RealProxy
-    {
-        private readonly Dictionary<string, Func<object[], object>> mMembers;
-
-        private FakeComObject(Type Interface, Dictionary<string, Func<object[], object>> Members) : base(Interface)
-        {
-            mMembers = Members;
-        }
-
-        public static T Create<T>(Dictionary<string, Func<object[], object>> Members)
-        {
-            return (T)new FakeComObject(typeof(T), Members).GetTransparentProxy();
-        }
-
-        public override IMessage Invoke(IMessage Message)
-        {
-            IMethodCallMessage Call = (IMethodCallMessage)Message;
-            Func<object[], object> Member;
-            if (!mMembers.TryGetValue(Call.MethodName, out Member))
-            {
-                return new ReturnMessage(new NotImplementedException(Call.MethodName), Call);
-            }
-            return new ReturnMessage(Member(Call.Args), null, 0, Call.LogicalCallContext, Call);
-        }
-    }
-
-    /// <summary>
     /// Opening a solution that has no solution file: the package reads the legacy (V2) database that the legacy
     /// configuration names and offers its links in the upgrade wizard.
     /// </summary>
-    [Collection("Package")]
     public class LegacyUpgradeTests : IDisposable
     {
         private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
@@ -75,27 +42,19 @@ namespace CRMSolutionManager.Tests
             HelperType.GetMethod("ResetDatabaseConnections", Members).Invoke(null, null);
             File.Delete(mConfigurationPath);
 
-            Func<object[], object> NotUnderSourceControl = Args => false;
-            EnvDTE.SourceControl SourceControl = FakeComObject.Create<EnvDTE.SourceControl>(new Dictionary<string, Func<object[], object>> { { "IsItemUnderSCC", NotUnderSourceControl } });
-            EnvDTE.Projects Projects = FakeComObject.Create<EnvDTE.Projects>(new Dictionary<string, Func<object[], object>>
+            // The solution holds the Visual Studio projects that the legacy links name.
+            List<EnvDTE.Project> Projects = new[] { "WebResources", "Plugins" }
+                .Select(Name => DteObject.Create<EnvDTE.Project>(new Dictionary<string, object> { { "Name", Name }, { "Kind", "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}" } }))
+                .ToList();
+            EnvDTE.Solution Solution = DteObject.Create<EnvDTE.Solution>(new Dictionary<string, object>
             {
-                { "GetEnumerator", Args => new List<EnvDTE.Project>().GetEnumerator() },
-                { "get_Count", Args => 0 }
+                { "FullName", mSolutionPath },
+                { "Projects", DteObject.Create<EnvDTE.Projects>(new Dictionary<string, object> { { "Items", Projects } }) }
             });
-            EnvDTE.Solution Solution = FakeComObject.Create<EnvDTE.Solution>(new Dictionary<string, Func<object[], object>>
-            {
-                { "get_FullName", Args => mSolutionPath },
-                { "get_FileName", Args => mSolutionPath },
-                { "get_Projects", Args => Projects }
-            });
-            EnvDTE80.DTE2 Application = FakeComObject.Create<EnvDTE80.DTE2>(new Dictionary<string, Func<object[], object>>
-            {
-                { "get_Solution", Args => Solution },
-                { "get_SourceControl", Args => SourceControl }
-            });
-            typeof(CRM_Solution_ManagerPackage).GetField("mApplicationObject", Members).SetValue(null, Application);
-            typeof(CRM_Solution_ManagerPackage).GetField("mCRMSolutionFile", Members).SetValue(null, null);
-            typeof(CRM_Solution_ManagerPackage).GetField("mUserPreferences", Members).SetValue(null, null);
+            EnvDTE.SourceControl SourceControl = DteObject.Create<EnvDTE.SourceControl>(new Dictionary<string, object> { { "IsItemUnderSCC", false } });
+            DteObject.SetPackageState("mApplicationObject", DteObject.Create<EnvDTE80.DTE2>(new Dictionary<string, object> { { "Solution", Solution }, { "SourceControl", SourceControl } }));
+            DteObject.SetPackageState("mCRMSolutionFile", null);
+            DteObject.SetPackageState("mUserPreferences", null);
         }
 
         public void Dispose()
