@@ -29,10 +29,11 @@ namespace Host
             Text = "Visual Studio stand-in";
             Size = new Size(1000, 650);
 
-            SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 350 };
+            SplitContainer split = new SplitContainer { Dock = DockStyle.Fill };
             split.Panel1.Controls.Add(mTree);
             split.Panel2.Controls.Add(mLog);
             Controls.Add(split);
+            Load += (sender, e) => split.SplitterDistance = 350;
 
             ToolStripMenuItem file = new ToolStripMenuItem("File");
             file.DropDownItems.Add("Open Solution...", null, (sender, e) => OpenSolution());
@@ -51,7 +52,14 @@ namespace Host
             mTree.ContextMenuStrip = new ContextMenuStrip();
             mTree.ContextMenuStrip.Opening += (sender, e) => FillContextMenu(mTree.ContextMenuStrip);
             mTree.BeforeSelect += (sender, e) => e.Cancel = true;
-            mTree.NodeMouseClick += (sender, e) => Select(e.Node.Tag, (ModifierKeys & Keys.Control) == 0 && (e.Button == MouseButtons.Left || !mSelection.Contains(e.Node.Tag)));
+            mTree.NodeMouseClick += (sender, e) =>
+            {
+                // A right click keeps a selection it falls in, as the solution explorer does.
+                if (e.Button == MouseButtons.Left || !mSelection.Contains(e.Node.Tag))
+                {
+                    Select(e.Node.Tag, e.Button != MouseButtons.Left || (ModifierKeys & Keys.Control) == 0);
+                }
+            };
             mTree.NodeMouseDoubleClick += (sender, e) => OpenNode(e.Node.Tag);
             mTree.BeforeLabelEdit += (sender, e) => e.CancelEdit = !(e.Node.Tag is HostSolution || e.Node.Tag is HostProject || e.Node.Tag is HostItem);
             mTree.AfterLabelEdit += (sender, e) =>
