@@ -86,7 +86,7 @@ namespace Host
         public string CommandLineArguments => throw new NotImplementedException();
         public int LocaleID => throw new NotImplementedException();
         public WindowConfigurations WindowConfigurations => throw new NotImplementedException();
-        public Documents Documents => throw new NotImplementedException();
+        public Documents Documents => new HostDocuments(this);
         public Document ActiveDocument => throw new NotImplementedException();
         public Globals Globals => throw new NotImplementedException();
         public string FullName => throw new NotImplementedException();
@@ -586,7 +586,7 @@ namespace Host
         {
             if (mText != null)
             {
-                File.WriteAllText(FileName ?? mFullName, mText.Text);
+                File.WriteAllText(string.IsNullOrEmpty(FileName) ? mFullName : FileName, mText.Text);
                 Saved = true;
             }
             Log.Info("document saved: " + mFullName);
@@ -641,6 +641,38 @@ namespace Host
         public void ClearBookmarks() => throw new NotImplementedException();
         public bool MarkText(string Pattern, int Flags) => throw new NotImplementedException();
         public bool ReplaceText(string FindText, string ReplaceText, int Flags) => throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// The open documents.
+    /// </summary>
+    internal class HostDocuments : Documents
+    {
+        private readonly Dte mDte;
+
+        public HostDocuments(Dte TheDte)
+        {
+            mDte = TheDte;
+        }
+
+        public int Count => mDte.OpenDocuments.Count;
+        public DTE DTE => mDte;
+        public DTE Parent => mDte;
+        public IEnumerator GetEnumerator() => mDte.OpenDocuments.ToList().GetEnumerator();
+        public Document Item(object index) => index is int ? mDte.OpenDocuments[(int)index - 1] : mDte.OpenDocuments.First(Document => Document.Name == (string)index || Document.FullName == (string)index);
+
+        public void SaveAll()
+        {
+            mDte.OpenDocuments.Where(Document => !Document.Saved).ToList().ForEach(Document => Document.Save(null));
+        }
+
+        public void CloseAll(vsSaveChanges Save)
+        {
+            mDte.OpenDocuments.ToList().ForEach(Document => Document.Close(Save));
+        }
+
+        public Document Add(string Kind) => throw new NotImplementedException();
+        public Document Open(string PathName, string Kind, bool ReadOnly) => throw new NotImplementedException();
     }
 
     /// <summary>

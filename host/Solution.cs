@@ -74,6 +74,19 @@ namespace Host
             mDte.EventsObject.Solution.RaiseOpened();
         }
 
+        /// <summary>
+        /// A new, empty solution, named but not written until it is saved.
+        /// </summary>
+        public void Create(string Destination, string Name)
+        {
+            Close(true);
+            mFullName = Path.GetFullPath(Path.Combine(Destination, Name + ".sln"));
+            mLines = new List<string> { "", "Microsoft Visual Studio Solution File, Format Version 12.00", "# Visual Studio Version 17", "Global", "EndGlobal" };
+            Log.Info("solution created: " + mFullName);
+            OnChanged();
+            mDte.EventsObject.Solution.RaiseOpened();
+        }
+
         public void Close(bool SaveFirst)
         {
             if (!IsOpen)
@@ -238,12 +251,11 @@ namespace Host
         public AddIns AddIns => throw new NotImplementedException();
         public object ExtenderNames => throw new NotImplementedException();
         public string ExtenderCATID => throw new NotImplementedException();
-        public SolutionBuild SolutionBuild => throw new NotImplementedException();
+        public SolutionBuild SolutionBuild => new HostSolutionBuild(this);
         public Project AddFromTemplate(string FileName, string Destination, string ProjectName, bool Exclusive) => throw new NotImplementedException();
         public void Remove(Project proj) => throw new NotImplementedException();
         public string get_TemplatePath(string ProjectType) => throw new NotImplementedException();
         public object get_Extender(string ExtenderName) => throw new NotImplementedException();
-        public void Create(string Destination, string Name) => throw new NotImplementedException();
         public string ProjectItemsTemplatePath(string ProjectKind) => throw new NotImplementedException();
     }
 
@@ -368,13 +380,17 @@ namespace Host
             }
         }
 
+        /// <summary>
+        /// Writes the project file when it changed; no file name (Save() passes "") is its own.
+        /// </summary>
         public void Save(string FileName)
         {
-            if (IsDirty || FileName != null)
+            string target = string.IsNullOrEmpty(FileName) ? mFullName : FileName;
+            if (IsDirty || target != mFullName)
             {
-                mXml.Save(FileName ?? mFullName);
+                mXml.Save(target);
                 IsDirty = false;
-                Log.Info("project saved: " + (FileName ?? mFullName));
+                Log.Info("project saved: " + target);
             }
         }
 
@@ -521,6 +537,25 @@ namespace Host
             return references;
         }
 
+        /// <summary>
+        /// Adds an assembly reference with its hint path to the project file.
+        /// </summary>
+        public Reference AddReference(HostVSProject Owner, string AssemblyPath)
+        {
+            string name = Path.GetFileNameWithoutExtension(AssemblyPath);
+            XElement group = mXml.Root.Elements(mNamespace + "ItemGroup").FirstOrDefault(Group => Group.Elements(mNamespace + "Reference").Any());
+            if (group == null)
+            {
+                group = new XElement(mNamespace + "ItemGroup");
+                mXml.Root.Add(group);
+            }
+            group.Add(new XElement(mNamespace + "Reference", new XAttribute("Include", name),
+                new XElement(mNamespace + "HintPath", MakeRelative(Directory, Path.GetFullPath(AssemblyPath)).Replace(Path.DirectorySeparatorChar, '\\'))));
+            IsDirty = true;
+            Log.Info("reference added to " + Name + ": " + AssemblyPath);
+            return new HostReference(Owner, name, Path.GetFullPath(AssemblyPath), true);
+        }
+
         public static string MakeRelative(string FromDirectory, string FullPath)
         {
             Uri from = new Uri(FromDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar);
@@ -531,7 +566,7 @@ namespace Host
 
         public object ExtenderNames => throw new NotImplementedException();
         public string ExtenderCATID => throw new NotImplementedException();
-        public ConfigurationManager ConfigurationManager => throw new NotImplementedException();
+        public ConfigurationManager ConfigurationManager => new HostConfiguration(this);
         public Globals Globals => throw new NotImplementedException();
         public CodeModel CodeModel => throw new NotImplementedException();
         public void SaveAs(string NewFileName) => throw new NotImplementedException();
@@ -795,6 +830,88 @@ namespace Host
         public void set_IndexedValue(object Index1, object Index2, object Index3, object Index4, object Val) => throw new NotImplementedException();
     }
 
+    #region Configurations
+
+    /// <summary>
+    /// A project's one configuration, Debug|Any CPU, whose properties are the project's.
+    /// </summary>
+    internal class HostConfiguration : ConfigurationManager, Configuration
+    {
+        private readonly HostProject mProject;
+
+        public HostConfiguration(HostProject Project)
+        {
+            mProject = Project;
+        }
+
+        public Configuration ActiveConfiguration => this;
+        public string ConfigurationName => "Debug";
+        public string PlatformName => "Any CPU";
+        public Properties Properties => mProject.Properties;
+        public object Owner => mProject;
+        public object Parent => mProject;
+        public ConfigurationManager Collection => this;
+        public DTE DTE => mProject.DTE;
+        public int Count => 1;
+        public IEnumerator GetEnumerator() => new[] { this }.GetEnumerator();
+        public Configuration Item(object index, string Platform) => this;
+
+        public object ConfigurationRowNames => throw new NotImplementedException();
+        public object PlatformNames => throw new NotImplementedException();
+        public object SupportedPlatforms => throw new NotImplementedException();
+        public Configurations ConfigurationRow(string Name) => throw new NotImplementedException();
+        public Configurations AddConfigurationRow(string NewName, string ExistingName, bool Propagate) => throw new NotImplementedException();
+        public void DeleteConfigurationRow(string Name) => throw new NotImplementedException();
+        public Configurations Platform(string Name) => throw new NotImplementedException();
+        public Configurations AddPlatform(string NewName, string ExistingName, bool Propagate) => throw new NotImplementedException();
+        public void DeletePlatform(string Name) => throw new NotImplementedException();
+        public vsConfigurationType Type => throw new NotImplementedException();
+        public bool IsBuildable => throw new NotImplementedException();
+        public bool IsRunable => throw new NotImplementedException();
+        public bool IsDeployable => throw new NotImplementedException();
+        public object Object => throw new NotImplementedException();
+        public object ExtenderNames => throw new NotImplementedException();
+        public string ExtenderCATID => throw new NotImplementedException();
+        public OutputGroups OutputGroups => throw new NotImplementedException();
+        public object get_Extender(string ExtenderName) => throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// The solution's build, in its one configuration, Debug.
+    /// </summary>
+    internal class HostSolutionBuild : SolutionBuild, SolutionConfiguration
+    {
+        private readonly HostSolution mSolution;
+
+        public HostSolutionBuild(HostSolution Solution)
+        {
+            mSolution = Solution;
+        }
+
+        public SolutionConfiguration ActiveConfiguration => this;
+        public string Name => "Debug";
+        public Solution Parent => mSolution;
+        public DTE DTE => mSolution.DTE;
+
+        public SolutionConfigurations Collection => throw new NotImplementedException();
+        public SolutionContexts SolutionContexts => throw new NotImplementedException();
+        public void Delete() => throw new NotImplementedException();
+        public void Activate() => throw new NotImplementedException();
+        public BuildDependencies BuildDependencies => throw new NotImplementedException();
+        public vsBuildState BuildState => throw new NotImplementedException();
+        public int LastBuildInfo => throw new NotImplementedException();
+        public object StartupProjects { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
+        public SolutionConfigurations SolutionConfigurations => throw new NotImplementedException();
+        public void Build(bool WaitForBuildToFinish) => throw new NotImplementedException();
+        public void Debug() => throw new NotImplementedException();
+        public void Deploy(bool WaitForDeployToFinish) => throw new NotImplementedException();
+        public void Clean(bool WaitForCleanToFinish) => throw new NotImplementedException();
+        public void Run() => throw new NotImplementedException();
+        public void BuildProject(string SolutionConfiguration, string ProjectUniqueName, bool WaitForBuildToFinish) => throw new NotImplementedException();
+    }
+
+    #endregion
+
     #region C# and VB project object
 
     internal class HostVSProject : VSProject, References
@@ -831,7 +948,13 @@ namespace Host
         public void Exec(prjExecCommand command, int bSuppressUI, object varIn, out object pVarOut) => throw new NotImplementedException();
         public void GenerateKeyPairFiles(string strPublicPrivateFile, string strPublicOnlyFile) => throw new NotImplementedException();
         public string GetUniqueFilename(object pDispatch, string bstrRoot, string bstrDesiredExt) => throw new NotImplementedException();
-        public Reference Add(string bstrPath) => throw new NotImplementedException();
+        public Reference Add(string bstrPath)
+        {
+            Reference reference = mProject.AddReference(this, bstrPath);
+            mReferences.Add(reference);
+            return reference;
+        }
+
         public Reference AddActiveX(string bstrTypeLibGuid, int lMajorVer, int lMinorVer, int lLocaleId, string bstrWrapperTool) => throw new NotImplementedException();
         public Reference AddProject(Project pProject) => throw new NotImplementedException();
     }
