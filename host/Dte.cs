@@ -491,10 +491,14 @@ namespace Host
             ErrorHandler.ThrowOnFailure(factory.CreateEditorInstance(VSConstants.CEF_OPENFILE, FilePath, null, null, 0, IntPtr.Zero,
                 out docView, out docData, out caption, out commandUI, out flags));
             object view = Marshal.GetObjectForIUnknown(docView);
-            IVsPersistDocData persist = Marshal.GetObjectForIUnknown(docData) as IVsPersistDocData;
-            if (persist != null)
+            object data = Marshal.GetObjectForIUnknown(docData);
+            if (data is IVsPersistDocData)
             {
-                ErrorHandler.ThrowOnFailure(persist.LoadDocData(FilePath));
+                ErrorHandler.ThrowOnFailure(((IVsPersistDocData)data).LoadDocData(FilePath));
+            }
+            else if (data is IPersistFileFormat)
+            {
+                ErrorHandler.ThrowOnFailure(((IPersistFileFormat)data).Load(FilePath, 0, 0));
             }
             return new WindowFrame(view, Path.GetFileName(FilePath) + caption, Program.Services);
         }
@@ -540,6 +544,7 @@ namespace Host
             mFrame = Frame;
             mFrame.Closed += (sender, e) => Closed();
             mFrame.Show();
+            AddSaveMenu(mFrame.Form);
         }
 
         public void ShowPlain()
@@ -555,13 +560,18 @@ namespace Host
                 mText = new TextBox { Dock = DockStyle.Fill, Multiline = true, ScrollBars = ScrollBars.Both, WordWrap = false, Text = File.ReadAllText(mFullName) };
                 mText.TextChanged += (sender, e) => Saved = false;
                 mForm.Controls.Add(mText);
-                MenuStrip menu = new MenuStrip();
-                menu.Items.Add(new ToolStripMenuItem("Save", null, (sender, e) => Save(null), Keys.Control | Keys.S));
-                mForm.Controls.Add(menu);
+                AddSaveMenu(mForm);
                 Saved = true;
             }
             mForm.FormClosed += (sender, e) => Closed();
             mForm.Show(MainForm.Instance);
+        }
+
+        private void AddSaveMenu(Form Window)
+        {
+            MenuStrip menu = new MenuStrip();
+            menu.Items.Add(new ToolStripMenuItem("Save", null, (sender, e) => Save(null), Keys.Control | Keys.S));
+            Window.Controls.Add(menu);
         }
 
         public string FullName => mFullName;
@@ -588,6 +598,13 @@ namespace Host
             {
                 File.WriteAllText(string.IsNullOrEmpty(FileName) ? mFullName : FileName, mText.Text);
                 Saved = true;
+            }
+            IVsPersistDocData docData = mFrame?.Pane as IVsPersistDocData;
+            if (docData != null)
+            {
+                string newName;
+                int canceled;
+                ErrorHandler.ThrowOnFailure(docData.SaveDocData(VSSAVEFLAGS.VSSAVE_Save, out newName, out canceled));
             }
             Log.Info("document saved: " + mFullName);
             mDte.EventsObject.Documents.RaiseSaved(this);

@@ -37,7 +37,7 @@ namespace Host
 
             ToolStripMenuItem file = new ToolStripMenuItem("File");
             file.DropDownItems.Add("Open Solution...", null, (sender, e) => OpenSolution());
-            file.DropDownItems.Add("Close Solution", null, (sender, e) => Program.Dte.SolutionObject.Close(false));
+            file.DropDownItems.Add("Close Solution", null, (sender, e) => Program.Dte.SolutionObject.Close(true));
             file.DropDownItems.Add("Exit", null, (sender, e) => Program.Exit());
             mCrmMenu.DropDownOpening += (sender, e) => FillCommands(mCrmMenu.DropDownItems, false);
             MenuStrip menu = new MenuStrip();
@@ -196,7 +196,7 @@ namespace Host
             if (node is HostSolution)
             {
                 Menu.Items.Add("Rename", null, (sender, e) => BeginRename(node));
-                Menu.Items.Add("Close Solution", null, (sender, e) => Act(() => Program.Dte.SolutionObject.Close(false)));
+                Menu.Items.Add("Close Solution", null, (sender, e) => Act(() => Program.Dte.SolutionObject.Close(true)));
             }
             else if (node is HostProject)
             {

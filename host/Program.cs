@@ -19,9 +19,11 @@ namespace Host
             "Host.exe [--solution FILE.sln] [--select PATH]... [--run COMMAND]... [--add FILE] [--remove PATH]\n" +
             "         [--delete PATH] [--rename PATH NEWNAME] [--open PATH] [--close] [--exit]\n" +
             "         [--package-assembly FILE.dll] [--package-type TYPE]\n" +
-            "Steps run in the order given; consecutive --select steps select together. PATH is a file, a project file, a folder or the solution, absolute or\n" +
-            "relative to the solution's folder. COMMAND is a PkgCmdIDList name or a caption. --add adds FILE to the\n" +
-            "project selected. --exit closes the solution and quits when the steps are done.";
+            "Steps run in the order given; consecutive --select steps select together. PATH is a file, a project\n" +
+            "file or folder, or the solution, absolute or relative to the solution's folder. COMMAND is a\n" +
+            "PkgCmdIDList name or a caption. --add adds FILE to the project selected. --exit closes the solution\n" +
+            "and quits when the steps are done.";
+        private static readonly string[] StepOptions = { "--solution", "--select", "--run", "--add", "--remove", "--delete", "--rename", "--open", "--close", "--exit" };
 
         public static ShellServices Services;
         public static Dte Dte;
@@ -36,7 +38,7 @@ namespace Host
             for (int i = 0; i < Args.Length; i++)
             {
                 int count = Args[i] == "--rename" ? 2 : Args[i] == "--close" || Args[i] == "--exit" ? 0 : 1;
-                if (!Args[i].StartsWith("--") || i + count >= Args.Length)
+                if (!StepOptions.Concat(new[] { "--package-assembly", "--package-type" }).Contains(Args[i]) || i + count >= Args.Length)
                 {
                     Console.Error.WriteLine(Usage);
                     return 2;
@@ -85,7 +87,6 @@ namespace Host
             Services = new ShellServices();
             Dte = new Dte();
             Services.Add(typeof(EnvDTE.DTE), Dte);
-            Services.Add(typeof(EnvDTE._DTE), Dte);
             Services.Add(typeof(SVsShell), new VsShell());
             Services.Add(typeof(SVsUIShell), new VsUIShell(Services));
             Services.Add(typeof(SVsRegisterEditors), Dte.Editors);
@@ -106,12 +107,12 @@ namespace Host
                 try
                 {
                     RunStep(step, previous == "--select");
-                    previous = step[0];
                 }
                 catch (Exception ex)
                 {
                     Log.Error("step " + string.Join(" ", step) + " failed", ex);
                 }
+                previous = step[0];
             }
             if (Steps.Any(Step => Step[0] == "--exit"))
             {
@@ -139,11 +140,20 @@ namespace Host
                 Log.Info("the package type " + TypeName + " is absent from " + Path.GetFileName(AssemblyPath) + ": no package is loaded and no package command is offered");
                 return null;
             }
-            Log.Info("creating package " + type.FullName);
-            object package = Activator.CreateInstance(type);
-            int hr = ((IVsPackage)package).SetSite(Services);
-            Log.Info("package sited and initialized (SetSite returned " + hr + ")");
-            return package;
+            try
+            {
+                Log.Info("creating package " + type.FullName);
+                object package = Activator.CreateInstance(type);
+                int hr = ((IVsPackage)package).SetSite(Services);
+                Log.Info("package sited and initialized (SetSite returned " + hr + ")");
+                return package;
+            }
+            catch (Exception ex)
+            {
+                // Visual Studio reports a package that fails to load and goes on without it.
+                Log.Error("the package failed to load", ex is TargetInvocationException ? ex.InnerException : ex);
+                return null;
+            }
         }
 
         private static void RunStep(string[] Step, bool AddToSelection)
@@ -182,12 +192,8 @@ namespace Host
                     Dte.ItemOperations.OpenFile(Dte.SolutionObject.ResolvePath(Step[1]));
                     break;
                 case "--close":
-                    Dte.SolutionObject.Close(false);
+                    Dte.SolutionObject.Close(true);
                     break;
-                case "--exit":
-                    break;
-                default:
-                    throw new ArgumentException("unknown option " + Step[0] + "\n" + Usage);
             }
         }
 
@@ -208,7 +214,7 @@ namespace Host
         {
             if (Dte.SolutionObject.IsOpen)
             {
-                Dte.SolutionObject.Close(false);
+                Dte.SolutionObject.Close(true);
             }
             IVsPackage package = Commands.Package as IVsPackage;
             if (package != null)

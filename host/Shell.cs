@@ -307,6 +307,9 @@ namespace Host
             get { return mProperties[(int)__VSFPROPID.VSFPROPID_Caption] as string; }
         }
 
+        public object Pane => mPane;
+        public Form Form => mForm;
+
         public int Show()
         {
             if (mForm == null || mForm.IsDisposed)
@@ -433,6 +436,7 @@ namespace Host
             {
                 notify.OnClose(0);
             }
+            (mPane as IVsPersistDocData)?.Close();
             Closed?.Invoke(this, EventArgs.Empty);
         }
     }

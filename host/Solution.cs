@@ -87,6 +87,9 @@ namespace Host
             mDte.EventsObject.Solution.RaiseOpened();
         }
 
+        /// <summary>
+        /// Closes the solution; the host's own closing saves what changed, as a user answering Save would.
+        /// </summary>
         public void Close(bool SaveFirst)
         {
             if (!IsOpen)
@@ -96,9 +99,9 @@ namespace Host
             mDte.EventsObject.Solution.RaiseBeforeClosing();
             foreach (HostDocument document in mDte.OpenDocuments.ToList())
             {
-                document.Close(vsSaveChanges.vsSaveChangesYes);
+                document.Close(SaveFirst ? vsSaveChanges.vsSaveChangesYes : vsSaveChanges.vsSaveChangesNo);
             }
-            foreach (HostProject project in mProjects.Where(Project => Project.IsDirty))
+            foreach (HostProject project in mProjects.Where(Project => Project.IsDirty && SaveFirst))
             {
                 project.Save(null);
             }
