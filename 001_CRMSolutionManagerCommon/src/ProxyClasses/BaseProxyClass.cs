@@ -18,6 +18,7 @@ namespace CRM_Solution_Manager_Common.ProxyClasses
         private static readonly Dictionary<Type, string> mLogicalNames = new Dictionary<Type, string>();
 
         private Entity mEntity;
+        private readonly HashSet<string> mChangedAttributes = new HashSet<string>();
 
         public BaseProxyClass(Entity Entity)
         {
@@ -47,9 +48,84 @@ namespace CRM_Solution_Manager_Common.ProxyClasses
             return default(T);
         }
 
+        /// <summary>
+        /// A value that differs from the one held marks the proxy dirty; Save sends only those.
+        /// </summary>
         public void SetPropertyValue(string LogicalName, object Value)
         {
+            object Current = mEntity.Attributes.Contains(LogicalName) ? mEntity[LogicalName] : null;
+            if (!AreEqual(Current, Value))
+            {
+                mChangedAttributes.Add(LogicalName);
+            }
             mEntity[LogicalName] = Value;
+        }
+
+        private static bool AreEqual(object Current, object Value)
+        {
+            if (Current is BooleanManagedProperty && Value is BooleanManagedProperty)
+            {
+                return ((BooleanManagedProperty)Current).Value == ((BooleanManagedProperty)Value).Value;
+            }
+            if (Current is OptionSetValue && Value is OptionSetValue)
+            {
+                return ((OptionSetValue)Current).Value == ((OptionSetValue)Value).Value;
+            }
+            if (Current is EntityReference && Value is EntityReference)
+            {
+                return ((EntityReference)Current).Id == ((EntityReference)Value).Id;
+            }
+            return Equals(Current, Value) || (string.Empty.Equals(Current) && Value == null) || (Current == null && string.Empty.Equals(Value));
+        }
+
+        public bool IsDirty
+        {
+            get { return mChangedAttributes.Count > 0; }
+        }
+
+        /// <summary>
+        /// Creates the record when it has no id yet, else updates the attributes set since it was
+        /// loaded or last saved.
+        /// </summary>
+        public void Save(IOrganizationService Service)
+        {
+            if (Id == Guid.Empty)
+            {
+                Id = Service.Create(mEntity);
+            }
+            else if (IsDirty)
+            {
+                Entity Changes = new Entity(mEntity.LogicalName) { Id = Id };
+                foreach (string LogicalName in mChangedAttributes)
+                {
+                    Changes[LogicalName] = mEntity[LogicalName];
+                }
+                Service.Update(Changes);
+            }
+            mChangedAttributes.Clear();
+        }
+
+        public EntityReference ToEntityReference()
+        {
+            return new EntityReference(mEntity.LogicalName, Id);
+        }
+
+        /// <summary>
+        /// Wraps the entity in the proxy registered for its logical name, or in a plain
+        /// BaseProxyClass when none is.
+        /// </summary>
+        public static BaseProxyClass CreateProxyType(Entity Entity)
+        {
+            Type ProxyType;
+            lock (mLogicalNames)
+            {
+                ProxyType = mLogicalNames.Where(Pair => Pair.Value == Entity.LogicalName).Select(Pair => Pair.Key).FirstOrDefault();
+            }
+            if (ProxyType == null)
+            {
+                return new BaseProxyClass(Entity);
+            }
+            return (BaseProxyClass)Activator.CreateInstance(ProxyType, Entity);
         }
 
         public static void RegsterProxyType(Type ProxyType, string LogicalName)

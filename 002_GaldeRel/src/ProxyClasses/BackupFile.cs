@@ -1,4 +1,6 @@
-namespace ProxyClasses
+using GaldeRel.CRM_Solution_Manager;
+
+namespace CRM_Solution_Manager_Common.ProxyClasses
 {
 	/// <summary>
 	/// 'BackupFile'.<br />
@@ -41,7 +43,7 @@ namespace ProxyClasses
 		/// <summary>
 		/// Audit and owning fields have no setters here; only Owner can be assigned.
 		/// </summary>
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("createdby")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("createdby")]
 		public Microsoft.Xrm.Sdk.EntityReference CreatedBy
 		{
 			get
@@ -50,7 +52,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("createdonbehalfby")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("createdonbehalfby")]
 		public Microsoft.Xrm.Sdk.EntityReference CreatedBy_Delegate
 		{
 			get
@@ -59,7 +61,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("createdon")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("createdon")]
 		public System.Nullable<System.DateTime> CreatedOn
 		{
 			get
@@ -71,7 +73,7 @@ namespace ProxyClasses
 		/// <summary>
 		/// Held as a string, not a Guid, so no format is checked when it is set.
 		/// </summary>
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("ss_entityid")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("ss_entityid")]
 		public string EntityID
 		{
 			get
@@ -84,7 +86,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("importsequencenumber")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("importsequencenumber")]
 		public System.Nullable<int> ImportSequenceNumber
 		{
 			get
@@ -101,7 +103,7 @@ namespace ProxyClasses
 		/// This is the stored ss_logicalname field, not this record's own type name
 		/// "ss_backupfile".
 		/// </summary>
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("ss_logicalname")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("ss_logicalname")]
 		public string LogicalName
 		{
 			get
@@ -114,7 +116,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("ss_name")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("ss_name")]
 		public string Name
 		{
 			get
@@ -127,7 +129,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("modifiedby")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("modifiedby")]
 		public Microsoft.Xrm.Sdk.EntityReference ModifiedBy
 		{
 			get
@@ -136,7 +138,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("modifiedonbehalfby")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("modifiedonbehalfby")]
 		public Microsoft.Xrm.Sdk.EntityReference ModifiedBy_Delegate
 		{
 			get
@@ -145,7 +147,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("modifiedon")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("modifiedon")]
 		public System.Nullable<System.DateTime> ModifiedOn
 		{
 			get
@@ -154,7 +156,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("ownerid")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("ownerid")]
 		public Microsoft.Xrm.Sdk.EntityReference Owner
 		{
 			get
@@ -167,7 +169,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("owningbusinessunit")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("owningbusinessunit")]
 		public Microsoft.Xrm.Sdk.EntityReference OwningBusinessUnit
 		{
 			get
@@ -176,7 +178,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("owningteam")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("owningteam")]
 		public Microsoft.Xrm.Sdk.EntityReference OwningTeam
 		{
 			get
@@ -185,7 +187,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("owninguser")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("owninguser")]
 		public Microsoft.Xrm.Sdk.EntityReference OwningUser
 		{
 			get
@@ -197,7 +199,7 @@ namespace ProxyClasses
 		/// <summary>
 		/// Unlike CreatedOn, this date can be set; it is stored under "overriddencreatedon".
 		/// </summary>
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("overriddencreatedon")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("overriddencreatedon")]
 		public System.Nullable<System.DateTime> RecordCreatedOn
 		{
 			get
@@ -210,7 +212,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("statecode")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("statecode")]
 		public eStatus Status
 		{
 			get
@@ -234,7 +236,7 @@ namespace ProxyClasses
 		/// Raw view of the same statecode field that Status reads; it is read-only here, so state
 		/// changes go through SetState.
 		/// </summary>
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("statecode")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("statecode")]
 		public Microsoft.Xrm.Sdk.OptionSetValue StatusOptionSetValue
 		{
 			get
@@ -243,7 +245,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("statuscode")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("statuscode")]
 		public eStatusReason StatusReason
 		{
 			get
@@ -268,7 +270,7 @@ namespace ProxyClasses
 			}
 		}
 
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("statuscode")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("statuscode")]
 		public Microsoft.Xrm.Sdk.OptionSetValue StatusReasonOptionSetValue
 		{
 			get
@@ -281,7 +283,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("timezoneruleversionnumber")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("timezoneruleversionnumber")]
 		public System.Nullable<int> TimeZoneRuleVersionNumber
 		{
 			get
@@ -294,7 +296,7 @@ namespace ProxyClasses
 			}
 		}
         
-		[Microsoft.Xrm.Sdk.Client.AttributeLogicalNameAttribute("utcconversiontimezonecode")]
+		[Microsoft.Xrm.Sdk.AttributeLogicalNameAttribute("utcconversiontimezonecode")]
 		public System.Nullable<int> UTCConversionTimeZoneCode
 		{
 			get
@@ -320,6 +322,13 @@ namespace ProxyClasses
 		public System.Collections.Generic.List<Microsoft.Xrm.Sdk.Entity> GetNotes(Microsoft.Xrm.Sdk.IOrganizationService Service, Microsoft.Xrm.Sdk.Query.ColumnSet Columns)
 		{
 			return BaseProxyClass.GetRelatedOneToManyEntities(Service, Id, "annotation", "objectid", Columns);
+		}
+		/// <summary>
+		/// The notes regarding this record, as Note proxies; each backup revision is one of them.
+		/// </summary>
+		public System.Collections.Generic.List<Note> GetNotes_Regarding(Microsoft.Xrm.Sdk.IOrganizationService Service, params string[] Columns)
+		{
+			return GetNotes(Service, Columns).ToProxies<Note>();
 		}
 		public System.Collections.Generic.List<Microsoft.Xrm.Sdk.Entity> GetSystemJobs(Microsoft.Xrm.Sdk.IOrganizationService Service, params string[] Columns)
 		{

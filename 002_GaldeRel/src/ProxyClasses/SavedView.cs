@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GaldeRel.CRM_Solution_Manager;
 
-namespace ProxyClasses
+namespace CRM_Solution_Manager_Common.ProxyClasses
 {
     /// <summary>
     /// 'UserQuery'.<br />

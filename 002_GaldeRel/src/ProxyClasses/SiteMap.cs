@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace ProxyClasses
+namespace CRM_Solution_Manager_Common.ProxyClasses
 {
     /// <summary>
     /// 'SiteMap'.<br />

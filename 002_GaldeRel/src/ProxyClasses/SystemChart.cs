@@ -1,4 +1,4 @@
-namespace ProxyClasses {
+namespace CRM_Solution_Manager_Common.ProxyClasses {
 	/// <summary>
 	/// Wraps a "savedqueryvisualization" record under a different class name. Properties read and
 	/// write through the wrapped Entity by attribute logical name.

@@ -1,4 +1,4 @@
-namespace ProxyClasses {
+namespace CRM_Solution_Manager_Common.ProxyClasses {
 	/// <summary>
 	/// Wraps a "systemform" record. Fields are read and written by attribute logical name.
 	/// </summary>

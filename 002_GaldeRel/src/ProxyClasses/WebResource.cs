@@ -5,7 +5,7 @@ using Microsoft.Xrm.Sdk.Client;
 using Microsoft.Xrm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Query;
 
-namespace ProxyClasses
+namespace CRM_Solution_Manager_Common.ProxyClasses
 {
     public class WebResource : BaseProxyClass
     {

@@ -7,9 +7,8 @@ using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Client;
 using Microsoft.Xrm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Query;
-using CRM_Solution_Manager_Common.ProxyClasses;
 
-namespace CRMHelpers.ProxyClasses
+namespace CRM_Solution_Manager_Common.ProxyClasses
 {
 	public class Publisher : BaseProxyClass
 	{
