@@ -44,6 +44,31 @@ namespace GaldeRel.Crm.Common2011.Metadata
             {
                 Description = new Label(CRMAttributeMeta.Description);
             }
+            IsValidForRead = CRMAttributeMeta.IsValidForRead.GetValueOrDefault();
+            IsValidForUpdate = CRMAttributeMeta.IsValidForUpdate.GetValueOrDefault();
+            IsValidForCreate = CRMAttributeMeta.IsValidForCreate.GetValueOrDefault();
+        }
+
+        /// <summary>
+        /// Whether the attribute can be read, updated and set on create; the JavaScript
+        /// intellisense files give them as the attribute's user privileges.
+        /// </summary>
+        public bool IsValidForRead
+        {
+            get { return GetAttributeValue<bool>("IsValidForRead"); }
+            set { SetAttributeValue("IsValidForRead", value); }
+        }
+
+        public bool IsValidForUpdate
+        {
+            get { return GetAttributeValue<bool>("IsValidForUpdate"); }
+            set { SetAttributeValue("IsValidForUpdate", value); }
+        }
+
+        public bool IsValidForCreate
+        {
+            get { return GetAttributeValue<bool>("IsValidForCreate"); }
+            set { SetAttributeValue("IsValidForCreate", value); }
         }
     }
 

@@ -235,7 +235,7 @@ namespace GaldeRel.Crm.Common2011
         FormXml = FormXML,
 
         Code = CodeFile,
-        // Folder of proxy classes; ProxyFile reports Code, so its folder is looked up by this value.
+        // Also a folder of proxy classes (OrganizationPreferences.GetFolderPath).
         AssemblyReference = CodeFile,
         // Base64 text previewed in the browser (frmPreviousVersions).
         RichText = CodeFile,

@@ -3164,6 +3164,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
             switch (Type)
             {
                 case eResourceType.HTML:
+                case eResourceType.WebPage:
                 case eResourceType.CSS:
                 case eResourceType.Javascript:
                 case eResourceType.XML:
@@ -3205,6 +3206,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
             switch (Type)
             {
                 case eResourceType.HTML:
+                case eResourceType.WebPage:
                 case eResourceType.CSS:
                 case eResourceType.Javascript:
                 case eResourceType.XML:
@@ -3301,6 +3303,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
                 case eResourceType.TypeScriptIntellisense:
                     return Entity.Attribute<string>("formxml");
                 case eResourceType.HTML:
+                case eResourceType.WebPage:
                 case eResourceType.CSS:
                 case eResourceType.Javascript:
                 case eResourceType.XML:
@@ -3612,6 +3615,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
                 case eResourceType.TypeScript:
                     return eFileCategory.Script;
                 case eResourceType.HTML:
+                case eResourceType.WebPage:
                 case eResourceType.CSS:
                 case eResourceType.XML:
                 case eResourceType.XSL:
