@@ -1,6 +1,11 @@
 using EnvDTE;
+using CRM_Solution_Manager_Common.ProxyClasses;
+using GaldeRel.Crm.Common2011;
+using GaldeRel.Crm.Common2011.Helpers;
 using Microsoft.VisualStudio.CommandBars;
+using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Metadata;
+using Microsoft.Xrm.Sdk.Query;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;
@@ -226,5 +231,140 @@ namespace GaldeRel.CRM_Solution_Manager
 
             return ValueTemp;
         }
+
+        #region Organization Service
+
+        public static Entity GetEntityById(this IOrganizationService Service, string EntityName, Guid EntityId)
+        {
+            return ObjectHelper.GetEntityById(Service, EntityName, EntityId);
+        }
+
+        public static Entity GetEntityById(this IOrganizationService Service, string EntityName, Guid EntityId, params string[] Columns)
+        {
+            return ObjectHelper.GetEntityById(Service, EntityName, EntityId, Columns);
+        }
+
+        public static Entity GetEntityById(this IOrganizationService Service, string EntityName, Guid EntityId, ColumnSet Columns)
+        {
+            return ObjectHelper.GetEntityById(Service, EntityName, EntityId, Columns);
+        }
+
+        /// <summary>
+        /// The record as it stands before its pending changes are published.
+        /// </summary>
+        public static Entity GetUnPublishedEntityById(this IOrganizationService Service, string EntityName, Guid EntityId, ColumnSet Columns)
+        {
+            return ObjectHelper.GetUnPublishedEntityById(Service, EntityName, EntityId, Columns);
+        }
+
+        public static Entity FindEntity(this IOrganizationService Service, string EntityTypeName, FilterExpression Filter, bool ActiveOnly)
+        {
+            return ObjectHelper.FindEntity(Service, EntityTypeName, Filter, ActiveOnly);
+        }
+
+        public static Entity FindEntity(this IOrganizationService Service, string EntityTypeName, bool ActiveOnly, params ConditionExpression[] Conditions)
+        {
+            return ObjectHelper.FindEntity(Service, EntityTypeName, ActiveOnly, Conditions);
+        }
+
+        public static EntityCollection FindEntities(this IOrganizationService Service, string EntityTypeName, bool ActiveOnly, params ConditionExpression[] Conditions)
+        {
+            return ObjectHelper.FindEntities(Service, EntityTypeName, ActiveOnly, Conditions);
+        }
+
+        public static EntityCollection FindEntities(this IOrganizationService Service, string EntityTypeName, ColumnSet Columns, bool ActiveOnly, params ConditionExpression[] Conditions)
+        {
+            return ObjectHelper.FindEntities(Service, EntityTypeName, Columns, ActiveOnly, Conditions);
+        }
+
+        public static EntityCollection GetAllEntities(this IOrganizationService Service, string EntityName, ColumnSet Columns, bool ActiveOnly)
+        {
+            return ObjectHelper.GetAllEntities(Service, EntityName, Columns, ActiveOnly);
+        }
+
+        public static EntityCollection GetWebResources(this IOrganizationService Service, eResourceType ResourceType, bool NonHiddenOnly, ColumnSet Columns, Guid SolutionId = default(Guid))
+        {
+            return ObjectHelper.GetWebResources(Service, ResourceType, NonHiddenOnly, Columns, SolutionId);
+        }
+
+        public static EntityCollection GetSolutionItems(this IOrganizationService Service, string EntityName, ColumnSet Columns, Guid SolutionId = default(Guid))
+        {
+            return ObjectHelper.GetSolutionItems(Service, EntityName, Columns, SolutionId);
+        }
+
+        public static void AddToSolution(this IOrganizationService Service, string SolutionUniqueName, eSolutionComponentType ComponentType, Guid Id)
+        {
+            ObjectHelper.AddToSolution(Service, SolutionUniqueName, ComponentType, Id);
+        }
+
+        public static EntityMetadata GetEntityMetadata(this IOrganizationService Service, string EntityName, bool RefreshFromDatabase = false, EntityFilters Filters = EntityFilters.All)
+        {
+            return ObjectHelper.GetEntityMetadata(Service, EntityName, RefreshFromDatabase, Filters);
+        }
+
+        public static string GetEntityName(this eResourceType Type)
+        {
+            return ObjectHelper.GetEntityName(Type);
+        }
+
+        public static eSolutionComponentType GetSolutionComponentType(this eResourceType Type)
+        {
+            return ObjectHelper.GetSolutionComponentType(Type);
+        }
+
+        public static string GetResourceContent(this Entity Entity, eResourceType FileType)
+        {
+            return ObjectHelper.GetResourceContent(Entity, FileType);
+        }
+
+        public static void SetState(this IOrganizationService Service, BaseProxyClass Proxy, int State, int Status)
+        {
+            ObjectHelper.UpdateStatus(Service, Proxy.Entity, State, Status);
+        }
+
+        #endregion
+
+        #region Proxies
+
+        /// <summary>
+        /// Null stays null, so a search that finds nothing gives no proxy.
+        /// </summary>
+        public static T ToProxy<T>(this Entity Entity) where T : BaseProxyClass
+        {
+            if (Entity == null)
+            {
+                return null;
+            }
+            return (T)Activator.CreateInstance(typeof(T), Entity);
+        }
+
+        public static List<T> ToProxies<T>(this IEnumerable<Entity> Entities) where T : BaseProxyClass
+        {
+            return Entities.Select(EntityTemp => EntityTemp.ToProxy<T>()).ToList();
+        }
+
+        public static T RetrieveProxy<T>(this IOrganizationService Service, Guid Id, params string[] Columns) where T : BaseProxyClass
+        {
+            ColumnSet ColumnsTemp = Columns.Length == 0 ? new ColumnSet(true) : new ColumnSet(Columns);
+            return Service.Retrieve(BaseProxyClass.GetLogicalName<T>(), Id, ColumnsTemp).ToProxy<T>();
+        }
+
+        /// <summary>
+        /// Every record of the proxy's entity, with all columns.
+        /// </summary>
+        public static List<T> RetrieveProxies<T>(this IOrganizationService Service) where T : BaseProxyClass
+        {
+            return RetrieveProxies<T>(Service, new QueryExpression(BaseProxyClass.GetLogicalName<T>()) { ColumnSet = new ColumnSet(true) });
+        }
+
+        /// <summary>
+        /// Every page of the query's results.
+        /// </summary>
+        public static List<T> RetrieveProxies<T>(this IOrganizationService Service, QueryExpression Query) where T : BaseProxyClass
+        {
+            return ObjectHelper.FindEntities(Service, Query).Entities.ToProxies<T>();
+        }
+
+        #endregion
     }
 }

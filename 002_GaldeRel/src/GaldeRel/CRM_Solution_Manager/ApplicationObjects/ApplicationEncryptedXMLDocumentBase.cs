@@ -1,9 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using GaldeRel.CRM_Solution_Manager.Dialogs;
 using GaldeRel.Xml;
-using GaldeRel.Xml.Exceptions;
 using System;
 namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
 {

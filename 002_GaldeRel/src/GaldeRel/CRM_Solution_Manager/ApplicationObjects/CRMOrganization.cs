@@ -7,7 +7,6 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
 
     using GaldeRel.Crm.Common2011;
     using GaldeRel.CRM_Solution_Manager.Helpers;
-    using GaldeRel.CRM_Solution_Manager.Interfaces;
     using GaldeRel.Xml;
 
     /// <summary>

@@ -1,10 +1,8 @@
 using System.Xml.Linq;
 using BitFactory.Logging;
-using GaldeRel.CRM_Solution_Manager.Dialogs;
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Helpers;
 using GaldeRel.Xml;
-using GaldeRel.Xml.Exceptions;
 
 namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
 {

@@ -1,9 +1,6 @@
 using GaldeRel.CRM_Solution_Manager.Helpers;
 using GaldeRel.Crm.Common2011;
-using GaldeRel.Crm.Common2013;
 using GaldeRel.Xml;
-using GaldeRel.Xrm.Common2011;
-using GaldeRel.Xrm.Common2013;
 using System;
 using System.CodeDom;
 using System.Xml.Linq;
@@ -23,7 +20,7 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
     {
       get
       {
-        return eResourceType.Code;
+        return eResourceType.Proxy;
       }
     }
     public string NameSpace

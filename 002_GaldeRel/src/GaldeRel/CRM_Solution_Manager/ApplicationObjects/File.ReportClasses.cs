@@ -1,13 +1,9 @@
 using EnvDTE;
 using EnvDTE80;
-using Microsoft.VisualStudio.Text.Editor;
 using Microsoft.Win32;
 using GaldeRel.CRM_Solution_Manager.Helpers;
 using GaldeRel.Crm.Common2011;
-using GaldeRel.Crm.Common2013;
 using GaldeRel.Xml;
-using GaldeRel.Xrm.Common2011;
-using GaldeRel.Xrm.Common2013;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.XPath;

@@ -4,7 +4,6 @@ using System;
 using System.Xml.Linq;
 using System.Windows.Forms;
 
-using GaldeRel.CRM_Solution_Manager.Dialogs;
 using GaldeRel.Xml;
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Helpers;

@@ -6,11 +6,9 @@ using CRM_Solution_Manager_Common.ProxyClasses;
 using Microsoft.Crm.Sdk.Messages;
 using Microsoft.Xrm.Sdk.Query;
 using Microsoft.Xrm.Sdk;
-using GaldeRel.CRM_Solution_Manager.Dialogs;
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Helpers;
 using GaldeRel.Xml;
-using GaldeRel.Xml.Exceptions;
 
 namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
 {
@@ -218,6 +216,10 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
 					return typeof(SilverlightFile);
 				case eResourceType.XSL:
 					return typeof(XSLFile);
+				case eResourceType.ICO:
+					return typeof(ICOFile);
+				case eResourceType.FormXml:
+					return typeof(FormXMLFile);
 				case eResourceType.HTML:
 					return typeof(HTMLFile);
 				case eResourceType.Sitemap:

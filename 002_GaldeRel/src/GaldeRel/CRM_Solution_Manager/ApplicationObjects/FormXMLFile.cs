@@ -1,4 +1,5 @@
 using System.Xml.Linq;
+using GaldeRel.Crm.Common2011;
 
 namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
 {
@@ -7,9 +8,9 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
         public FormXMLFile() { }
         public FormXMLFile(FileCollection Parent, XElement Element) : base(Parent, Element) { }
 
-        public override CRMHelpers.eResourceType FileType
+        public override eResourceType FileType
         {
-            get { return CRMHelpers.eResourceType.FormXml; }
+            get { return eResourceType.FormXml; }
         }
 
         public override eCRMFileStorageType CRMStorageType
@@ -17,7 +18,7 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
             get { return eCRMFileStorageType.Base64StringContent; }
         }
 
-        public bool AutoUpdate
+        public bool AutoRefreshOnChanges
         {
             // Absent the AutoUpdate element, a form XML file defaults to being updated
             // automatically.

@@ -1,7 +1,6 @@
 using System.Xml.Linq;
 
 using GaldeRel.Crm.Common2011;
-using GaldeRel.CRM_Solution_Manager.Interfaces;
 using GaldeRel.Xml;
 
 namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects

@@ -1,6 +1,5 @@
 using GaldeRel.Crm.Common2011;
 using GaldeRel.CRM_Solution_Manager.Helpers;
-using GaldeRel.CRM_Solution_Manager.Interfaces;
 using GaldeRel.Xml;
 using System.Xml.Linq;
 

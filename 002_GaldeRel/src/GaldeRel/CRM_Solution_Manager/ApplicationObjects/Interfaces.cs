@@ -10,6 +10,13 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
         DebugInfo DebugInfo { get; set; }
     }
 
+    /// <summary>
+    /// Marks the files that are published to CRM when they are saved.
+    /// </summary>
+    internal interface IPublishOnSave
+    {
+    }
+
     internal interface IMinifiable
     {
         eMinifyMode MinifyMode { get; set; }

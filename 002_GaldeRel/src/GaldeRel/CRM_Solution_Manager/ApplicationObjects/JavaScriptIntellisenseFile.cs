@@ -5,7 +5,6 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
     using System.Xml.Linq;
 
     using GaldeRel.Xml;
-    using GaldeRel.CRM_Solution_Manager.Interfaces;
 
     /// <summary>
     /// Intellisense file that is refreshed automatically. It is stored as base64 content and uses

@@ -4,7 +4,6 @@ using System.Xml.Linq;
 
 using GaldeRel.Crm.Common2011;
 using GaldeRel.CRM_Solution_Manager.Helpers;
-using GaldeRel.CRM_Solution_Manager.Interfaces;
 using GaldeRel.Xml;
 using System.IO;
 using GaldeRel.Utils;

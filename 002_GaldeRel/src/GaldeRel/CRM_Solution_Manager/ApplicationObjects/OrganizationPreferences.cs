@@ -492,6 +492,7 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
                     strReturn = "";
                     break;
                 case eResourceType.AssemblyReference:
+                case eResourceType.Proxy:
 					strReturn = this.ProxyClassesPath;
 					break;
                 default:

@@ -1,6 +1,5 @@
 using System.Xml.Linq;
 using GaldeRel.Crm.Common2011;
-using GaldeRel.CRM_Solution_Manager.Interfaces;
 using GaldeRel.CRM_Solution_Manager.Helpers;
 using GaldeRel.Xml;
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using GaldeRel.CRM_Solution_Manager.Dialogs;
 using GaldeRel.CRM_Solution_Manager.Helpers;
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Helpers;

@@ -472,6 +472,27 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
         }
 
         /// <summary>
+        /// The folder of the CRM SDK assemblies of an organization's version: 7.0 and up the CRM
+        /// 2015 ones, 6.x the 2013 ones, 5.x the 2011 ones, anything older the 4.0 ones.
+        /// </summary>
+        internal static string GetCRMReferenceDirectory(Version OrganizationVersion)
+        {
+            if (OrganizationVersion >= new Version(7, 0))
+            {
+                return CRM2015ReferenceDirectory;
+            }
+            if (OrganizationVersion >= new Version(6, 0))
+            {
+                return CRM2013ReferenceDirectory;
+            }
+            if (OrganizationVersion >= new Version(5, 0))
+            {
+                return CRM2011ReferenceDirectory;
+            }
+            return CRM40ReferenceDirectory;
+        }
+
+        /// <summary>
         /// There is no trailing backslash here, unlike CRMReferenceDirectory; the version folders
         /// add their own.
         /// </summary>
