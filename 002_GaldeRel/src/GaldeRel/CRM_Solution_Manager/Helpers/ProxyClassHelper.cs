@@ -83,8 +83,9 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
         }
 
         /// <summary>
-        /// Letters, digits and underscores of the name, each word capitalized ("Account Name" gives
-        /// "AccountName"); a name that starts with a digit or is a keyword is prefixed with "_".
+        /// Letters and digits of the name, each word capitalized ("Account Name" and
+        /// "account_name" give "AccountName"); a name that starts with a digit or is a keyword is
+        /// prefixed with "_".
         /// </summary>
         private static string GetValidIdentifier(string Name, eProgrammingLanguage ProgrammingLanguage)
         {
@@ -92,7 +93,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
             bool StartOfWord = true;
             foreach (char CharTemp in Name)
             {
-                if (char.IsLetterOrDigit(CharTemp) || CharTemp == '_')
+                if (char.IsLetterOrDigit(CharTemp))
                 {
                     Identifier.Append(StartOfWord ? char.ToUpperInvariant(CharTemp) : CharTemp);
                     StartOfWord = false;
@@ -136,7 +137,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
             EnvDTE.Project VisualStudioProject = VisualStudioHelper.FindVisualStudioProject(Project);
             if (VisualStudioProject == null)
             {
-                return GetValidIdentifier(Project.Name ?? "Proxies", mProgrammingLanguage);
+                return string.Join(".", (Project.Name ?? "Proxies").Split('.').Select(PartTemp => GetValidIdentifier(PartTemp, mProgrammingLanguage)));
             }
             // A VB project's root namespace is implied, so its classes declare none of their own.
             return mProgrammingLanguage == eProgrammingLanguage.VB ? string.Empty : VisualStudioProject.Properties.Item("DefaultNamespace").Value.ToString();
@@ -422,7 +423,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
             CodeVariableReferenceExpression Query = new CodeVariableReferenceExpression("Query");
             Related.Statements.Add(new CodeAssignStatement(new CodePropertyReferenceExpression(Query, "ColumnSet"), new CodeObjectCreateExpression(SdkNamespace + ".Query.ColumnSet", new CodeArgumentReferenceExpression("Columns"))));
             Related.Statements.Add(new CodeMethodInvokeExpression(new CodePropertyReferenceExpression(Query, "Criteria"), "AddCondition", new CodeArgumentReferenceExpression("LookupField"),
-                new CodeFieldReferenceExpression(new CodeTypeReferenceExpression(SdkNamespace + ".Query.ConditionOperator"), "Equal"), new CodeArrayCreateExpression(typeof(object), new CodeArgumentReferenceExpression("Id"))));
+                new CodeFieldReferenceExpression(new CodeTypeReferenceExpression(SdkNamespace + ".Query.ConditionOperator"), "Equal"), new CodeArgumentReferenceExpression("Id")));
             Related.Statements.Add(new CodeMethodReturnStatement(new CodeObjectCreateExpression(EntityList,
                 new CodePropertyReferenceExpression(new CodeMethodInvokeExpression(new CodeArgumentReferenceExpression("Service"), "RetrieveMultiple", Query), "Entities"))));
             BaseClass.Members.Add(Related);
@@ -433,21 +434,22 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
             ToProxy.Parameters.Add(new CodeParameterDeclarationExpression(EntityType, "Record"));
             ToProxy.Statements.Add(new CodeConditionStatement(new CodeBinaryOperatorExpression(new CodeArgumentReferenceExpression("Record"), CodeBinaryOperatorType.IdentityEquality, new CodePrimitiveExpression(null)),
                 new CodeMethodReturnStatement(new CodeDefaultValueExpression(T))));
-            ToProxy.Statements.Add(new CodeMethodReturnStatement(new CodeCastExpression(T, new CodeMethodInvokeExpression(new CodeTypeReferenceExpression(typeof(Activator)), "CreateInstance", new CodeTypeOfExpression(T), new CodeArrayCreateExpression(typeof(object), new CodeArgumentReferenceExpression("Record"))))));
+            ToProxy.Statements.Add(new CodeMethodReturnStatement(new CodeCastExpression(T, new CodeMethodInvokeExpression(new CodeTypeReferenceExpression(typeof(Activator)), "CreateInstance", new CodeTypeOfExpression(T), new CodeArrayCreateExpression(typeof(object), new CodeExpression[] { new CodeArgumentReferenceExpression("Record") })))));
             BaseClass.Members.Add(ToProxy);
 
-            // ToProxies<T>(IEnumerable<Entity>).
+            // ToProxies<T>(IList<Entity>).
             CodeTypeReference ProxyList = new CodeTypeReference(typeof(List<>).FullName, T);
             CodeMemberMethod ToProxies = new CodeMemberMethod { Name = "ToProxies", ReturnType = ProxyList, Attributes = MemberAttributes.Public | MemberAttributes.Static };
             ToProxies.TypeParameters.Add(new CodeTypeParameter("T") { Constraints = { new CodeTypeReference(BaseClassName) } });
-            ToProxies.Parameters.Add(new CodeParameterDeclarationExpression(new CodeTypeReference(typeof(IEnumerable<>).FullName, EntityType), "Records"));
+            ToProxies.Parameters.Add(new CodeParameterDeclarationExpression(new CodeTypeReference(typeof(IList<>).FullName, EntityType), "Records"));
             ToProxies.Statements.Add(new CodeVariableDeclarationStatement(ProxyList, "Proxies", new CodeObjectCreateExpression(ProxyList)));
+            CodeVariableReferenceExpression Index = new CodeVariableReferenceExpression("Index");
             ToProxies.Statements.Add(new CodeIterationStatement(
-                new CodeVariableDeclarationStatement(new CodeTypeReference(typeof(IEnumerator<>).FullName, EntityType), "Enumerator", new CodeMethodInvokeExpression(new CodeArgumentReferenceExpression("Records"), "GetEnumerator")),
-                new CodeMethodInvokeExpression(new CodeVariableReferenceExpression("Enumerator"), "MoveNext"),
-                new CodeSnippetStatement(string.Empty),
+                new CodeVariableDeclarationStatement(typeof(int), "Index", new CodePrimitiveExpression(0)),
+                new CodeBinaryOperatorExpression(Index, CodeBinaryOperatorType.LessThan, new CodePropertyReferenceExpression(new CodeArgumentReferenceExpression("Records"), "Count")),
+                new CodeAssignStatement(Index, new CodeBinaryOperatorExpression(Index, CodeBinaryOperatorType.Add, new CodePrimitiveExpression(1))),
                 new CodeExpressionStatement(new CodeMethodInvokeExpression(new CodeVariableReferenceExpression("Proxies"), "Add",
-                    new CodeMethodInvokeExpression(new CodeMethodReferenceExpression(Self, "ToProxy", T), new CodePropertyReferenceExpression(new CodeVariableReferenceExpression("Enumerator"), "Current"))))));
+                    new CodeMethodInvokeExpression(new CodeMethodReferenceExpression(Self, "ToProxy", T), new CodeIndexerExpression(new CodeArgumentReferenceExpression("Records"), Index))))));
             ToProxies.Statements.Add(new CodeMethodReturnStatement(new CodeVariableReferenceExpression("Proxies")));
             BaseClass.Members.Add(ToProxies);
 

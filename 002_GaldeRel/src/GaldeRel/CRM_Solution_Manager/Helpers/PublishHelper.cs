@@ -65,8 +65,8 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
 
     /// <summary>
     /// Sends linked files to CRM: builds the record of each kind of file from its content on
-    /// disk, creates it (adding it to the solution) or updates it, publishes it, and keeps a
-    /// backup of what was sent when the organization keeps backups.
+    /// disk, creates it (adding it to the solution) or updates it, and publishes it, keeping a
+    /// backup of what was published when the organization keeps backups.
     /// </summary>
     internal class PublishHelper
     {
@@ -125,9 +125,8 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
                 if (Publish)
                 {
                     PublishEntity(Service, Entity);
+                    CRM_Solution_ManagerPackage.CreateHistoryItem(Service, File, Entity);
                 }
-
-                CRM_Solution_ManagerPackage.CreateHistoryItem(Service, File, Entity);
                 return new UpdateResult(File, Entity, true);
             }
             catch (Exception ex)
