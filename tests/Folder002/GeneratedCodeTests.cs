@@ -23,10 +23,12 @@ namespace CRMSolutionManager.Tests
     public class GeneratedCodeTests : IDisposable
     {
         private readonly string mDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        private readonly string mRelativeDirectory = Directory.CreateDirectory(Guid.NewGuid().ToString("N")).Name;
 
         public void Dispose()
         {
             Directory.Delete(mDirectory, true);
+            Directory.Delete(mRelativeDirectory, true);
         }
 
         private static EntityMetadata AccountMetadata(StandInServer Server, IOrganizationService Service)
@@ -63,6 +65,14 @@ namespace CRMSolutionManager.Tests
                 string Declarations = TypeScriptHelper.GetTypeScriptIntellisenseCode(Service, new Version(6, 1), Form, Account);
                 Assert.Contains("var " + FormName + "_Controls = {", Declarations);
                 Assert.Equal(new[] { "industrycode", "name", "primarycontactid" }, Declarations.Split('\n').Where(Line => Line.Contains(": \"")).Select(Line => Line.TrimStart(',').Split(':')[0]).Skip(3));
+
+                // The Xrm that the scripts use is written beside them, of the organization's version.
+                // (The program's paths are Windows ones: a relative folder keeps them so here.)
+                EnvDTE.Project Project = DteObject.Create<EnvDTE.Project>(new Dictionary<string, object> { { "ProjectItems", DteObject.Create<EnvDTE.ProjectItems>(new Dictionary<string, object>()) } });
+                JavaScriptHelper.WriteJavaScriptXRMFile(Project, new Version(6, 1), mRelativeDirectory);
+                TypeScriptHelper.WriteTypeScriptXRMFile(Project, new Version(7, 0), mRelativeDirectory);
+                Assert.Contains("function _xrm(pageData)", File.ReadAllText(Path.Combine(mRelativeDirectory, "Xrm.js")));
+                Assert.Contains("declare module Xrm {", File.ReadAllText(Path.Combine(mRelativeDirectory, "Xrm.d.ts")));
             }
         }
 
