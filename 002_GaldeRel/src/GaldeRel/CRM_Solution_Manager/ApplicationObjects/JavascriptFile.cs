@@ -43,7 +43,8 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
         }
 
         /// <summary>
-        /// Minifies the file at FilePath and returns the result as base64. Flush must run before
+        /// Minifies the file that is published (a TypeScript file's compiled script) and returns
+        /// the result as base64. Flush must run before
         /// ToArray, or the buffer may still be empty. The writer uses StreamWriter's default
         /// encoding, UTF-8 with no byte order mark.
         /// </summary>
@@ -53,7 +54,7 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
             string strFileContentsTemp;
 
             jsMinifier = new JavaScriptMinifier();
-            strFileContentsTemp = jsMinifier.Minify(this.FilePath);
+            strFileContentsTemp = jsMinifier.Minify(this.GetOutputFilePath());
 
             using (MemoryStream msTemp = new MemoryStream())
             {
