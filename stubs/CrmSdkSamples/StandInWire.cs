@@ -23,9 +23,6 @@ namespace Microsoft.Xrm.Sdk.Client
             HttpTransportBindingElement Transport = new HttpTransportBindingElement();
             Transport.MaxReceivedMessageSize = int.MaxValue;
             Transport.MaxBufferSize = int.MaxValue;
-            // Each call on a connection of its own: on a kept-alive connection Mono's HTTP transport now and then
-            // loses the answer to a call, and the caller waits out its timeout.
-            Transport.KeepAliveEnabled = false;
             return new CustomBinding(Encoding, Transport);
         }
 
