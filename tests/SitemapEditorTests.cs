@@ -52,12 +52,14 @@ namespace CRMSolutionManager.Tests
         {
             public OpenEditor(StandInServer Server)
             {
+                // The test thread runs no message loop: a forms' synchronization context on it would hold the
+                // completions of Mono's web requests that the editor's CRM calls wait for.
+                WindowsFormsSynchronizationContext.AutoInstall = false;
                 ConnectionInfo Connection = Server.Connection();
                 Metadata = new OrganizationMetadata { OrganizationURL = Connection.OrganizationURL };
                 MetadataCache Cache = new MetadataCache(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cache"), true);
                 Cache.OrganizationMetadatas.Add(Metadata);
-                // Off the test thread, whose forms' synchronization context nothing pumps while it waits.
-                System.Threading.Tasks.Task.Run(() => Metadata.RefreshFromCRM(Server.Discovery(Connection), Connection.GetOrganizationService())).Wait();
+                Metadata.RefreshFromCRM(Server.Discovery(Connection), Connection.GetOrganizationService()).Wait();
                 File.Delete(Cache.FileName);
 
                 Editor = new SitemapEditor { Dock = DockStyle.Fill };
@@ -153,6 +155,7 @@ namespace CRMSolutionManager.Tests
             public void Dispose()
             {
                 Form.Dispose();
+                WindowsFormsSynchronizationContext.AutoInstall = true;
             }
         }
 
