@@ -36,6 +36,7 @@ namespace CRMSolutionManager.Tests
             "<SubArea Id='nav_dashboards' ResourceId='Homepage_Dashboards' Url='/workplace/home_dashboards.aspx' />" +
             "</Group>" +
             "<Group Id='Customers' ResourceId='Group_Customers'>" +
+            "<Descriptions><Description LCID='1033' Description='Accounts and contacts' /></Descriptions>" +
             "<SubArea Id='nav_accts' Entity='account' />" +
             "<SubArea Id='nav_conts' Entity='contact' />" +
             "</Group>" +
@@ -214,6 +215,7 @@ namespace CRMSolutionManager.Tests
 
                 Open.Click("BarButtonItemMoveUp");
                 Assert.Equal(new[] { "nav_accts", "NewSubArea", "nav_conts" }, Customers.Elements("SubArea").Select(ElementTemp => (string)ElementTemp.Attribute("Id")).ToArray());
+                Assert.Equal("Accounts and contacts", (string)Customers.Element("Descriptions").Element("Description").Attribute("Description"));
                 Assert.Equal(new[] { "nav_accts", "NewSubArea", "nav_conts" }, Open.Tree(0).Nodes[1].Nodes.Cast<TreeListNode>().Select(NodeTemp => ((SubArea)Open.Tree(0).GetDataRecordByNode(NodeTemp)).Id).ToArray());
 
                 Open.Field<TextEdit>("TextEditURL").EditValue = "/main.aspx?pagetype=new";

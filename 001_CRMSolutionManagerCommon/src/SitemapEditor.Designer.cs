@@ -504,7 +504,7 @@ namespace CRM_Solution_Manager_Common
                 var XChilds = new System.Collections.Generic.List<System.Xml.Linq.XElement>(XElementTemp.Elements());
                 foreach (var ChildTemp in XChilds)
                 {
-                    if (ChildTemp.Name.ToString().ToLowerInvariant() != "titles")
+                    if (ChildTemp.Name.ToString().ToLowerInvariant() != "titles" && ChildTemp.Name.ToString().ToLowerInvariant() != "descriptions")
                     {
                         ChildTemp.Remove();
                     }
