@@ -641,7 +641,6 @@ namespace CRM_Solution_Manager_Common
             this.UpdateNavigationImage();
         }
 
-    
         #region Component Designer generated code
 
         private DevExpress.XtraLayout.LayoutControlItem layoutControlItem20;
