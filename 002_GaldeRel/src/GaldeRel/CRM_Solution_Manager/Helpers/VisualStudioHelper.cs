@@ -5,6 +5,9 @@ using System.Linq;
 using EnvDTE;
 using EnvDTE80;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio.TextManager.Interop;
 using Microsoft.Win32;
 
 namespace GaldeRel.CRM_Solution_Manager.Helpers
@@ -286,6 +289,24 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
                 Items.Add(ItemTemp);
                 AddProjectItems(Items, ItemTemp.ProjectItems);
             }
+        }
+
+        /// <summary>
+        /// The solution's item for the document open in the text view (its buffer gives the file
+        /// name), or null when the document belongs to no project of the solution.
+        /// </summary>
+        public static ProjectItem FindProjectItem(IVsTextView TextView)
+        {
+            IVsTextLines Buffer;
+            string FileName;
+            uint FormatIndex;
+            if (TextView.GetBuffer(out Buffer) != VSConstants.S_OK ||
+                !(Buffer is IPersistFileFormat) ||
+                ((IPersistFileFormat)Buffer).GetCurFile(out FileName, out FormatIndex) != VSConstants.S_OK)
+            {
+                return null;
+            }
+            return CRM_Solution_ManagerPackage.Application.Solution.FindProjectItem(FileName);
         }
 
         /// <summary>

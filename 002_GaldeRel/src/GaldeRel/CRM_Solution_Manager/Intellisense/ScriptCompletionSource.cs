@@ -1,4 +1,3 @@
-using CrmSchema;
 using DevExpress.Xpo;
 using EnvDTE;
 using EnvDTE80;
@@ -7,11 +6,8 @@ using Microsoft.VisualStudio.Text;
 using Microsoft.VisualStudio.Text.Editor;
 using Microsoft.VisualStudio.Text.Operations;
 using Microsoft.VisualStudio.TextManager.Interop;
-using GaldeRel.Core.Helpers;
-using GaldeRel.Core.SDK.CrmEntities;
 using GaldeRel.Crm.Common2011.Metadata;
 using GaldeRel.CRM_Solution_Manager.Helpers;
-using GaldeRel.CRM_Solution_Manager.Views;
 using System;
 using System.Collections.Generic;
 using System.Linq;
