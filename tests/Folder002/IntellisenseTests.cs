@@ -182,7 +182,7 @@ namespace CRMSolutionManager.Tests
                 Assert.Equal(new[] { "Accounting = 1", "Consulting = 7", "Wholesale = 33" }, Options.Select(Item => Item.DisplayText));
                 Assert.Equal(new[] { "(1)", "(7)", "(33)" }, Options.Select(Item => Item.InsertionText));
 
-                var Compared = Completions(View(Reference + "    if (Xrm.Page.getAttribute(\"industrycode\").getValue() == "), "==", "== ", "");
+                var Compared = Completions(View(Reference + "    if (Xrm.Page.getAttribute(\"industrycode\").getValue() =="), "==", "== ", "");
                 Assert.Equal(new[] { "== 1", "== 7", "== 33" }, Compared.Select(Item => Item.InsertionText));
 
                 // An attribute without options gets nothing.
