@@ -48,5 +48,13 @@ namespace GaldeRel.Crm.Common2011.Metadata
             get { return GetChildObject<Label>("Description"); }
             set { SetChildObject("Description", value); }
         }
+
+        /// <summary>
+        /// The name a control shows for the metadata: its display label; null when it has none.
+        /// </summary>
+        public string ControlDisplayName
+        {
+            get { return DisplayName; }
+        }
     }
 }
