@@ -25,7 +25,7 @@ using DevExpress.XtraLayout.Utils;
 
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Helpers;
-using GaldeRel.Utils.Forms;
+using MyXtraForms;
 
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
 using GaldeRel.CRM_Solution_Manager.Helpers;
@@ -74,7 +74,7 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
 
 				this.CheckBoxAutoBackup.Checked = CRM_Solution_ManagerPackage.UserSettings.DefaultOrganizationPreferences.BackupCustomAssemblyFiles;
 
-				ConditionExpression expr = new ConditionExpression("name", ConditionOperator.Equal, mAssembly.Name);
+				ConditionExpression expr = new ConditionExpression("name", Microsoft.Xrm.Sdk.Query.ConditionOperator.Equal, mAssembly.Name);
 				DataCollection<Entity> entities = mService.FindEntities("pluginassembly", false, expr).Entities;
 				// Sorting newest first makes every FirstOrDefault below return the highest
 				// matching version. new Version throws if a server record holds a version string
@@ -492,11 +492,11 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
 
 		private void barButtonItemAddDuplicateType_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			TextInputForm inputForm = new TextInputForm("Duplicate Type", "Please enter the name of the duplicate type:");
+			frmTextInput inputForm = new frmTextInput("Duplicate Type", "Please enter the name of the duplicate type:");
 			if (inputForm.ShowDialog() == DialogResult.OK)
 			{
 				List<ILMergeDuplicateType> source = listBoxControlDuplicateTypes.DataSource as List<ILMergeDuplicateType>;
-				source.Add(new ILMergeDuplicateType() { TypeName = inputForm.EditValue });
+				source.Add(new ILMergeDuplicateType() { TypeName = inputForm.EditValueText });
 			}
 		}
 

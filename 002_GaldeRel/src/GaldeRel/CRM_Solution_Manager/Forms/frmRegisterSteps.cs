@@ -382,7 +382,7 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
             {
                 // An example step name is "Update - Account - " followed by the display name of
                 // the chosen stage.
-                Step.Name = Message.Name + " - " + MessageFilterEntityMeta.DisplayName + " - " + EnumDisplayValue.GetDisplayName(RadioGroupExecutingPipeline.EditValue);
+                Step.Name = Message.Name + " - " + MessageFilterEntityMeta.DisplayName + " - " + CustomControls.EnumDisplayValue.GetDisplayName(RadioGroupExecutingPipeline.EditValue);
                 Step.UnsecureConfiguration = MemoEditUnsecureInformation.Text;
                 // A plugin type is created only while the class has no Id. Because the Id is set
                 // right after creation, it is created and counted only once per run.
