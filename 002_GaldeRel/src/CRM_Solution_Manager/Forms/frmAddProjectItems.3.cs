@@ -15,7 +15,6 @@ using GaldeRel.CRM_Solution_Manager.Helpers;
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Helpers;
 using GaldeRel.Crm.Common2011.Metadata;
-using GaldeRel.Utils.Help.Classes;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,15 +1,12 @@
 using BitFactory.Logging;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraExport.Helpers;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.Filtering.Helpers;
 using DevExpress.XtraTreeList.Nodes;
 using EnvDTE;
 using EnvDTE80;
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Metadata;
-using GaldeRel.Crm.Common2011.Solution;
 using GaldeRel.CRM_Solution_Manager;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
 using GaldeRel.CRM_Solution_Manager.Forms;

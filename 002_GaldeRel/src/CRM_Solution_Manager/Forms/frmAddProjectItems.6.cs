@@ -13,8 +13,6 @@ using Microsoft.Xrm.Sdk.Query;
 
 using DevExpress.XtraEditors;
 
-using GaldeRel.Core;
-using GaldeRel.Crm.Common;
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Helpers;
 using GaldeRel.Crm.Common2011.Metadata;
@@ -23,7 +21,6 @@ using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
 using GaldeRel.CRM_Solution_Manager.Helpers;
 using CRM_Solution_Manager_Common.ProxyClasses;
 
-using crmSdk;
 
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTreeList.Nodes;

@@ -1,13 +1,8 @@
 using System;
 using System.ServiceModel;
 using System.Windows.Forms;
-using CRM_Solution_Manager.RemoteService;
-using CRM_Solution_Manager.RemoteService.CRM_Solution_Manager_Service;
-using CRM_Solution_Manager.Utils;
 using CRM_Solution_Manager_Common;
 using CRM_Solution_Manager_Common.ProxyClasses;
-using CRM_Solution_Manager_Common.ProxyClasses.CustomEntities;
-using CRM_Solution_Manager_Common.SsCommon;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
@@ -15,15 +10,12 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraNavBar;
 using EnvDTE;
 using EnvDTE80;
-using Logger;
-using CRM_Solution_Manager.Utils.GridView;
-using GaldeRel.EnvDteHelper;
+using Solution = CRM_Solution_Manager_Common.ProxyClasses.Solution;
 
 namespace CRM_Solution_Manager.Forms
 {

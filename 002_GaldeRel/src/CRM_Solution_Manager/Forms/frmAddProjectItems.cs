@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraWizard;
-using CRM_Solution_Manager.Controls;
 using DevExpress.Utils;
 using System.ServiceModel;
 using Microsoft.Xrm.Sdk;
@@ -15,7 +14,6 @@ using Microsoft.Xrm.Sdk.Query;
 using Microsoft.Xrm.Sdk.Metadata;
 using System.Drawing.Printing;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
-using GaldeRel.CRM_Solution_Manager.Controls;
 using GaldeRel.CRM_Solution_Manager;
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Metadata;
@@ -23,20 +21,15 @@ using CRM_Solution_Manager_Common.ProxyClasses;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using TreeList = CustomControls.MyTreeList;
-using ParameterDataType = GaldeRel.Crm.Common2011.Metadata.ParameterDataType;
-using ParameterMetadata = GaldeRel.Crm.Common2011.Metadata.ParameterMetadata;
-using Parameter = GaldeRel.Crm.Common2011.Metadata.Parameter;
 using Solution = CRM_Solution_Manager_Common.ProxyClasses.Solution;
 using EntityMetadata = GaldeRel.Crm.Common2011.Metadata.EntityMetadata;
 using System.Security;
 using EnvDTE;
-using GaldeRel.CRM_Solution_Manager.Entities_Wrappers;
 using System.Xml.Linq;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
 using System.Threading.Tasks;
 using CrmMessage = GaldeRel.Crm.Common2011;
-using GaldeRel.CRM_Solution_Manager.ContextMenuStrip;
 using CustomControls;
 
 
@@ -70,88 +63,6 @@ namespace CRM_Solution_Manager.Forms
 
 		#region Controls
 		private System.ComponentModel.IContainer components = null;
-		private TreeList TreeListResources;
-		private DevExpress.XtraTreeList.Columns.TreeListColumn TreeListColumnName;
-		private DevExpress.XtraTreeList.Columns.TreeListColumn TreeListColumnDescription;
-		private DevExpress.XtraLayout.LayoutControl layoutControl1;
-		private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroup1;
-		private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit RepositoryCheckEditCheckAllNodes;
-		private LookUpEdit LookUpEditSolution;
-		private CheckEdit checkEditAddToCurrentSolution;
-		private CheckEdit checkEditBackupJavaScript;
-		private DevExpress.XtraLayout.TabbedControlGroup tabbedControlGroup1;
-		private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroupBackupSettings;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem1;
-		private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroupItemsToImport;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemSolution;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemCurrentSolution;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemTree;
-		private CheckEdit checkEditBackupSSRS;
-		private CheckEdit checkEditBackupICO;
-		private CheckEdit checkEditBackupGIF;
-		private CheckEdit checkEditBackupPNG;
-		private CheckEdit checkEditBackupJPG;
-		private CheckEdit checkEditBackupXSL;
-		private CheckEdit checkEditBackupXML;
-		private CheckEdit checkEditBackupHTML;
-		private CheckEdit checkEditBackupCSS;
-		private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroupSSRSBackupSettings;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem10;
-		private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroupWebResourcesBackupSettings;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem2;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem3;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem4;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem5;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem7;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem6;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem8;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem9;
-		private CheckEdit checkEditBackupCharts;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem11;
-		private CheckEdit checkEditBackupSitemap;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem12;
-		private TextEdit textEditJavaScriptPath;
-		private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroupFilePaths;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemJavascriptPath;
-		private TextEdit textEditCSSPath;
-		private TextEdit textEditChartsPath;
-		private TextEdit textEditSitemapPath;
-		private TextEdit textEditWebFilesPath;
-		private TextEdit textEditImagesPath;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemImagesPath;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemWebFilesPath;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemSitemapPath;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemChartsPath;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemCSSPath;
-		private EnumLookupEdit EnumLookupEditMinifyJavaScript;
-		private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroupOptions;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemMinifyJavascript;
-		private EnumLookupEdit EnumLookupEditMinifyCSS;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemMinifyCSS;
-		private GroupControl groupControl1;
-		private DevExpress.XtraLayout.SimpleLabelItem simpleLabelItem1;
-		private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem1;
-		private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem2;
-		private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroup2;
-		private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem3;
-		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-		private SimpleButton simpleButtonAddToProject;
-		private SimpleButton simpleButtonCancel;
-		private TextEdit TextEditProxyClassPath;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemProxyClassPath;
-		private CheckEdit CheckEditAutoRefreshProxyClasses;
-		private CheckEdit CheckEditAutoRefreshIntellisenseFiles;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemAutoRefreshIntellisenseFiles;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem22;
-		private RadioGroup RadioGroupProxyClassNamingMethod;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem23;
-		private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem4;
-		private TextEdit textEditProxyClassNamingPattern;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItem13;
-		private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnKeyField;
-		private DevExpress.XtraTreeList.Columns.TreeListColumn treeListColumnParentId;
-		private TextEdit TextEditTypeScriptPath;
-		private DevExpress.XtraLayout.LayoutControlItem layoutControlItemTypeScriptPath;
 		#endregion //Controls
 
 		#region Properties
@@ -284,7 +195,7 @@ namespace CRM_Solution_Manager.Forms
 
 		async Task<bool> LoadItems()
 		{
-			return true;
+			return await InitializeAndParseCode();
 		}
 
 		private bool AreChildNodesChecked(TreeListNode Node)

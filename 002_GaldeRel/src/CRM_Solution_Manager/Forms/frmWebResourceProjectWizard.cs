@@ -24,15 +24,15 @@ using EnvDTE;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Helpers;
 
-using MyUtils;
 
-using CRMHelpers;
-using CRMHelpers.ProxyClasses;
+using GaldeRel.Crm.Common2011;
+using GaldeRel.Crm.Common2011.Helpers;
+using CRM_Solution_Manager_Common.ProxyClasses;
 
 using GaldeRel.Crm.Common2011.Metadata;
 
 using Helper = GaldeRel.CRM_Solution_Manager.Helpers.CRMEntityHelper;
-using Solution = CRMHelpers.ProxyClasses.Solution;
+using Solution = CRM_Solution_Manager_Common.ProxyClasses.Solution;
 
 #endregion
 
@@ -270,11 +270,11 @@ namespace CRM_Solution_Manager.Forms
 
                             // A non-null result means the item is already tracked. The node then
                             // gets a Resource, which makes its checkbox disabled and pre-checked.
-                            FileLinkBase ResourceTemp = mCRMProject.FindFile(WebResourceTemp.Id);
+                            FileLinkBase ResourceTemp = mCRMProject.FindFile(WebResourceTemp.Id, ResourceTypeTemp);
 
                             Logger.LogInfo("Exists in CRM Solution Manager: " + (ResourceTemp != null));
 
-                            CategoryList[FileCategoryTemp].Nodes.Add(new EntityTreeNode(NameTemp, WebResourceTemp, ResourceTemp));
+                            CategoryList[FileCategoryTemp].Nodes.Add(new EntityTreeNode(NameTemp, WebResourceTemp, ResourceTemp, ResourceTypeTemp));
                         }
                         else
                         {
@@ -294,7 +294,7 @@ namespace CRM_Solution_Manager.Forms
 
                     CRM_Solution_ManagerPackage.UpdateSplashScreenDescription("User charts");
 
-                    mUserCharts = ObjectHelper.GetAllEntities(mService, "userqueryvisualization", new Microsoft.Xrm.Sdk.Query.ColumnSet("name", "description"));
+                    mUserCharts = ObjectHelper.GetAllEntities(mService, "userqueryvisualization", new Microsoft.Xrm.Sdk.Query.ColumnSet("name", "description"), true);
 
                     Logger.LogInfo(mUserCharts.Entities.Count + " charts found");
                 }
@@ -313,11 +313,11 @@ namespace CRM_Solution_Manager.Forms
 
                     // Charts, forms, the sitemap and reports are looked up on the Organization.
                     // Web resources above are looked up on the project itself.
-                    FileLinkBase ChartTemp2 = mCRMProject.Organization.FindFile(ChartTemp.Id);
+                    FileLinkBase ChartTemp2 = mCRMProject.Organization.FindFile(ChartTemp.Id, eResourceType.Chart);
 
                     Logger.LogInfo("Exists in CRM Solution Manager: " + (ChartTemp2 != null));
 
-                    CategoryList[eFileCategory.Charts].Nodes.Add(new EntityTreeNode(ChartNameTemp, ChartTemp, ChartTemp2));
+                    CategoryList[eFileCategory.Charts].Nodes.Add(new EntityTreeNode(ChartNameTemp, ChartTemp, ChartTemp2, eResourceType.Chart));
                 }
 
                 //// System Charts
@@ -328,7 +328,7 @@ namespace CRM_Solution_Manager.Forms
                     CRM_Solution_ManagerPackage.UpdateSplashScreenDescription("System charts");
 
                     mSystemCharts = ObjectHelper.GetAllEntities(mService, "savedqueryvisualization",
-                        new Microsoft.Xrm.Sdk.Query.ColumnSet("name", "description"));
+                        new Microsoft.Xrm.Sdk.Query.ColumnSet("name", "description"), true);
 
                     Logger.LogInfo(mSystemCharts.Entities.Count + " charts found.");
                 }
@@ -341,11 +341,11 @@ namespace CRM_Solution_Manager.Forms
 
                     Logger.LogInfo("Chart: " + ChartNameTemp);
 
-                    FileLinkBase ChartTemp2 = mCRMProject.Organization.FindFile(ChartTemp.Id);
+                    FileLinkBase ChartTemp2 = mCRMProject.Organization.FindFile(ChartTemp.Id, eResourceType.SystemChart);
 
                     Logger.LogInfo("Exists in CRM Solution Manager: " + (ChartTemp2 != null));
 
-                    CategoryList[eFileCategory.Charts].Nodes.Add(new EntityTreeNode(ChartNameTemp, ChartTemp, ChartTemp2));
+                    CategoryList[eFileCategory.Charts].Nodes.Add(new EntityTreeNode(ChartNameTemp, ChartTemp, ChartTemp2, eResourceType.SystemChart));
                 }
 
                 //// JavaScript Intellisense Files
@@ -368,7 +368,7 @@ namespace CRM_Solution_Manager.Forms
 
                 // Loads entity metadata before the form loop. The status text warns that this call
                 // can be slow.
-                EntityMetaDatas = await CRM_Solution_ManagerPackage.CurrentOrganizationMetadata.GetEntityMetadatas();
+                EntityMetaDatas = await CRM_Solution_ManagerPackage.CurrentOrganizationMetadata.GetEntityMetadatas(CRM_Solution_ManagerPackage.CreateNewDiscoveryService, CRM_Solution_ManagerPackage.CreateNewService);
 
                 foreach (Entity SystemFormTemp in mSystemForms.Entities)
                 {
@@ -377,9 +377,9 @@ namespace CRM_Solution_Manager.Forms
                     // folders, so both kinds are replaced with '-'.
                     Name = Name.Replace("\\", "-").Replace("/", "-");
 
-                    FileLinkBase FileTemp = mCRMProject.Organization.FindFile(SystemFormTemp.Id);
+                    FileLinkBase FileTemp = mCRMProject.Organization.FindFile<JavaScriptIntellisenseFile>(SystemFormTemp.Id);
                               
-                    CategoryList[eFileCategory.JavaScriptIntellisense].Nodes.Add(new EntityTreeNode(Name, SystemFormTemp, FileTemp));
+                    CategoryList[eFileCategory.JavaScriptIntellisense].Nodes.Add(new EntityTreeNode(Name, SystemFormTemp, FileTemp, eResourceType.JavaScriptIntellisense));
                 }
 
                 // Category nodes are added to the root in dictionary enumeration order. The Name
@@ -406,13 +406,13 @@ namespace CRM_Solution_Manager.Forms
 
                 if (Sitemap != null)
                 {
-                    FileLinkBase FileTemp = mCRMProject.Organization.FindFile(Sitemap.Id);
+                    FileLinkBase FileTemp = mCRMProject.Organization.FindFile(Sitemap.Id, eResourceType.Sitemap);
 
                     Logger.LogInfo("Exists in CRM Solution Manager: " + (FileTemp != null));
 
                     // The sitemap is a top-level EntityTreeNode with no category parent. The check
                     // logic therefore treats it like a category.
-                    mDataSource.Nodes.Add(new EntityTreeNode("Sitemap", Sitemap, FileTemp));
+                    mDataSource.Nodes.Add(new EntityTreeNode("Sitemap", Sitemap, FileTemp, eResourceType.Sitemap));
                 }
             }
 
@@ -445,11 +445,11 @@ namespace CRM_Solution_Manager.Forms
 
                     Logger.LogInfo("Report: " + ReportNameTemp);
 
-                    FileLinkBase ReportTemp2 = mCRMProject.Organization.FindFile(Report.Id);
+                    FileLinkBase ReportTemp2 = mCRMProject.Organization.FindFile(Report.Id, eResourceType.Rdl);
 
                     Logger.LogInfo("Exists in CRM Solution Manager: " + (ReportTemp2 != null));
 
-                    Category.Nodes.Add(new EntityTreeNode(ReportNameTemp, Report, ReportTemp2));
+                    Category.Nodes.Add(new EntityTreeNode(ReportNameTemp, Report, ReportTemp2, eResourceType.Rdl));
                 }
 
                 // The Reports category is shown only when at least one report is left after
@@ -567,7 +567,7 @@ namespace CRM_Solution_Manager.Forms
         class CategoryTreeNode : TreeNodeBase
         {
             public CategoryTreeNode(eFileCategory FileCategory)
-                : base(FileCategory.GetFileCategoryDisplayName())
+                : base(ObjectHelper.GetFileCategoryDisplayName(FileCategory))
             {
             }
         }
@@ -578,14 +578,20 @@ namespace CRM_Solution_Manager.Forms
         /// </summary>
         class EntityTreeNode : TreeNodeBase
         {
-            public EntityTreeNode(string Name, Entity CRMEntity, FileLinkBase Resource)
+            public EntityTreeNode(string Name, Entity CRMEntity, FileLinkBase Resource, eResourceType ResourceType)
                 : base(Name)
             {
                 this.CRMEntity = CRMEntity;
                 this.Resource = Resource;
+                this.ResourceType = ResourceType;
             }
 
             public Entity CRMEntity { get; set; }
+
+            /// <summary>
+            /// The kind of file the record becomes; the lookups and the new link are made by it.
+            /// </summary>
+            public eResourceType ResourceType { get; private set; }
 
             /// <summary>
             /// Only the "Description" column reads from the record. "description" was requested in
@@ -994,7 +1000,7 @@ namespace CRM_Solution_Manager.Forms
 
                                 // An existing link with the same id is reused. A new one takes its
                                 // backup and minify settings from the preferences just saved.
-                                FileLinkBase CRMFile = mCRMProject.FindFile(CompleteEntity.Id);
+                                FileLinkBase CRMFile = mCRMProject.FindFile(CompleteEntity.Id, NodeTemp.ResourceType);
 
                                 Logger.LogInfo("Global Solution File Exists: " + (CRMFile != null));
 
@@ -1002,7 +1008,7 @@ namespace CRM_Solution_Manager.Forms
                                 {
                                     Logger.LogInfo("Creating a new Global Solution file");
 
-                                    CRMFile = FileLinkBase.NewFile(CompleteEntity);
+                                    CRMFile = FileLinkBase.NewFile(NodeTemp.ResourceType);
                                     CRMFile.PopulateFromEntity(CompleteEntity);
                                     CRMFile.AutoBackupFileOnPublish = mOrgPrefs.GetBackupSettings(CRMFile.FileType);
                                     if (CRMFile is IMinifiable)
@@ -1076,11 +1082,11 @@ namespace CRM_Solution_Manager.Forms
 
                                 // Intellisense content is generated from the form instead of being
                                 // read from the record.
-                                string Content = ObjectHelper.GetResourceContent(CompleteEntity);
+                                string Content = ObjectHelper.GetResourceContent(CompleteEntity, CRMFile.FileType);
 
-                                if (ObjectHelper.GetResourceType(CompleteEntity) == eResourceType.JavaScriptIntellisense)
+                                if (CRMFile.FileType == eResourceType.JavaScriptIntellisense)
                                 {
-                                    Content = JavaScriptHelper.GetJavascriptIntellisenseCode(mService,mDeploymentVersion, CompleteEntity);
+                                    Content = JavaScriptHelper.GetJavascriptIntellisenseCode(mService,mDeploymentVersion, CompleteEntity, EntityMetaDatas.Where(EntityMetaTemp => EntityMetaTemp.LogicalName == CompleteEntity.Attribute<string>("objecttypecode")).FirstOrDefault());
                                 }
 
                                 // The relative path is stored before the overwrite decision. A
