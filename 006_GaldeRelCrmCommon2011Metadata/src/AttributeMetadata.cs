@@ -47,6 +47,19 @@ namespace GaldeRel.Crm.Common2011.Metadata
             IsValidForRead = CRMAttributeMeta.IsValidForRead.GetValueOrDefault();
             IsValidForUpdate = CRMAttributeMeta.IsValidForUpdate.GetValueOrDefault();
             IsValidForCreate = CRMAttributeMeta.IsValidForCreate.GetValueOrDefault();
+            if (CRMAttributeMeta.AttributeType.HasValue)
+            {
+                AttributeType = (eAttributeTypeCode)(int)CRMAttributeMeta.AttributeType.Value;
+            }
+        }
+
+        /// <summary>
+        /// Null when no type is stored.
+        /// </summary>
+        public eAttributeTypeCode? AttributeType
+        {
+            get { return GetAttributeValue<eAttributeTypeCode?>("AttributeType"); }
+            set { SetAttributeValue("AttributeType", value); }
         }
 
         /// <summary>
@@ -94,6 +107,19 @@ namespace GaldeRel.Crm.Common2011.Metadata
                 Add(ExistingMetadata);
             }
             ExistingMetadata.PopulateFromCRMMetadata(Metadata);
+        }
+
+        /// <summary>
+        /// The attribute of that logical name; null when there is none.
+        /// </summary>
+        public AttributeMetadata this[string LogicalName]
+        {
+            get { return this.Where(ChildMetadata => ChildMetadata.LogicalName == LogicalName).FirstOrDefault(); }
+        }
+
+        public bool Contains(string LogicalName)
+        {
+            return this[LogicalName] != null;
         }
     }
 }

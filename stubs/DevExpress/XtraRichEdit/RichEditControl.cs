@@ -149,6 +149,23 @@ namespace DevExpress.XtraRichEdit
             }
         }
 
+        internal void ApplyColors(List<SyntaxHighlightToken> Tokens)
+        {
+            int Start = mTextBox.SelectionStart;
+            int Length = mTextBox.SelectionLength;
+            mTextBox.SelectAll();
+            mTextBox.SelectionColor = mTextBox.ForeColor;
+            foreach (SyntaxHighlightToken Token in Tokens)
+            {
+                if (Token.Properties != null && Token.Properties.ForeColor.HasValue && Token.Start >= 0 && Token.Start + Token.Length <= mTextBox.TextLength)
+                {
+                    mTextBox.Select(Token.Start, Token.Length);
+                    mTextBox.SelectionColor = Token.Properties.ForeColor.Value;
+                }
+            }
+            mTextBox.Select(Start, Length);
+        }
+
         /// <summary>
         /// Gives the text box the document's font and tab stops.
         /// </summary>

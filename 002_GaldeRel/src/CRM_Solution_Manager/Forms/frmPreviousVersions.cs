@@ -10,6 +10,7 @@ namespace CRM_Solution_Manager.Forms
     using System.Linq;
     using System.Windows.Forms;
     using GaldeRel.Crm.Common2011;
+    using GaldeRel.CRM_Solution_Manager;
     using GaldeRel.CRM_Solution_Manager.Helpers;
     using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
     using BitFactory.Logging;

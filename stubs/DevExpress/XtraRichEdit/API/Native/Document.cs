@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraRichEdit.API.Native: the Document of a rich edit control (its text, loading from a
 // stream, default character font, character styles, sections with page width and line numbering, paragraph tab
-// stops), applied to the control's text box.
+// stops, syntax colouring), applied to the control's text box.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -130,6 +130,30 @@ namespace DevExpress.XtraRichEdit.API.Native
         }
     }
 
+    public class SyntaxHighlightProperties
+    {
+        public Color? ForeColor { get; set; }
+    }
+
+    /// <summary>
+    /// A run of the document's text (Start and Length count characters of Document.Text) and its colours.
+    /// </summary>
+    public class SyntaxHighlightToken
+    {
+        public SyntaxHighlightToken(int Start, int Length, SyntaxHighlightProperties Properties)
+        {
+            this.Start = Start;
+            this.Length = Length;
+            this.Properties = Properties;
+        }
+
+        public int Start { get; private set; }
+
+        public int Length { get; private set; }
+
+        public SyntaxHighlightProperties Properties { get; private set; }
+    }
+
     public class TabInfo
     {
         /// <summary>
@@ -234,6 +258,14 @@ namespace DevExpress.XtraRichEdit.API.Native
                 return;
             }
             mOwner.SetDocumentText(Content, true);
+        }
+
+        /// <summary>
+        /// Colours the text: each token's run takes its colour, the rest the control's text colour.
+        /// </summary>
+        public void ApplySyntaxHighlight(List<SyntaxHighlightToken> Tokens)
+        {
+            mOwner.ApplyColors(Tokens);
         }
 
         public void BeginUpdate()
