@@ -384,10 +384,13 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
 				CRM_Solution_ManagerPackage.UpdateSplashScreenDescription("Updating CRM");
 				mAssembly.Publish(mService);
 				// Publish assigns the Id on a new registration, so the file link is copied after
-				// it.
-				mUserSolutionFile.CRMId = mAssembly.Id;
+				// it. An assembly opened from the plug-ins window may have no file link.
+				if (mUserSolutionFile != null)
+				{
+					mUserSolutionFile.CRMId = mAssembly.Id;
 
-				CRM_Solution_ManagerPackage.CreateHistoryItem(mUserSolutionFile, mAssembly.GetEntity());
+					CRM_Solution_ManagerPackage.CreateHistoryItem(mUserSolutionFile, mAssembly.GetEntity());
+				}
 			}
 			catch (Exception ex)
 			{

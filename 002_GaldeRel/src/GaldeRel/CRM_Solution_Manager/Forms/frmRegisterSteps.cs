@@ -48,7 +48,8 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
             var EntityInfoList = EntityMetadata.Where(EntityTemp => !String.IsNullOrEmpty(EntityTemp.ControlDisplayName)).ToList();
             TreeListEntities.DataSource = EntityInfoList;
 
-            var Users = CRM_Solution_ManagerPackage.Users;
+            // A copy, so the placeholder row below never reaches the package's shared user list.
+            var Users = CRM_Solution_ManagerPackage.Users.Clone();
             // This placeholder user has no record Id. Its name is shown as the default choice and
             // means no impersonation.
             var ExecutingUser = new Entity();
