@@ -1,0 +1,254 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using CRM_Solution_Manager.Forms;
+using CRM_Solution_Manager_Common.ProxyClasses;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraWizard;
+using GaldeRel.Crm.Common2011;
+using GaldeRel.Crm.Common2011.Helpers;
+using GaldeRel.Crm.Common2011.Metadata;
+using GaldeRel.CRM_Solution_Manager;
+using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
+using GaldeRel.CRM_Solution_Manager.Forms;
+using Microsoft.Xrm.Sdk;
+using Microsoft.Xrm.Sdk.Query;
+using Xunit;
+
+namespace CRMSolutionManager.Tests
+{
+    /// <summary>
+    /// The screens of a linked file (new item, edit item with its record lookup, previous versions), opened as the
+    /// item commands open them past their licence check and filled as a user would, against the CRM stand-in.
+    /// </summary>
+    public class FileScreenTests : IDisposable
+    {
+        private static readonly Guid AccountScriptId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e20");
+        private static readonly Guid CustomizationsSolutionId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e72");
+        private static readonly Guid LitwareId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e12");
+
+        private readonly string mDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+
+        public FileScreenTests()
+        {
+            // The screens call CRM on the test thread, which runs no message loop outside their dialogs.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+        }
+
+        public void Dispose()
+        {
+            CRM_Solution_ManagerPackage.ConnectionInfo = null;
+            DteObject.SetPackageState("mCRMSolutionFile", null);
+            DteObject.SetPackageState("mMetadataCache", null);
+            WindowsFormsSynchronizationContext.AutoInstall = true;
+            Directory.Delete(mDirectory, true);
+        }
+
+        /// <summary>
+        /// Logged on to the stand-in's organization, linked in a solution with one web-resource project whose current
+        /// CRM solution is Contoso Customizations, its metadata cached.
+        /// </summary>
+        private GenericProject LogOn(StandInServer Server, out IOrganizationService Service)
+        {
+            Service = Server.Connection().GetOrganizationService();
+            OrganizationMetadata Metadata = new OrganizationMetadata { OrganizationURL = Server.OrganizationURL };
+            MetadataCache Cache = new MetadataCache(Path.Combine(mDirectory, "Contoso.crmmetadata"), true);
+            Cache.OrganizationMetadatas.Add(Metadata);
+            Metadata.RefreshFromCRM(Server.Discovery(Server.Connection()), Service).Wait();
+            CRMOrganization Organization = new CRMOrganization { OrganizationURL = Server.OrganizationURL, AutoBackupFilesOnPublish = true };
+            Organization.CurrentSolution.Id = CustomizationsSolutionId;
+            GenericProject Project = new GenericProject { Name = "Web" };
+            Organization.Projects.Add(Project);
+            CRMSolutionFile Solution = new CRMSolutionFile(Path.Combine(mDirectory, "Contoso.crmsolution"));
+            Solution.Organizations.Add(Organization);
+            DteObject.SetPackageState("mCRMSolutionFile", Solution);
+            DteObject.SetPackageState("mMetadataCache", Cache);
+            CRM_Solution_ManagerPackage.ConnectionInfo = Server.Connection();
+            return Project;
+        }
+
+        /// <summary>
+        /// The seeded account.js, linked to a file of the project.
+        /// </summary>
+        private JavascriptFile LinkAccountScript(GenericProject Project)
+        {
+            JavascriptFile File = new JavascriptFile { RelativeFilePath = Path.Combine(mDirectory, "account.js"), CRMId = AccountScriptId, AutoBackupFileOnPublish = true };
+            Project.Files.Add(File);
+            System.IO.File.WriteAllText(File.RelativeFilePath, "function onLoad() {\n    // version 2\n}");
+            return File;
+        }
+
+        /// <summary>
+        /// Lets the screens work until the condition holds (a minute at most).
+        /// </summary>
+        private static void WaitFor(Func<bool> Condition)
+        {
+            DateTime Until = DateTime.Now.AddMinutes(1);
+            while (!Condition() && DateTime.Now < Until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static T Open<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().FirstOrDefault();
+        }
+
+        private static T Field<T>(object Owner, string Name)
+        {
+            return (T)Owner.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Owner);
+        }
+
+        /// <summary>
+        /// Presses the wizard's Next (Finish on its last page).
+        /// </summary>
+        private static void Next(Form Wizard)
+        {
+            UserScript.Find<WizardControl>(Wizard, "wizardControl1").Controls.OfType<Button>().First(ButtonTemp => ButtonTemp.Text == "Next >" || ButtonTemp.Text == "Finish").PerformClick();
+        }
+
+        [Fact]
+        public void NewItemWizardCreatesTheFilesWebResourceInTheProjectsSolution()
+        {
+            using (StandInServer Server = new StandInServer())
+            {
+                IOrganizationService Service;
+                GenericProject Project = LogOn(Server, out Service);
+
+                // As Add Item does for an unlinked file.
+                FileLinkBase File = FileLinkBase.NewFile(ObjectHelper.GetResourceType("rating.js"));
+                Project.Files.Add(File);
+                File.RelativeFilePath = Path.Combine(mDirectory, "rating.js");
+                System.IO.File.WriteAllText(File.RelativeFilePath, "var rating = 1;");
+
+                using (frmNewCRMFile Wizard = new frmNewCRMFile(CRM_Solution_ManagerPackage.DiscoveryService, Service, File, "rating.js"))
+                using (UserScript User = new UserScript(
+                    () => Next(Wizard),
+                    () => UserScript.Find<TextEdit>(Wizard, "TextEditDisplayName").Text = "Rating",
+                    () => UserScript.Find<MemoEdit>(Wizard, "MemoEditDescription").Text = "Rates accounts.",
+                    () => Next(Wizard)))
+                {
+                    Assert.Equal(DialogResult.OK, Wizard.ShowDialog());
+                    Assert.Empty(User.MessageBoxes);
+                    Assert.Equal("ContosoCustomizations", Wizard.SelectedSolutionUniqueName);
+                    Assert.True(new CRM_Solution_ManagerPackage().UpdateFile(Service, File, Wizard.Entity, Wizard.SelectedSolutionUniqueName, false).Successfull);
+                }
+
+                Entity Record = Service.Retrieve("webresource", File.CRMId, new ColumnSet("name", "displayname", "description", "content", "webresourcetype"));
+                Assert.StartsWith("new_", Record.GetAttributeValue<string>("name"));
+                Assert.EndsWith("rating.js", Record.GetAttributeValue<string>("name"));
+                Assert.Equal("Rating", Record.GetAttributeValue<string>("displayname"));
+                Assert.Equal("Rates accounts.", Record.GetAttributeValue<string>("description"));
+                Assert.Equal(3, Record.GetAttributeValue<OptionSetValue>("webresourcetype").Value);
+                Assert.Equal("var rating = 1;", Encoding.UTF8.GetString(Convert.FromBase64String(Record.GetAttributeValue<string>("content"))));
+                Entity Component = ObjectHelper.FindEntity(Service, "solutioncomponent", new ColumnSet("solutionid"), false, new ConditionExpression("objectid", ConditionOperator.Equal, File.CRMId));
+                Assert.Equal(CustomizationsSolutionId, Component.GetAttributeValue<Microsoft.Xrm.Sdk.EntityReference>("solutionid").Id);
+            }
+        }
+
+        [Fact]
+        public void EditItemSavesTheDescriptionAndDebugsOnTheRecordChosenInTheLookup()
+        {
+            using (StandInServer Server = new StandInServer())
+            {
+                IOrganizationService Service;
+                JavascriptFile File = LinkAccountScript(LogOn(Server, out Service));
+                frmLookup Lookup = null;
+
+                using (frmEditCRMFile Dialog = new frmEditCRMFile(File))
+                using (UserScript User = new UserScript(
+                    () =>
+                    {
+                        WaitFor(() => !Field<bool>(Dialog, "mIsLoading"));
+                        UserScript.Find<MemoEdit>(Dialog, "MemoEditDescription").Text = "Runs on the account and lead forms.";
+                    },
+                    () => UserScript.Find<RadioGroup>(Dialog, "EnumRadioGroupDebugType").EditValue = eDebugType.EditEntity,
+                    () =>
+                    {
+                        ButtonEdit Record = UserScript.Find<ButtonEdit>(Dialog, "buttonEditEntity");
+                        Dialog.BeginInvoke(new Action(() => Record.PerformClick(Record.Properties.Buttons.Cast<EditorButton>().First(ButtonTemp => ButtonTemp.Kind != ButtonPredefines.Delete))));
+                    },
+                    () =>
+                    {
+                        // The lookup opens on its first entity type and view; the accounts' view is searched for the
+                        // name typed.
+                        WaitFor(() => (Lookup = Open<frmLookup>()) != null && !Field<bool>(Lookup, "mIsLoading") && Field<EntityCollection>(Lookup, "mCurrentEntities") != null);
+                        LookUpEdit EntityType = UserScript.Find<LookUpEdit>(Lookup, "lookUpEditEntityType");
+                        EntityMetadata Account = ((System.Collections.IEnumerable)EntityType.Properties.DataSource).Cast<EntityMetadata>().First(MetadataTemp => MetadataTemp.LogicalName == "account");
+                        ButtonEdit Search = UserScript.Find<ButtonEdit>(Lookup, "buttonEditSearch");
+                        Search.Text = "Litware";
+                        if (EntityType.EditValue != Account)
+                            EntityType.EditValue = Account;
+                        else
+                            Search.PerformClick(Search.Properties.Buttons.Cast<EditorButton>().First(ButtonTemp => ButtonTemp.Kind != ButtonPredefines.Delete));
+                        GridView Results = Field<GridView>(Lookup, "GridViewResults");
+                        WaitFor(() => Results.RowCount == 1 && ((Entity)Results.GetRow(0)).Id == LitwareId);
+                        Results.FocusedRowHandle = 0;
+                    },
+                    () => UserScript.PressOK(Lookup),
+                    () => UserScript.Find<SimpleButton>(Dialog, "simpleButtonOK").PerformClick()))
+                {
+                    Assert.Equal(DialogResult.OK, Dialog.ShowDialog());
+                    Assert.Empty(User.MessageBoxes);
+                }
+
+                Assert.Equal(eDebugType.EditEntity, File.DebugInfo.DebugType);
+                Assert.Equal("account", File.DebugInfo.Entity.LogicalName);
+                Assert.Equal(LitwareId, File.DebugInfo.Entity.Id);
+                // Saved, unpublished: the form publishes only the app's own web resource categories.
+                Assert.Equal("Runs on the account and lead forms.", ObjectHelper.GetUnPublishedEntityById(Service, "webresource", AccountScriptId, new ColumnSet("description")).GetAttributeValue<string>("description"));
+            }
+        }
+
+        [Fact]
+        public void PreviousVersionsListsTheBackupsAndSavesTheChosenOneUnderANewName()
+        {
+            using (StandInServer Server = new StandInServer())
+            {
+                IOrganizationService Service;
+                JavascriptFile File = LinkAccountScript(LogOn(Server, out Service));
+                // Publishing backs up the new version beside the seeded one of 2014.
+                Assert.True(CRM_Solution_ManagerPackage.PublishHelper.Update(Service, File, null, null, true).Successfull);
+
+                int Listed = 0;
+                string SuggestedName = null;
+                using (frmPreviousVersions Dialog = new frmPreviousVersions(Service, File))
+                using (UserScript User = new UserScript(
+                    () =>
+                    {
+                        TreeList Versions = UserScript.Find<TreeList>(Dialog, "TreeListHistoryItems");
+                        Listed = Versions.Nodes.Count;
+                        Versions.FocusedNode = Versions.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(NodeTemp => ((frmPreviousVersions.HistoryItem)Versions.GetDataRecordByNode(NodeTemp)).DatePublished.Year == 2014);
+                    },
+                    () => Dialog.BeginInvoke(new Action(UserScript.Find<SimpleButton>(Dialog, "SimpleButtonSaveAs").PerformClick)),
+                    () =>
+                    {
+                        TextEdit Name = UserScript.Find<TextEdit>(Open<frmSaveAsName>(), "TextEditName");
+                        SuggestedName = Name.Text;
+                        Name.Text = "account.2014.js";
+                    },
+                    () => UserScript.PressOK(Open<frmSaveAsName>())))
+                {
+                    Assert.Equal(DialogResult.Yes, Dialog.ShowDialog());
+                    Assert.Empty(User.MessageBoxes);
+                    Assert.Equal(2, Listed);
+                    Assert.Equal("account.js", SuggestedName);
+                    Assert.Equal("account.2014.js", Dialog.SaveAsName);
+                    // The preview showed the chosen version, as the handler then writes it (decoded).
+                    Assert.Equal("function onLoad() {\n}", UserScript.Find<RichEditControl>(Dialog, "RichEditControl").Document.Text);
+                    Assert.Equal("function onLoad() {\n}", Encoding.UTF8.GetString(Convert.FromBase64String(Dialog.SelectedHistoryItem.Content)));
+                }
+            }
+        }
+    }
+}
