@@ -24,7 +24,8 @@ namespace CRMSolutionManager.Tests
         }
 
         /// <summary>
-        /// An object of the EnvDTE interface T; "Items" is what it enumerates.
+        /// An object of the EnvDTE interface T; "Items" is what it enumerates, and a
+        /// Func&lt;object[], object&gt; value answers the calls of the method of its name.
         /// </summary>
         public static T Create<T>(Dictionary<string, object> Values)
         {
@@ -43,6 +44,12 @@ namespace CRMSolutionManager.Tests
             else
             {
                 mValues.TryGetValue(Name, out Value);
+                // A function given for a method answers from the call's arguments.
+                Func<object[], object> Answer = Value as Func<object[], object>;
+                if (Answer != null)
+                {
+                    Value = Answer(Call.Args);
+                }
             }
             return new ReturnMessage(Value, null, 0, Call.LogicalCallContext, Call);
         }

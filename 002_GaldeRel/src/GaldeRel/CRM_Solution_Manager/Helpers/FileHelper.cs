@@ -356,10 +356,11 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
             if (!string.IsNullOrEmpty(FileName))
             {
                 // Turns slashes into backslashes and halves doubled backslashes once. A result
-                // starting with "\" gets a second one, so "\\srv\share" and "/srv/share" both come
-                // back as "\\srv\share".
+                // starting with "\" gets a second one, so "\\srv\share" and "//srv/share" both come
+                // back as "\\srv\share"; a path rooted in one "/" (Unix, under Mono) stays rooted.
+                bool UnixRooted = FileName.StartsWith("/") && !FileName.StartsWith("//");
                 FileName = FileName.Replace("/", "\\").Replace("//", "\\").Replace("\\\\", "\\");
-                if (FileName.StartsWith("\\"))
+                if (FileName.StartsWith("\\") && !UnixRooted)
                 {
                     FileName = "\\" + FileName;
                 }
