@@ -12,6 +12,7 @@ using DevExpress.XtraTreeList.Nodes;
 using GaldeRel.Crm.Common2011.Metadata;
 using GaldeRel.CRM_Solution_Manager;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
+using GaldeRel.CRM_Solution_Manager.Forms;
 using Microsoft.Xrm.Sdk;
 using Xunit;
 
@@ -118,10 +119,25 @@ namespace CRMSolutionManager.Tests
                 EnvDTE.Project Project;
                 WebsiteProject Link = LinkProject(Server, out Project);
                 Link.Organization.CurrentSolution.Id = ContosoSolutionId;
+                // An older copy of the script is on disk where it goes: the user is asked and overwrites it.
+                string OldScript = Path.Combine(Directory.CreateDirectory(Path.Combine(mDirectory, "Web", "Javascript", "new_", "scripts")).FullName, "account.js");
+                File.WriteAllText(OldScript, "// old");
+                List<string> Prompts = new List<string>();
 
                 List<string> Items = null;
                 using (frmAddProjectItems Dialog = new frmAddProjectItems(CRM_Solution_ManagerPackage.DiscoveryService, CRM_Solution_ManagerPackage.CreateNewService(), CRM_Solution_ManagerPackage.DeploymentVersion, Project, Link))
+                using (Timer Answer = new Timer { Interval = 50 })
                 {
+                    Answer.Tick += (sender, e) =>
+                    {
+                        frmYesNoToAll Prompt = Application.OpenForms.OfType<frmYesNoToAll>().FirstOrDefault(FormTemp => FormTemp.Visible);
+                        if (Prompt != null)
+                        {
+                            Prompts.Add(Prompt.Text);
+                            UserScript.Find<SimpleButton>(Prompt, "simpleButtonYesToAll").PerformClick();
+                        }
+                    };
+                    Answer.Start();
                     MyTreeList Tree = UserScript.Find<MyTreeList>(Dialog, "TreeListResources");
                     using (UserScript User = new UserScript(
                         () => Items = Listed(Tree),
@@ -145,6 +161,8 @@ namespace CRMSolutionManager.Tests
                 SitemapFile Sitemap = Link.Files.OfType<SitemapFile>().Single();
                 Assert.Equal(2, Link.Files.Count);
                 Assert.Equal(AccountScriptId, Script.CRMId);
+                Assert.Equal(new[] { "Overwrite Existing File?" }, Prompts);
+                Assert.Equal(Path.GetFullPath(OldScript), Path.GetFullPath(Script.FilePath));
                 Assert.Equal(ScriptContent(Server), File.ReadAllText(Script.FilePath));
                 Assert.StartsWith("<SiteMap>", File.ReadAllText(Sitemap.FilePath));
                 Assert.Equal(new[] { Script.FilePath, Sitemap.FilePath }.Select(Path.GetFullPath).OrderBy(PathTemp => PathTemp), mAddedToProject.Select(Path.GetFullPath).OrderBy(PathTemp => PathTemp));

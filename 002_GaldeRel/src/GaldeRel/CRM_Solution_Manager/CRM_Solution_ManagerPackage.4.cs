@@ -165,8 +165,9 @@ namespace GaldeRel.CRM_Solution_Manager
             if (Project != null &&
                 !string.IsNullOrEmpty(RelativeFilePath))
             {
+                // A link still being made has no path yet and matches nothing.
                 return Project.Files
-                        .Where(FileTemp => FileTemp.RelativeFilePath.ToLowerInvariant() == RelativeFilePath.ToLowerInvariant())
+                        .Where(FileTemp => FileTemp.RelativeFilePath != null && FileTemp.RelativeFilePath.ToLowerInvariant() == RelativeFilePath.ToLowerInvariant())
                         .FirstOrDefault();
             }
 
