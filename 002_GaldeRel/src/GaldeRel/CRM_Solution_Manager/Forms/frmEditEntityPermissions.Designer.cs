@@ -162,7 +162,8 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
             // 
             // ImageListSecurity
             // 
-            this.ImageListSecurity.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ImageListSecurity.ImageStream")));
+            // The security level images are blank: the build embeds string resources only.
+            this.ImageListSecurity.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.ImageListSecurity.TransparentColor = System.Drawing.Color.Transparent;
             this.ImageListSecurity.Images.SetKeyName(0, "Security-Business Unit.png");
             this.ImageListSecurity.Images.SetKeyName(1, "Security-None.png");
