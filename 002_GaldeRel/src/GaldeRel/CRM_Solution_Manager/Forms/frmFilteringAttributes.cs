@@ -40,7 +40,7 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
 			Text = "Filtering Attributes";
 			ClientSize = new System.Drawing.Size(320, 420);
 			Load += frmFilteringAttributes_Load;
-			OnOKPressed += (sender, e) => FilteringAttributes = string.Join(",", CheckedListBoxAttributes.CheckedItems.Cast<string>());
+			OnOKPressed += (sender, e) => this.FilteringAttributes = string.Join(",", CheckedListBoxAttributes.CheckedItems.Cast<string>());
 		}
 
 		#endregion
