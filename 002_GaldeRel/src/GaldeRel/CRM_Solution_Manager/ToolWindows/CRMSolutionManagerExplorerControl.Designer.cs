@@ -183,7 +183,8 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 			// 
 			// Images
 			// 
-			this.Images.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("Images.ImageStream")));
+			// The button images are blank: the build embeds string resources only.
+			this.Images.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
 			this.Images.TransparentColor = System.Drawing.Color.Transparent;
 			this.Images.Images.SetKeyName(0, "refresh-icon-16x16.png");
 			this.Images.Images.SetKeyName(1, "edit-icon-16x16.png");
