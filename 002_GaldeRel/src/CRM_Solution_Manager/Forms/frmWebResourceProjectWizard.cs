@@ -24,7 +24,6 @@ using EnvDTE;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Helpers;
 
-
 using GaldeRel.Crm.Common2011;
 using GaldeRel.Crm.Common2011.Helpers;
 using CRM_Solution_Manager_Common.ProxyClasses;
