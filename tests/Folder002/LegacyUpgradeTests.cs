@@ -59,6 +59,8 @@ namespace CRMSolutionManager.Tests
 
         public void Dispose()
         {
+            DteObject.SetPackageState("mApplicationObject", null);
+            DteObject.SetPackageState("mCRMSolutionFile", null);
             File.Delete(mConfigurationPath);
             Directory.Delete(mFolder, true);
         }

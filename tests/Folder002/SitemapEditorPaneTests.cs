@@ -8,6 +8,7 @@ using CRM_Solution_Manager_Common;
 using DevExpress.XtraEditors;
 using GaldeRel.Crm.Common2011.Metadata;
 using GaldeRel.CRM_Solution_Manager;
+using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
 using Xunit;
@@ -37,6 +38,7 @@ namespace CRMSolutionManager.Tests
             CRM_Solution_ManagerPackage.ConnectionInfo = null;
             DteObject.SetPackageState("mApplicationObject", null);
             DteObject.SetPackageState("mMetadataCache", null);
+            DteObject.SetPackageState("mCRMSolutionFile", null);
             WindowsFormsSynchronizationContext.AutoInstall = true;
             File.Delete(mFileName);
         }
@@ -84,6 +86,7 @@ namespace CRMSolutionManager.Tests
                 Cache.OrganizationMetadatas.Add(Organization);
                 Organization.RefreshFromCRM(Server.Discovery(Connection), Connection.GetOrganizationService()).Wait();
                 DteObject.SetPackageState("mMetadataCache", Cache);
+                DteObject.SetPackageState("mCRMSolutionFile", new CRMSolutionFile(Path.ChangeExtension(mFileName, ".crmsolution")));
 
                 using (SitemapEditorPane Pane = Open())
                 using (Form Form = new Form())
