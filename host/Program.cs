@@ -84,6 +84,10 @@ namespace Host
         /// </summary>
         private static void Start(string PackageAssembly, string PackageType, List<string[]> Steps)
         {
+            if (Steps.Any(Step => Step[0] == "--exit"))
+            {
+                CancelDialogs();
+            }
             Services = new ShellServices();
             Dte = new Dte();
             Services.Add(typeof(EnvDTE.DTE), Dte);
@@ -195,6 +199,34 @@ namespace Host
                     Dte.SolutionObject.Close(true);
                     break;
             }
+        }
+
+        /// <summary>
+        /// A scripted run has no one to answer dialogs: each modal dialog that the package opens is logged
+        /// with its title and texts, and cancelled, as a user pressing Esc would.
+        /// </summary>
+        private static void CancelDialogs()
+        {
+            HashSet<Form> logged = new HashSet<Form>();
+            Timer watch = new Timer { Interval = 500 };
+            watch.Tick += (sender, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(Form => Form.Modal).ToList())
+                {
+                    if (logged.Add(dialog))
+                    {
+                        IEnumerable<string> texts = Descendants(dialog).Where(Control => Control is Label || Control.GetType().Name == "LabelControl").Select(Control => Control.Text).Where(Text => !string.IsNullOrWhiteSpace(Text));
+                        Log.Info("dialog \"" + dialog.Text + "\" (" + dialog.GetType().Name + "): " + string.Join(" | ", texts) + ": cancelled");
+                    }
+                    dialog.DialogResult = DialogResult.Cancel;
+                }
+            };
+            watch.Start();
+        }
+
+        private static IEnumerable<Control> Descendants(Control Parent)
+        {
+            return Parent.Controls.Cast<Control>().SelectMany(Child => new[] { Child }.Concat(Descendants(Child)));
         }
 
         private static EnvDTE.ProjectItem NodeItem(string FilePath)
