@@ -218,7 +218,9 @@ namespace Host
                 Menu.Items.Add("Exclude From Project", null, (sender, e) => Act(() => mSelection.OfType<HostItem>().ToList().ForEach(Item => Item.Remove())));
                 Menu.Items.Add("Delete", null, (sender, e) => Act(() => mSelection.OfType<HostItem>().ToList().ForEach(Item => Item.Delete())));
             }
-            ToolStripMenuItem crm = new ToolStripMenuItem("CRM");
+            // The package names the submenu, as Visual Studio asks it for a menu's text.
+            string subMenu = node is HostSolution ? "cmdidCRMSolutionManagerSolutionContextSubMenu" : node is HostProject ? "cmdidCRMSolutionManagerProjectContextSubMenu" : "cmdidCRMSolutionManagerItemContextSubMenu";
+            ToolStripMenuItem crm = new ToolStripMenuItem(Program.Commands?.SubMenuText(subMenu) ?? "CRM");
             FillCommands(crm.DropDownItems, true);
             Menu.Items.Add(new ToolStripSeparator());
             Menu.Items.Add(crm);

@@ -324,6 +324,24 @@ namespace Host
         }
 
         /// <summary>
+        /// The text that the package gives a context submenu (by its PkgCmdIDList name), if it gives one.
+        /// </summary>
+        public string SubMenuText(string Name)
+        {
+            Type packageType = Package?.GetType();
+            FieldInfo id = packageType?.Assembly.GetType(packageType.Namespace + ".PkgCmdIDList")?.GetField(Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            OleMenuCommandService service = (Package as IServiceProvider)?.GetService(typeof(IMenuCommandService)) as OleMenuCommandService;
+            if (id == null || service == null)
+            {
+                return null;
+            }
+            return packageType.Assembly.GetType(packageType.Namespace + ".GuidList").GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(Field => Field.FieldType == typeof(Guid))
+                .Select(Set => (service.FindCommand(new CommandID((Guid)Set.GetValue(null), Convert.ToInt32(id.GetValue(null)))) as OleMenuCommand)?.Text)
+                .FirstOrDefault(Text => !string.IsNullOrEmpty(Text));
+        }
+
+        /// <summary>
         /// Queries the command's status, which raises its BeforeQueryStatus, and returns its caption:
         /// the Text it sets, else a caption made from its PkgCmdIDList name.
         /// </summary>

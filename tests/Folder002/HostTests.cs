@@ -1,7 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using GaldeRel.CRM_Solution_Manager;
+using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
+using Microsoft.VisualStudio.Shell.Interop;
 using Xunit;
 
 namespace CRMSolutionManager.Tests
@@ -65,6 +72,74 @@ namespace CRMSolutionManager.Tests
             // A solution not linked to an organization offers no organization commands.
             Assert.Contains("\"Edit Sitemap\" is hidden for this selection: not run", Output);
             Assert.Contains("host: exit", Output);
+        }
+
+        /// <summary>
+        /// The host in this process, so that the user's part can be played: the licence request is cancelled,
+        /// the logon dialog filled with the CRM stand-in's organization, message boxes answered OK.
+        /// </summary>
+        [Fact]
+        public void AddOrganizationLinksTheSolutionAndTheContextMenuNamesTheOrganization()
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            Assembly HostAssembly = Assembly.LoadFrom(Path.Combine(mRoot, "host/bin/Debug/net48/Host.exe"));
+            Type Program = HostAssembly.GetType("Host.Program");
+            List<string> Dialogs = new List<string>();
+            // Mono has no WPF: the framework's UI-thread check needs the host's stand-in, which is beside Host.exe.
+            ResolveEventHandler PresentationFramework = (sender, e) => e.Name.StartsWith("PresentationFramework,") ? Assembly.LoadFrom(Path.Combine(mRoot, "host/bin/Debug/net48/PresentationFramework.dll")) : null;
+            AppDomain.CurrentDomain.AssemblyResolve += PresentationFramework;
+            using (StandInServer Server = new StandInServer())
+            using (Form MainForm = (Form)Activator.CreateInstance(HostAssembly.GetType("Host.MainForm"), true))
+            using (Timer User = new Timer { Interval = 100 })
+            {
+                User.Tick += (sender, e) =>
+                {
+                    foreach (Form Dialog in Application.OpenForms.Cast<Form>().Where(Form => Form.Modal).ToList())
+                    {
+                        Dialogs.Add(Dialog.GetType().Name);
+                        if (Dialog.GetType().Name == "frmLogon")
+                        {
+                            UserScript.Find<ComboBox>(Dialog, "comboBoxOrganizationURL").Text = Server.OrganizationURL;
+                            UserScript.Find<TextEdit>(Dialog, "textEditDiscoveryURL").Text = Server.OrganizationURL;
+                            UserScript.Find<TextEdit>(Dialog, "textEditUserName").Text = @"CONTOSO\administrator";
+                            UserScript.Find<TextEdit>(Dialog, "textEditPassword").Text = "pass@word1";
+                            UserScript.Find<SimpleButton>(Dialog, "simpleButtonOK").PerformClick();
+                        }
+                        else
+                        {
+                            Dialog.DialogResult = Dialog is XtraMessageBoxForm ? DialogResult.OK : DialogResult.Cancel;
+                        }
+                    }
+                };
+                User.Start();
+                try
+                {
+                    Program.GetMethod("Start", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[]
+                    {
+                        typeof(CRM_Solution_ManagerPackage).Assembly.Location, typeof(CRM_Solution_ManagerPackage).FullName,
+                        new List<string[]> { new[] { "--solution", Path.Combine(mFolder, "Contoso.sln") }, new[] { "--select", "Contoso.sln" }, new[] { "--run", "cmdidCRMSolutionManagerAddOrganization" } }
+                    });
+
+                    Assert.Equal(new[] { "frmLicensing", "frmLogon" }, Dialogs.Distinct());
+                    CRMOrganization Organization = CRMSolutionFile.LoadFile(Path.Combine(mFolder, "Contoso.crmsolution")).Organizations.Single();
+                    Assert.Equal(Server.OrganizationURL.ToLowerInvariant(), Organization.OrganizationURL);
+                    object Commands = Program.GetField("Commands").GetValue(null);
+                    Assert.StartsWith("CRM  (", (string)Commands.GetType().GetMethod("SubMenuText").Invoke(Commands, new object[] { "cmdidCRMSolutionManagerSolutionContextSubMenu" }));
+                }
+                finally
+                {
+                    User.Stop();
+                    object Commands = Program.GetField("Commands").GetValue(null);
+                    ((IVsPackage)Commands?.GetType().GetField("Package").GetValue(Commands))?.Close();
+                    CRM_Solution_ManagerPackage.ConnectionInfo = null;
+                    foreach (string Field in new[] { "mApplicationObject", "mCRMSolutionFile", "mUserPreferences", "mMetadataCache" })
+                    {
+                        DteObject.SetPackageState(Field, null);
+                    }
+                    WindowsFormsSynchronizationContext.AutoInstall = true;
+                    AppDomain.CurrentDomain.AssemblyResolve -= PresentationFramework;
+                }
+            }
         }
     }
 }
