@@ -379,6 +379,8 @@ namespace Host
                 }
                 string outputType = values.ContainsKey("OutputType") ? (string)values["OutputType"] : "Library";
                 values["OutputFileName"] = values["AssemblyName"] + (outputType.EndsWith("Exe") ? ".exe" : ".dll");
+                // Visual Studio gives the output type as a prjOutputType: 0 WinExe, 1 Exe, 2 Library.
+                values["OutputType"] = outputType == "WinExe" ? 0 : outputType == "Exe" ? 1 : 2;
                 return new PropertyList(DTE, values);
             }
         }

@@ -76,10 +76,10 @@ namespace CRMSolutionManager.Tests
 
         /// <summary>
         /// The host in this process, so that the user's part can be played: the licence request is cancelled,
-        /// the logon dialog filled with the CRM stand-in's organization, message boxes answered OK.
+        /// the logon dialog filled with the CRM stand-in's organization, a question answered Yes and other message boxes OK.
         /// </summary>
         [Fact]
-        public void AddOrganizationLinksTheSolutionAndTheContextMenuNamesTheOrganization()
+        public void AddOrganizationLinksTheSolutionTheContextMenuNamesItAndProjectsAreLinkedAndUnlinked()
         {
             WindowsFormsSynchronizationContext.AutoInstall = false;
             Assembly HostAssembly = Assembly.LoadFrom(Path.Combine(mRoot, "host/bin/Debug/net48/Host.exe"));
@@ -105,9 +105,15 @@ namespace CRMSolutionManager.Tests
                             UserScript.Find<TextEdit>(Dialog, "textEditPassword").Text = "pass@word1";
                             UserScript.Find<SimpleButton>(Dialog, "simpleButtonOK").PerformClick();
                         }
+                        else if (Dialog is XtraMessageBoxForm)
+                        {
+                            // "Yes" where it is asked, else OK.
+                            Dialogs.Add(((XtraMessageBoxForm)Dialog).MessageText);
+                            Dialog.DialogResult = ((XtraMessageBoxForm)Dialog).MessageText.Contains("Would you like") ? DialogResult.Yes : DialogResult.OK;
+                        }
                         else
                         {
-                            Dialog.DialogResult = Dialog is XtraMessageBoxForm ? DialogResult.OK : DialogResult.Cancel;
+                            Dialog.DialogResult = DialogResult.Cancel;
                         }
                     }
                 };
@@ -121,10 +127,20 @@ namespace CRMSolutionManager.Tests
                     });
 
                     Assert.Equal(new[] { "frmLicensing", "frmLogon" }, Dialogs.Distinct());
+                    Dialogs.Clear();
                     CRMOrganization Organization = CRMSolutionFile.LoadFile(Path.Combine(mFolder, "Contoso.crmsolution")).Organizations.Single();
                     Assert.Equal(Server.OrganizationURL.ToLowerInvariant(), Organization.OrganizationURL);
                     object Commands = Program.GetField("Commands").GetValue(null);
                     Assert.StartsWith("CRM  (", (string)Commands.GetType().GetMethod("SubMenuText").Invoke(Commands, new object[] { "cmdidCRMSolutionManagerSolutionContextSubMenu" }));
+
+                    // Projects: the plug-in project (a class library) is linked as an assembly project, then its link removed.
+                    MethodInfo RunStep = Program.GetMethod("RunStep", BindingFlags.NonPublic | BindingFlags.Static);
+                    RunStep.Invoke(null, new object[] { new[] { "--select", "Contoso.Plugins" }, false });
+                    RunStep.Invoke(null, new object[] { new[] { "--run", "cmdidCRMSolutionManagerAddProject" }, false });
+                    Assert.IsType<AssemblyProject>(CRMSolutionFile.LoadFile(Path.Combine(mFolder, "Contoso.crmsolution")).Organizations.Single().Projects.Single(Project => Project.Name == "Contoso.Plugins"));
+                    RunStep.Invoke(null, new object[] { new[] { "--run", "cmdidCRMSolutionManagerRemoveProject" }, false });
+                    Assert.Empty(CRMSolutionFile.LoadFile(Path.Combine(mFolder, "Contoso.crmsolution")).Organizations.Single().Projects);
+                    Assert.Contains(Dialogs, Text => Text.StartsWith("Would you like to remove the link to CRM of the selected project"));
                 }
                 finally
                 {
