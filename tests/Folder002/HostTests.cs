@@ -75,11 +75,12 @@ namespace CRMSolutionManager.Tests
         }
 
         /// <summary>
-        /// The host in this process, so that the user's part can be played: the licence request is cancelled,
-        /// the logon dialog filled with the CRM stand-in's organization, a question answered Yes and other message boxes OK.
+        /// Runs the host in this process, so that the user's part can be played: the licence request is cancelled,
+        /// the logon dialog filled with the CRM stand-in's organization, a question answered Yes and other message
+        /// boxes OK. The host opens the sample solution; the script then runs steps (as the host's options) and
+        /// reads what they did; the dialogs shown (types and message texts) are listed in the third argument.
         /// </summary>
-        [Fact]
-        public void AddOrganizationLinksTheSolutionTheContextMenuNamesItAndProjectsAreLinkedAndUnlinked()
+        private void InHost(Action<StandInServer, Action<string[]>, List<string>> Script, Action<StandInServer> Prepare = null)
         {
             WindowsFormsSynchronizationContext.AutoInstall = false;
             Assembly HostAssembly = Assembly.LoadFrom(Path.Combine(mRoot, "host/bin/Debug/net48/Host.exe"));
@@ -107,9 +108,9 @@ namespace CRMSolutionManager.Tests
                         }
                         else if (Dialog is XtraMessageBoxForm)
                         {
-                            // "Yes" where it is asked, else OK.
-                            Dialogs.Add(((XtraMessageBoxForm)Dialog).MessageText);
-                            Dialog.DialogResult = ((XtraMessageBoxForm)Dialog).MessageText.Contains("Would you like") ? DialogResult.Yes : DialogResult.OK;
+                            string Text = ((XtraMessageBoxForm)Dialog).MessageText;
+                            Dialogs.Add(Text);
+                            Dialog.DialogResult = Text.Contains("Would you like") || Text.StartsWith("Are you sure") ? DialogResult.Yes : DialogResult.OK;
                         }
                         else
                         {
@@ -120,27 +121,14 @@ namespace CRMSolutionManager.Tests
                 User.Start();
                 try
                 {
+                    Prepare?.Invoke(Server);
                     Program.GetMethod("Start", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[]
                     {
                         typeof(CRM_Solution_ManagerPackage).Assembly.Location, typeof(CRM_Solution_ManagerPackage).FullName,
-                        new List<string[]> { new[] { "--solution", Path.Combine(mFolder, "Contoso.sln") }, new[] { "--select", "Contoso.sln" }, new[] { "--run", "cmdidCRMSolutionManagerAddOrganization" } }
+                        new List<string[]> { new[] { "--solution", Path.Combine(mFolder, "Contoso.sln") } }
                     });
-
-                    Assert.Equal(new[] { "frmLicensing", "frmLogon" }, Dialogs.Distinct());
-                    Dialogs.Clear();
-                    CRMOrganization Organization = CRMSolutionFile.LoadFile(Path.Combine(mFolder, "Contoso.crmsolution")).Organizations.Single();
-                    Assert.Equal(Server.OrganizationURL.ToLowerInvariant(), Organization.OrganizationURL);
-                    object Commands = Program.GetField("Commands").GetValue(null);
-                    Assert.StartsWith("CRM  (", (string)Commands.GetType().GetMethod("SubMenuText").Invoke(Commands, new object[] { "cmdidCRMSolutionManagerSolutionContextSubMenu" }));
-
-                    // Projects: the plug-in project (a class library) is linked as an assembly project, then its link removed.
                     MethodInfo RunStep = Program.GetMethod("RunStep", BindingFlags.NonPublic | BindingFlags.Static);
-                    RunStep.Invoke(null, new object[] { new[] { "--select", "Contoso.Plugins" }, false });
-                    RunStep.Invoke(null, new object[] { new[] { "--run", "cmdidCRMSolutionManagerAddProject" }, false });
-                    Assert.IsType<AssemblyProject>(CRMSolutionFile.LoadFile(Path.Combine(mFolder, "Contoso.crmsolution")).Organizations.Single().Projects.Single(Project => Project.Name == "Contoso.Plugins"));
-                    RunStep.Invoke(null, new object[] { new[] { "--run", "cmdidCRMSolutionManagerRemoveProject" }, false });
-                    Assert.Empty(CRMSolutionFile.LoadFile(Path.Combine(mFolder, "Contoso.crmsolution")).Organizations.Single().Projects);
-                    Assert.Contains(Dialogs, Text => Text.StartsWith("Would you like to remove the link to CRM of the selected project"));
+                    Script(Server, Step => RunStep.Invoke(null, new object[] { Step, false }), Dialogs);
                 }
                 finally
                 {
@@ -148,6 +136,8 @@ namespace CRMSolutionManager.Tests
                     object Commands = Program.GetField("Commands").GetValue(null);
                     ((IVsPackage)Commands?.GetType().GetField("Package").GetValue(Commands))?.Close();
                     CRM_Solution_ManagerPackage.ConnectionInfo = null;
+                    // Visual Studio runs one shell a process: the next host here sets the framework's global provider again.
+                    typeof(Microsoft.VisualStudio.Shell.ServiceProvider).GetField("globalProvider", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                     foreach (string Field in new[] { "mApplicationObject", "mCRMSolutionFile", "mUserPreferences", "mMetadataCache" })
                     {
                         DteObject.SetPackageState(Field, null);
@@ -156,6 +146,59 @@ namespace CRMSolutionManager.Tests
                     AppDomain.CurrentDomain.AssemblyResolve -= PresentationFramework;
                 }
             }
+        }
+
+        private CRMSolutionFile SolutionFile()
+        {
+            return CRMSolutionFile.LoadFile(Path.Combine(mFolder, "Contoso.crmsolution"));
+        }
+
+        [Fact]
+        public void AddOrganizationLinksTheSolutionTheContextMenuNamesItAndProjectsAreLinkedAndUnlinked()
+        {
+            InHost((Server, Step, Dialogs) =>
+            {
+                Step(new[] { "--select", "Contoso.sln" });
+                Step(new[] { "--run", "cmdidCRMSolutionManagerAddOrganization" });
+                Assert.Equal(new[] { "frmLicensing", "frmLogon" }, Dialogs.Distinct());
+                Assert.Equal(Server.OrganizationURL.ToLowerInvariant(), SolutionFile().Organizations.Single().OrganizationURL);
+                object Commands = Type.GetType("Host.Program, Host").GetField("Commands").GetValue(null);
+                Assert.StartsWith("CRM  (", (string)Commands.GetType().GetMethod("SubMenuText").Invoke(Commands, new object[] { "cmdidCRMSolutionManagerSolutionContextSubMenu" }));
+
+                // Projects: the plug-in project (a class library) is linked as an assembly project, then its link removed.
+                Step(new[] { "--select", "Contoso.Plugins" });
+                Step(new[] { "--run", "cmdidCRMSolutionManagerAddProject" });
+                Assert.IsType<AssemblyProject>(SolutionFile().Organizations.Single().Projects.Single(Project => Project.Name == "Contoso.Plugins"));
+                Step(new[] { "--run", "cmdidCRMSolutionManagerRemoveProject" });
+                Assert.Empty(SolutionFile().Organizations.Single().Projects);
+                Assert.Contains(Dialogs, Text => Text.StartsWith("Would you like to remove the link to CRM of the selected project"));
+            });
+        }
+
+        /// <summary>
+        /// A solution linked to the stand-in's organization, with the sample's script linked to a web resource.
+        /// </summary>
+        [Fact]
+        public void ALinkedFileRenamedInTheSolutionKeepsItsLinkAndRemoveItemDropsIt()
+        {
+            InHost((Server, Step, Dialogs) =>
+            {
+                Step(new[] { "--rename", "Contoso.WebResources/Javascript/account.js", "contoso_account.js" });
+                Assert.Equal(@"Javascript\contoso_account.js", SolutionFile().Organizations.Single().Projects.Single().Files.Single().RelativeFilePath);
+
+                Step(new[] { "--select", "Contoso.WebResources/Javascript/contoso_account.js" });
+                Step(new[] { "--run", "cmdidCRMSolutionManagerRemoveItem" });
+                Assert.Empty(SolutionFile().Organizations.Single().Projects.Single().Files);
+            }, Server =>
+            {
+                CRMSolutionFile Linked = new CRMSolutionFile(Path.Combine(mFolder, "Contoso.crmsolution"));
+                CRMOrganization Organization = new CRMOrganization { OrganizationURL = Server.OrganizationURL, DiscoveryURL = Server.OrganizationURL, OrganizationName = "Contoso" };
+                Linked.Organizations.Add(Organization);
+                WebsiteProject Project = new WebsiteProject { Name = "Contoso.WebResources" };
+                Organization.Projects.Add(Project);
+                Project.Files.Add(new JavascriptFile { CRMId = Guid.NewGuid(), RelativeFilePath = @"Javascript\account.js" });
+                Linked.Save();
+            });
         }
     }
 }
