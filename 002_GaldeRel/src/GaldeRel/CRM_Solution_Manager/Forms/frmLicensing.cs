@@ -98,7 +98,7 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
 
         private void InitializeComponent()
         {
-            labelControlInfo = new LabelControl { Name = "labelControlInfo", Location = new Point(12, 12), Text = "CRM Solution Manager needs a licence. Request a trial, or activate the licence key you bought." };
+            labelControlInfo = new LabelControl { Name = "labelControlInfo", Location = new Point(12, 12), Size = new Size(398, 13), AutoSizeMode = LabelAutoSizeMode.Vertical, Text = "CRM Solution Manager needs a licence. Request a trial, or activate the licence key you bought." };
             labelControlEmailAddress = new LabelControl { Name = "labelControlEmailAddress", Location = new Point(12, 45), Text = "E-mail address:" };
             TextEditEmailAddress = new TextEdit { Name = "TextEditEmailAddress", Location = new Point(110, 42), Size = new Size(300, 20), TabIndex = 0 };
             labelControlLicenseKey = new LabelControl { Name = "labelControlLicenseKey", Location = new Point(12, 71), Text = "Licence key:" };
