@@ -86,8 +86,8 @@ namespace CRMSolutionManager.Tests
             Assembly HostAssembly = Assembly.LoadFrom(Path.Combine(mRoot, "host/bin/Debug/net48/Host.exe"));
             Type Program = HostAssembly.GetType("Host.Program");
             List<string> Dialogs = new List<string>();
-            // Mono has no WPF: the framework's UI-thread check needs the host's stand-in, which is beside Host.exe.
-            ResolveEventHandler PresentationFramework = (sender, e) => e.Name.StartsWith("PresentationFramework,") ? Assembly.LoadFrom(Path.Combine(mRoot, "host/bin/Debug/net48/PresentationFramework.dll")) : null;
+            // Mono has no WPF nor MSBuild: the framework's UI-thread check and the package's builds need the host's stand-ins, which are beside Host.exe.
+            ResolveEventHandler PresentationFramework = (sender, e) => e.Name.StartsWith("PresentationFramework,") || e.Name.StartsWith("Microsoft.Build,") ? Assembly.LoadFrom(Path.Combine(mRoot, "host/bin/Debug/net48/" + new AssemblyName(e.Name).Name + ".dll")) : null;
             AppDomain.CurrentDomain.AssemblyResolve += PresentationFramework;
             using (StandInServer Server = new StandInServer())
             using (Form MainForm = (Form)Activator.CreateInstance(HostAssembly.GetType("Host.MainForm"), true))
@@ -172,6 +172,19 @@ namespace CRMSolutionManager.Tests
                 Step(new[] { "--run", "cmdidCRMSolutionManagerRemoveProject" });
                 Assert.Empty(SolutionFile().Organizations.Single().Projects);
                 Assert.Contains(Dialogs, Text => Text.StartsWith("Would you like to remove the link to CRM of the selected project"));
+            });
+        }
+
+        [Fact]
+        public void ThePackageBuildsThePlugInProjectWithTheHostsMSBuild()
+        {
+            InHost((Server, Step, Dialogs) =>
+            {
+                EnvDTE.Project Plugins = CRM_Solution_ManagerPackage.Application.Solution.Projects.Cast<EnvDTE.Project>().Single(Project => Project.Name == "Contoso.Plugins");
+                CRM_Solution_ManagerPackage.BuildResult Result = CRM_Solution_ManagerPackage.Instance.BuildProject(new AssemblyProject { Name = "Contoso.Plugins" }, Plugins);
+                Assert.True(Result.Successfull, Result.Error);
+                Assert.EndsWith("Contoso.Plugins.dll", Result.OutputFilePath);
+                Assert.True(File.Exists(Result.OutputFilePath));
             });
         }
 
