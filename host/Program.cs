@@ -292,6 +292,9 @@ namespace Host
 
         public readonly object Package;
         public readonly List<Entry> Entries = new List<Entry>();
+        private readonly Type mIds;
+        private readonly FieldInfo[] mCommandSets;
+        private readonly OleMenuCommandService mService;
 
         public CommandTable(object ThePackage)
         {
@@ -301,19 +304,21 @@ namespace Host
                 return;
             }
             Type packageType = Package.GetType();
-            Type ids = packageType.Assembly.GetType(packageType.Namespace + ".PkgCmdIDList");
+            mIds = packageType.Assembly.GetType(packageType.Namespace + ".PkgCmdIDList");
             Type guids = packageType.Assembly.GetType(packageType.Namespace + ".GuidList");
-            OleMenuCommandService service = ((IServiceProvider)Package).GetService(typeof(IMenuCommandService)) as OleMenuCommandService;
-            if (ids == null || guids == null || service == null)
+            mService = ((IServiceProvider)Package).GetService(typeof(IMenuCommandService)) as OleMenuCommandService;
+            if (mIds == null || guids == null || mService == null)
             {
                 Log.Info("the package has no PkgCmdIDList, GuidList or menu command service: no commands");
+                mService = null;
                 return;
             }
-            foreach (FieldInfo set in guids.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(Field => Field.FieldType == typeof(Guid)))
+            mCommandSets = guids.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(Field => Field.FieldType == typeof(Guid)).ToArray();
+            foreach (FieldInfo set in mCommandSets)
             {
-                foreach (FieldInfo id in ids.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(Field => Field.IsLiteral))
+                foreach (FieldInfo id in mIds.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(Field => Field.IsLiteral))
                 {
-                    MenuCommand command = service.FindCommand(new CommandID((Guid)set.GetValue(null), Convert.ToInt32(id.GetValue(null))));
+                    MenuCommand command = mService.FindCommand(new CommandID((Guid)set.GetValue(null), Convert.ToInt32(id.GetValue(null))));
                     if (command != null)
                     {
                         Entries.Add(new Entry { Name = id.Name, Context = set.Name.Contains("Context"), Command = command });
@@ -328,16 +333,14 @@ namespace Host
         /// </summary>
         public string SubMenuText(string Name)
         {
-            Type packageType = Package?.GetType();
-            FieldInfo id = packageType?.Assembly.GetType(packageType.Namespace + ".PkgCmdIDList")?.GetField(Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-            OleMenuCommandService service = (Package as IServiceProvider)?.GetService(typeof(IMenuCommandService)) as OleMenuCommandService;
-            if (id == null || service == null)
+            // Asked each time: the package adds a submenu's command only when it first names it.
+            FieldInfo id = mService == null ? null : mIds.GetField(Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            if (id == null)
             {
                 return null;
             }
-            return packageType.Assembly.GetType(packageType.Namespace + ".GuidList").GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(Field => Field.FieldType == typeof(Guid))
-                .Select(Set => (service.FindCommand(new CommandID((Guid)Set.GetValue(null), Convert.ToInt32(id.GetValue(null)))) as OleMenuCommand)?.Text)
+            return mCommandSets
+                .Select(Set => (mService.FindCommand(new CommandID((Guid)Set.GetValue(null), Convert.ToInt32(id.GetValue(null)))) as OleMenuCommand)?.Text)
                 .FirstOrDefault(Text => !string.IsNullOrEmpty(Text));
         }
 

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -74,7 +73,7 @@ namespace Microsoft.Build.Execution
         }
 
         /// <summary>
-        /// Runs `dotnet build` (found on the PATH) on the project with its targets and global properties, raising
+        /// Runs `dotnet build` (from the PATH) on the project with its targets and global properties, raising
         /// each output line to the loggers as an error, a warning or a message; the exit code gives the result.
         /// </summary>
         public BuildResult Build(BuildParameters Parameters, BuildRequestData RequestData)
@@ -84,11 +83,10 @@ namespace Microsoft.Build.Execution
             Loggers.ForEach(Logger => Logger.Initialize(Events));
             Events.Raise(new BuildStartedEventArgs("Build started.", null));
 
-            string Dotnet = (Environment.GetEnvironmentVariable("PATH") ?? string.Empty).Split(Path.PathSeparator).Select(Folder => Path.Combine(Folder, "dotnet")).FirstOrDefault(File.Exists) ?? "dotnet";
             string Arguments = "build \"" + RequestData.ProjectFullPath + "\" -t:" + string.Join(";", RequestData.TargetNames) +
                 string.Concat(RequestData.GlobalProperties.Select(Property => " \"-p:" + Property.Key + "=" + Property.Value + "\""));
             int ExitCode;
-            using (Process Tool = Process.Start(new ProcessStartInfo(Dotnet, Arguments) { UseShellExecute = false, CreateNoWindow = true, RedirectStandardOutput = true }))
+            using (Process Tool = Process.Start(new ProcessStartInfo("dotnet", Arguments) { UseShellExecute = false, CreateNoWindow = true, RedirectStandardOutput = true }))
             {
                 string Line;
                 while ((Line = Tool.StandardOutput.ReadLine()) != null)
