@@ -84,9 +84,7 @@ namespace GaldeRel.CRM_Solution_Manager.Intellisense
                         AppendText = string.Empty;
                     }
 
-                    // The items become the editor's completions, with the CRM icon, only here.
-                    m_compList = GetCompletions(session.TextView, PreviousTokenSpanUnderCaret, PrependText, AppendText)
-                        .Select(Item => new Completion(Item.DisplayText, Item.InsertionText, Item.Description, new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null)).ToList();
+                    m_compList = GetCompletions(session.TextView, PreviousTokenSpanUnderCaret, PrependText, AppendText);
 
                     // Items already offered by other sources are merged into this list and their
                     // sets are dropped, so a single "Tokens" tab holds everything.
@@ -118,32 +116,32 @@ namespace GaldeRel.CRM_Solution_Manager.Intellisense
         /// Chooses the completions by method name. An unknown name gives an empty list, and any
         /// exception is swallowed and returns what was collected so far.
         /// </summary>
-        private List<(string DisplayText, string InsertionText, string Description)> GetCompletions(ITextView TextView, string MethodName, string PrependText, string AppendText)
+        private List<Completion> GetCompletions(ITextView TextView, string MethodName, string PrependText, string AppendText)
         {
-            var Completions = new List<(string DisplayText, string InsertionText, string Description)>();
+            List<Completion> Completions = new List<Completion>();
 
             try
             {
 
                 if (MethodName == "setRequiredLevel")
                 {
-                    Completions.Add(("none", PrependText + "\"none\"" + AppendText, "Make this field not required"));
-                    Completions.Add(("required", PrependText + "\"required\"" + AppendText, "Make this field required"));
-                    Completions.Add(("recommended", PrependText + "\"recommended\"" + AppendText, "Make this field business recommended"));
+                    Completions.Add(new Completion("none", PrependText + "\"none\"" + AppendText, "Make this field not required", new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
+                    Completions.Add(new Completion("required", PrependText + "\"required\"" + AppendText, "Make this field required", new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
+                    Completions.Add(new Completion("recommended", PrependText + "\"recommended\"" + AppendText, "Make this field business recommended", new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
                 }
                 else if (MethodName == "setSubmitMode")
                 {
-                    Completions.Add(("always", PrependText + "\"always\"" + AppendText, "Always commit this field to CRM when saving"));
-                    Completions.Add(("never", PrependText + "\"never\"" + AppendText, "Never commit this field to CRM when saving"));
-                    Completions.Add(("dirty", PrependText + "\"dirty\"" + AppendText, "Only commit this field to CRM when the value has changed"));
+                    Completions.Add(new Completion("always", PrependText + "\"always\"" + AppendText, "Always commit this field to CRM when saving", new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
+                    Completions.Add(new Completion("never", PrependText + "\"never\"" + AppendText, "Never commit this field to CRM when saving", new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
+                    Completions.Add(new Completion("dirty", PrependText + "\"dirty\"" + AppendText, "Only commit this field to CRM when the value has changed", new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
                 }
                 else if (MethodName == "save")
                 {
                     // "Save" inserts only the original token, which leaves the call without an
                     // argument.
-                    Completions.Add(("Save", PrependText + AppendText, "Save the record"));
-                    Completions.Add(("Save And New", PrependText + "\"saveandnew\"" + AppendText, "Save the current record and create a new record"));
-                    Completions.Add(("Save And Close", PrependText + "\"saveandclose\"" + AppendText, "Save and close the current record"));
+                    Completions.Add(new Completion("Save", PrependText + AppendText, "Save the record", new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
+                    Completions.Add(new Completion("Save And New", PrependText + "\"saveandnew\"" + AppendText, "Save the current record and create a new record", new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
+                    Completions.Add(new Completion("Save And Close", PrependText + "\"saveandclose\"" + AppendText, "Save and close the current record", new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
                 }
                 else if (MethodName == "getAttribute")
                 {
@@ -174,9 +172,9 @@ namespace GaldeRel.CRM_Solution_Manager.Intellisense
         /// Xrm.Page.getAttribute("name") on that line, a reference file that declares the entity,
         /// and a live connection.
         /// </summary>
-        private static List<(string DisplayText, string InsertionText, string Description)> GetOptionSetCompletions(ITextView TextView, string PrependText, string AppendText)
+        private static List<Completion> GetOptionSetCompletions(ITextView TextView, string PrependText, string AppendText)
         {
-            var Completions = new List<(string DisplayText, string InsertionText, string Description)>();
+            List<Completion> Completions = new List<Completion>();
 
             ITextSnapshotLine LastLine = TextView.TextBuffer.CurrentSnapshot.GetLineFromPosition(TextView.Caret.Position.BufferPosition.Position);
             SnapshotSpan LastLineSpan = new SnapshotSpan(TextView.TextSnapshot, Span.FromBounds(LastLine.Start, LastLine.End));
@@ -265,7 +263,7 @@ namespace GaldeRel.CRM_Solution_Manager.Intellisense
                                                                 // numeric value is inserted.
                                                                 string Id = Option.Label.UserLocalizedLabel.Label + " = " + Option.Value;
 
-                                                                Completions.Add((Id, PrependText + Option.Value.ToString() + AppendText, Option.Description));
+                                                                Completions.Add(new Completion(Id, PrependText + Option.Value.ToString() + AppendText, Option.Description, new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
                                                             }
                                                         }
                                                     }
@@ -293,9 +291,9 @@ namespace GaldeRel.CRM_Solution_Manager.Intellisense
         /// "Properties" and getControl passes "Controls". The entity marker must also be present,
         /// or the file is skipped.
         /// </summary>
-        private static List<(string DisplayText, string InsertionText, string Description)> GetCollectionCompletions(ITextView TextView, string FieldText, string PrependText, string AppendText)
+        private static List<Completion> GetCollectionCompletions(ITextView TextView, string FieldText, string PrependText, string AppendText)
         {
-            var Completions = new List<(string DisplayText, string InsertionText, string Description)>();
+            List<Completion> Completions = new List<Completion>();
             List<string> Lines = new List<string>();
             int LoopCount = Math.Min(TextView.TextBuffer.CurrentSnapshot.LineCount, 15);
             for (int i = 0, ii = i + LoopCount; i < ii; i++)
@@ -385,7 +383,7 @@ namespace GaldeRel.CRM_Solution_Manager.Intellisense
                                         }
                                     }
 
-                                    Completions.Add((DisplayText, PrependText + "\"" + Id + "\"" + AppendText, Description));
+                                    Completions.Add(new Completion(DisplayText, PrependText + "\"" + Id + "\"" + AppendText, Description, new BitmapImage(new Uri(FileHelper.AssemblyDirectory + @"\Resources\CRM_16x16.png")), null));
                                 }
                             }
                         }
