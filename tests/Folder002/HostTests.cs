@@ -165,12 +165,16 @@ namespace CRMSolutionManager.Tests
                 object Commands = Type.GetType("Host.Program, Host").GetField("Commands").GetValue(null);
                 Assert.StartsWith("CRM  (", (string)Commands.GetType().GetMethod("SubMenuText").Invoke(Commands, new object[] { "cmdidCRMSolutionManagerSolutionContextSubMenu" }));
 
-                // Projects: the plug-in project (a class library) is linked as an assembly project, then its link removed.
+                // Projects: the plug-in project (a class library) is linked as an assembly project, then its link removed;
+                // the web-resources project (a C# library of the web application flavour) is linked as a website project.
                 Step(new[] { "--select", "Contoso.Plugins" });
                 Step(new[] { "--run", "cmdidCRMSolutionManagerAddProject" });
                 Assert.IsType<AssemblyProject>(SolutionFile().Organizations.Single().Projects.Single(Project => Project.Name == "Contoso.Plugins"));
                 Step(new[] { "--run", "cmdidCRMSolutionManagerRemoveProject" });
                 Assert.Empty(SolutionFile().Organizations.Single().Projects);
+                Step(new[] { "--select", "Contoso.WebResources" });
+                Step(new[] { "--run", "cmdidCRMSolutionManagerAddProject" });
+                Assert.IsType<WebsiteProject>(SolutionFile().Organizations.Single().Projects.Single());
                 Assert.Contains(Dialogs, Text => Text.StartsWith("Would you like to remove the link to CRM of the selected project"));
             });
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using EnvDTE;
 using EnvDTE80;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
@@ -23,6 +24,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
         private const string VBProjectKind = "{F184B08F-C81C-45F6-A57F-5ABD9991F28F}";
         private const string WebSiteProjectKind = "{E24C65DC-7377-472B-9ABA-BC803B73C61A}";
         private const string ReportProjectKind = "{F14B399A-7131-4C87-9E4B-1186C45EF12D}";
+        private const string WebApplicationProjectKind = "{349C5851-65DF-11DA-9384-00065B846F21}";
         private const string DefaultTargetFrameworkLocation = @"C:\Windows\Microsoft.NET\Framework\v4.0.30319";
         private const string ReferenceAssembliesLocation = @"C:\Program Files (x86)\Reference Assemblies\Microsoft\Framework\.NETFramework\v";
 
@@ -124,6 +126,11 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
                     return eVisualStudioProjectType.WebProject;
                 case CSharpProjectKind:
                 case VBProjectKind:
+                    // A web application is a C# or VB project of the web application flavour.
+                    if (GetProjectTypeGuids(Project).Contains(WebApplicationProjectKind))
+                    {
+                        return eVisualStudioProjectType.WebProject;
+                    }
                     if (Project.Properties.Contains("XapFilename"))
                     {
                         return eVisualStudioProjectType.Silverlight;
@@ -137,6 +144,16 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
                 default:
                     return eVisualStudioProjectType.Other;
             }
+        }
+
+        /// <summary>
+        /// The flavours of the project, as its file names them in ProjectTypeGuids (upper case);
+        /// empty when it names none.
+        /// </summary>
+        private static string GetProjectTypeGuids(Project Project)
+        {
+            XElement TypeGuids = File.Exists(Project.FullName) ? XDocument.Load(Project.FullName).Descendants().FirstOrDefault(Element => Element.Name.LocalName == "ProjectTypeGuids") : null;
+            return TypeGuids == null ? string.Empty : TypeGuids.Value.ToUpperInvariant();
         }
 
         public static eProgrammingLanguage GetProgrammingLanguage(Project Project)
