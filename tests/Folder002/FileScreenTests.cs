@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using CRM_Solution_Manager.Forms;
 using CRM_Solution_Manager_Common.ProxyClasses;
 using DevExpress.XtraEditors;
@@ -34,6 +35,7 @@ namespace CRMSolutionManager.Tests
         private static readonly Guid AccountScriptId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e20");
         private static readonly Guid CustomizationsSolutionId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e72");
         private static readonly Guid LitwareId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e12");
+        private static readonly Guid SitemapId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e30");
 
         private readonly string mDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
 
@@ -248,6 +250,42 @@ namespace CRMSolutionManager.Tests
                     Assert.Equal("function onLoad() {\n}", UserScript.Find<RichEditControl>(Dialog, "RichEditControl").Document.Text);
                     Assert.Equal("function onLoad() {\n}", Encoding.UTF8.GetString(Convert.FromBase64String(Dialog.SelectedHistoryItem.Content)));
                 }
+            }
+        }
+
+        [Fact]
+        public void ASitemapPublishedTwiceWithBackupsIsRevertedToTheFirstSitemapsXml()
+        {
+            using (StandInServer Server = new StandInServer())
+            {
+                IOrganizationService Service;
+                GenericProject Project = LogOn(Server, out Service);
+                SitemapFile Sitemap = new SitemapFile { RelativeFilePath = Path.Combine(mDirectory, "Sitemap.crmsitemap"), CRMId = SitemapId, AutoBackupFileOnPublish = true };
+                Project.Files.Add(Sitemap);
+                string First = "<SiteMap><Area Id=\"Workplace\"><Group Id=\"Customers\"><SubArea Id=\"nav_accts\" Entity=\"account\" /></Group></Area></SiteMap>";
+                System.IO.File.WriteAllText(Sitemap.RelativeFilePath, First);
+                Assert.True(CRM_Solution_ManagerPackage.PublishHelper.Update(Service, Sitemap, null, null, true).Successfull);
+                // A backup is named after the second it was made in.
+                Thread.Sleep(1000);
+                System.IO.File.WriteAllText(Sitemap.FilePath, First.Replace("Customers", "Sales"));
+                Assert.True(CRM_Solution_ManagerPackage.PublishHelper.Update(Service, Sitemap, null, null, true).Successfull);
+
+                // Revert to Previous Version: the older backup chosen, and written as the revert handler writes it.
+                using (frmPreviousVersions Dialog = new frmPreviousVersions(Service, Sitemap))
+                using (UserScript User = new UserScript(
+                    () =>
+                    {
+                        TreeList Versions = UserScript.Find<TreeList>(Dialog, "TreeListHistoryItems");
+                        Versions.FocusedNode = Versions.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().OrderBy(NodeTemp => ((frmPreviousVersions.HistoryItem)Versions.GetDataRecordByNode(NodeTemp)).DatePublished).First();
+                    },
+                    // Revert, its question answered Yes.
+                    () => Dialog.DialogResult = DialogResult.OK))
+                {
+                    Assert.Equal(DialogResult.OK, Dialog.ShowDialog());
+                    Assert.Empty(User.MessageBoxes);
+                    Assert.True(CRM_Solution_ManagerPackage.WriteFileToDisk(Sitemap.FileType, Sitemap.FilePath, Dialog.SelectedHistoryItem.Content));
+                }
+                Assert.Equal(XElement.Parse(First).ToString(), XElement.Parse(System.IO.File.ReadAllText(Sitemap.FilePath)).ToString());
             }
         }
     }
