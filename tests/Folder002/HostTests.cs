@@ -5,9 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using DevExpress.XtraEditors;
 using GaldeRel.CRM_Solution_Manager;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
+using GaldeRel.CRM_Solution_Manager.Helpers;
 using Microsoft.VisualStudio.Shell.Interop;
 using Xunit;
 
@@ -177,6 +179,42 @@ namespace CRMSolutionManager.Tests
                 Assert.IsType<WebsiteProject>(SolutionFile().Organizations.Single().Projects.Single());
                 Assert.Contains(Dialogs, Text => Text.StartsWith("Would you like to remove the link to CRM of the selected project"));
             });
+        }
+
+        [Fact]
+        public void OptionsSavedInTheEditorAreReadAgain()
+        {
+            string Saved = File.Exists(Path.GetFullPath(FileHelper.ConfigurationFilePath)) ? File.ReadAllText(Path.GetFullPath(FileHelper.ConfigurationFilePath)) : null;
+            try
+            {
+                InHost((Server, Step, Dialogs) =>
+                {
+                    bool Refreshes = CRM_Solution_ManagerPackage.UserSettings.AutoRefreshEntityMetadataAfterLoggingInToOrganization;
+                    Step(new[] { "--run", "cmdidCRMSolutionManagerOptions" });
+
+                    // The user changes the setting in the settings file's editor, and saves.
+                    Form Editor = Application.OpenForms.Cast<Form>().Single(Form => Form.Text == "CRM Solution Manager.crmconfig");
+                    TextBox Text = Editor.Controls.OfType<TextBox>().Single();
+                    XDocument Settings = XDocument.Parse(Text.Text);
+                    Settings.Root.SetAttributeValue("AutoRefreshEntityMetadataAfterLoggingInToOrganization", !Refreshes);
+                    Text.Text = Settings.ToString();
+                    Editor.Controls.OfType<MenuStrip>().Single().Items.Cast<ToolStripItem>().Single(Item => Item.Text == "Save").PerformClick();
+
+                    Assert.Equal(!Refreshes, CRM_Solution_ManagerPackage.UserSettings.AutoRefreshEntityMetadataAfterLoggingInToOrganization);
+                });
+            }
+            finally
+            {
+                if (Saved == null)
+                {
+                    File.Delete(Path.GetFullPath(FileHelper.ConfigurationFilePath));
+                }
+                else
+                {
+                    File.WriteAllText(Path.GetFullPath(FileHelper.ConfigurationFilePath), Saved);
+                }
+                DteObject.SetPackageState("mUserSettings", null);
+            }
         }
 
         [Fact]

@@ -71,13 +71,14 @@ namespace GaldeRel.CRM_Solution_Manager
 
         /// <summary>
         /// The settings and the solution link file are edited as documents (Options, Edit
-        /// Organization Details); saving one makes the package read it again.
+        /// Organization Details); saving one makes the package read it again. A document's name
+        /// is its full path, so the settings file's path is compared as one.
         /// </summary>
         private void DocumentSaved(Document Document)
         {
             try
             {
-                if (string.Equals(Document.FullName, FileHelper.ConfigurationFilePath, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(Document.FullName, Path.GetFullPath(FileHelper.ConfigurationFilePath), StringComparison.OrdinalIgnoreCase))
                 {
                     Logger.LogInfo("The user settings were saved. Reloading them.");
                     mUserSettings = null;
