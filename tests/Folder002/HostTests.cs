@@ -182,6 +182,31 @@ namespace CRMSolutionManager.Tests
         }
 
         [Fact]
+        public void ALinkedSilverlightProjectHasItsPackageLinkedAsItsFile()
+        {
+            InHost((Server, Step, Dialogs) =>
+            {
+                Step(new[] { "--select", "Contoso.sln" });
+                Step(new[] { "--run", "cmdidCRMSolutionManagerAddOrganization" });
+                Step(new[] { "--select", "Contoso.Silverlight" });
+                Step(new[] { "--run", "cmdidCRMSolutionManagerAddProject" });
+
+                SilverlightProject Project = Assert.IsType<SilverlightProject>(SolutionFile().Organizations.Single().Projects.Single());
+                Assert.Equal(@"Bin\Debug\ContosoMap.xap", Assert.IsType<SilverlightFile>(Project.Files.Single()).RelativeFilePath);
+            }, Server =>
+            {
+                Directory.CreateDirectory(Path.Combine(mFolder, "Contoso.Silverlight"));
+                File.WriteAllText(Path.Combine(mFolder, "Contoso.Silverlight", "Contoso.Silverlight.csproj"),
+                    "<Project ToolsVersion=\"4.0\" xmlns=\"http://schemas.microsoft.com/developer/msbuild/2003\"><PropertyGroup>" +
+                    "<ProjectTypeGuids>{A1591282-1198-4647-A2B1-27E5FF5F6F3B};{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}</ProjectTypeGuids>" +
+                    "<OutputType>Library</OutputType><XapFilename>ContosoMap.xap</XapFilename><OutputPath>Bin\\Debug\\</OutputPath></PropertyGroup></Project>");
+                string Solution = File.ReadAllText(Path.Combine(mFolder, "Contoso.sln"));
+                File.WriteAllText(Path.Combine(mFolder, "Contoso.sln"), Solution.Insert(Solution.IndexOf("\nGlobal") + 1, "Project(\"{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}\") = " +
+                    "\"Contoso.Silverlight\", \"Contoso.Silverlight\\Contoso.Silverlight.csproj\", \"{9D4F5B7E-3A86-4EB2-8BAD-5C4E6F7A8B94}\"\nEndProject\n"));
+            });
+        }
+
+        [Fact]
         public void OptionsSavedInTheEditorAreReadAgain()
         {
             string Saved = File.Exists(Path.GetFullPath(FileHelper.ConfigurationFilePath)) ? File.ReadAllText(Path.GetFullPath(FileHelper.ConfigurationFilePath)) : null;

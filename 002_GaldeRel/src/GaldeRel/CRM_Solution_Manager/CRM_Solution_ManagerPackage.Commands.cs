@@ -746,6 +746,10 @@ namespace GaldeRel.CRM_Solution_Manager
 
                 ProjectLink.Name = NewProject.Name;
                 CurrentOrganization.Projects.Add(ProjectLink);
+                if (ProjectLink is SilverlightProject)
+                {
+                    LinkSilverlightFile(ProjectLink, NewProject);
+                }
                 SaveCRMSolutionFile();
                 WatchProjectFolderForEvents(NewProject);
 
@@ -757,6 +761,18 @@ namespace GaldeRel.CRM_Solution_Manager
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// A Silverlight project's link holds its package (the .xap its build makes) as its one
+        /// file, which Build and Publish sends and Revert to Previous Project writes back.
+        /// </summary>
+        private static void LinkSilverlightFile(ProjectBase ProjectLink, Project VisualStudioProject)
+        {
+            SilverlightFile File = new SilverlightFile();
+            ProjectLink.Files.Add(File);
+            File.RelativeFilePath = GetRelativePath(Path.GetDirectoryName(VisualStudioProject.FullName), VisualStudioHelper.GetXAPFilePath(VisualStudioProject));
+            File.AutoBackupFileOnPublish = CurrentOrganization.OrganizationPreferences.BackupSilverlightFiles;
         }
 
         #endregion New Project Menu
@@ -833,6 +849,10 @@ namespace GaldeRel.CRM_Solution_Manager
                     Logger.LogInfo("Linking the project: " + SelectedProject.Name + " (" + ProjectLink.ProjectType + ")");
                     ProjectLink.Name = SelectedProject.Name;
                     CurrentOrganization.Projects.Add(ProjectLink);
+                    if (ProjectLink is SilverlightProject)
+                    {
+                        LinkSilverlightFile(ProjectLink, SelectedProject);
+                    }
                     SaveCRMSolutionFile();
                     WatchProjectFolderForEvents(SelectedProject);
                 }
