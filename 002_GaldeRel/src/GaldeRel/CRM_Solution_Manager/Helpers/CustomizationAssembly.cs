@@ -4,7 +4,10 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Collections;
 using Microsoft.Xrm.Sdk;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Data;
 
 namespace GaldeRel.CRM_Solution_Manager.Helpers
 {
@@ -15,7 +18,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
     /// or from its pluginassembly record.
     /// </summary>
     [Serializable]
-    public class CustomizationAssembly : CRMObjectBase
+    public class CustomizationAssembly : CRMObjectBase, TreeList.IVirtualTreeListData
     {
         #region Private Variables
 
@@ -164,6 +167,29 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
         public ReadOnlyCollection<CustomizationClass> Classes
         {
             get { return mClasses.AsReadOnly(); }
+        }
+
+        /// <summary>
+        /// Only the Name column is filled; every other column shows an empty cell.
+        /// </summary>
+        public void VirtualTreeGetCellValue(VirtualTreeGetCellValueInfo info)
+        {
+            if (info.Column.FieldName == "Name")
+            {
+                info.CellData = Name;
+                return;
+            }
+
+            info.CellData = null;
+        }
+
+        public void VirtualTreeGetChildNodes(VirtualTreeGetChildNodesInfo info)
+        {
+            info.Children = (IList)Classes;
+        }
+
+        public void VirtualTreeSetCellValue(VirtualTreeSetCellValueInfo info)
+        {
         }
 
         /// <summary>

@@ -5,7 +5,13 @@ using System.Windows.Forms;
 
 using BitFactory.Logging;
 
+using CustomControls;
+
 using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Data;
+using DevExpress.XtraTreeList.Nodes;
 
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Query;
@@ -19,7 +25,8 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 {
 	/// <summary>
 	/// The plug-ins tool window: the plug-in assemblies registered in the organization with their classes, steps and
-	/// images. Edit opens the assembly, a class's step registration or a step; New Step makes a step for a class.
+	/// images, in a tree list in virtual mode over their records. Edit opens the assembly, a class's step registration
+	/// or a step.
 	/// </summary>
 	public class PluginsControl : XtraUserControl
 	{
@@ -27,11 +34,10 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 
 		private Guid mAssemblyId;
 		private IOrganizationService mService;
-		private TreeView TreeViewPlugins;
+		private MyTreeList TreeListPlugins;
 		private ToolStrip ToolStripPlugins;
 		private ToolStripButton ToolStripButtonRefresh;
 		private ToolStripButton ToolStripButtonEdit;
-		private ToolStripButton ToolStripButtonNewStep;
 
 		#endregion
 
@@ -44,15 +50,23 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 		{
 			mAssemblyId = AssemblyId;
 
-			TreeViewPlugins = new TreeView() { Name = "TreeViewPlugins", Dock = DockStyle.Fill, HideSelection = false };
-			TreeViewPlugins.NodeMouseDoubleClick += (sender, e) => EditNode(e.Node);
-			TreeViewPlugins.AfterSelect += (sender, e) => UpdateButtons();
+			// The columns are those that the records fill.
+			TreeListPlugins = new MyTreeList() { Name = "TreeListPlugins", Dock = DockStyle.Fill, AllowCheckAll = false, EmptyRecordsetText = "Please Connect to a CRM Organization" };
+			TreeListPlugins.Columns.AddRange(new TreeListColumn[]
+			{
+				new TreeListColumn() { Caption = "Name", FieldName = "Name", Visible = true, VisibleIndex = 0, SortOrder = SortOrder.Ascending },
+				new TreeListColumn() { Caption = "Message", FieldName = "MessageName", Visible = true, VisibleIndex = 1 },
+				new TreeListColumn() { Caption = "Entity", FieldName = "EntityName", Visible = true, VisibleIndex = 2 }
+			});
+			TreeListPlugins.OptionsBehavior.AllowExpandOnDblClick = false;
+			TreeListPlugins.OptionsView.ShowIndicator = false;
+			TreeListPlugins.MouseDoubleClick += TreeListPlugins_MouseDoubleClick;
+			TreeListPlugins.FocusedNodeChanged += (sender, e) => UpdateButtons();
 			ToolStripButtonRefresh = new ToolStripButton("Refresh", null, (sender, e) => RefreshPlugins()) { Name = "ToolStripButtonRefresh" };
-			ToolStripButtonEdit = new ToolStripButton("Edit", null, (sender, e) => EditNode(TreeViewPlugins.SelectedNode)) { Name = "ToolStripButtonEdit" };
-			ToolStripButtonNewStep = new ToolStripButton("New Step", null, (sender, e) => NewStep(TreeViewPlugins.SelectedNode)) { Name = "ToolStripButtonNewStep" };
-			ToolStripPlugins = new ToolStrip(ToolStripButtonRefresh, ToolStripButtonEdit, ToolStripButtonNewStep) { Name = "ToolStripPlugins", Dock = DockStyle.Top };
+			ToolStripButtonEdit = new ToolStripButton("Edit", null, (sender, e) => EditNode(TreeListPlugins.FocusedNode)) { Name = "ToolStripButtonEdit" };
+			ToolStripPlugins = new ToolStrip(ToolStripButtonRefresh, ToolStripButtonEdit) { Name = "ToolStripPlugins", Dock = DockStyle.Top };
 
-			Controls.Add(TreeViewPlugins);
+			Controls.Add(TreeListPlugins);
 			Controls.Add(ToolStripPlugins);
 			Load += (sender, e) => RefreshPlugins();
 			UpdateButtons();
@@ -73,7 +87,8 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 		/// </summary>
 		public void RefreshPlugins()
 		{
-			TreeViewPlugins.Nodes.Clear();
+			AssemblyList Assemblies = new AssemblyList();
+			TreeListPlugins.DataSource = Assemblies;
 			mService = CRM_Solution_ManagerPackage.CreateNewService();
 			if (mService == null)
 			{
@@ -91,22 +106,19 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 					AssemblyConditions.Add(new ConditionExpression("pluginassemblyid", ConditionOperator.Equal, mAssemblyId));
 				}
 				ColumnSet AssemblyColumns = new ColumnSet("name", "version", "culture", "publickeytoken", "description", "sourcetype", "isolationmode", "path", "createdon", "modifiedon");
-				foreach (Entity AssemblyEntity in ObjectHelper.FindEntities(mService, "pluginassembly", AssemblyColumns, false, AssemblyConditions.ToArray()).Entities.OrderBy(EntityTemp => EntityTemp.GetAttributeValue<string>("name")))
+				foreach (Entity AssemblyEntity in ObjectHelper.FindEntities(mService, "pluginassembly", AssemblyColumns, false, AssemblyConditions.ToArray()).Entities)
 				{
 					CustomizationAssembly Assembly = new CustomizationAssembly(AssemblyEntity);
-					TreeNode AssemblyNode = AddNode(TreeViewPlugins.Nodes, Assembly, Assembly.Name + " (" + Assembly.Version + ")");
-					foreach (Entity ClassEntity in FindChildren("plugintype", "pluginassemblyid", Assembly.Id).OrderBy(EntityTemp => EntityTemp.GetAttributeValue<string>("typename")))
+					Assemblies.Add(Assembly);
+					foreach (Entity ClassEntity in FindChildren("plugintype", "pluginassemblyid", Assembly.Id))
 					{
 						CustomizationClass Class = new CustomizationClass(ClassEntity) { Assembly = Assembly };
-						TreeNode ClassNode = AddNode(AssemblyNode.Nodes, Class, Class.Name);
 						foreach (Entity StepEntity in FindChildren("sdkmessageprocessingstep", "eventhandler", Class.Id))
 						{
 							CustomizationStep Step = new CustomizationStep(StepEntity, Class);
-							TreeNode StepNode = AddNode(ClassNode.Nodes, Step, Step.Name + (Step.IsEnabled ? "" : " (disabled)"));
 							foreach (Entity ImageEntity in FindChildren("sdkmessageprocessingstepimage", "sdkmessageprocessingstepid", Step.Id))
 							{
-								CustomizationImage Image = new CustomizationImage(ImageEntity, Step);
-								AddNode(StepNode.Nodes, Image, Image.Name);
+								new CustomizationImage(ImageEntity, Step);
 							}
 						}
 					}
@@ -115,7 +127,8 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 					bool Is40 = Assembly.Classes.SelectMany(ClassTemp => ClassTemp.Steps).Any(StepTemp => StepTemp.ExecutionStage == ePipelineExecutionStage.PostOperation40);
 					Assembly.SdkVersion = Is40 ? new Version(4, 0) : new Version(5, 0);
 				}
-				TreeViewPlugins.ExpandAll();
+				TreeListPlugins.RefreshDataSource();
+				TreeListPlugins.ExpandAll();
 			}
 			catch (Exception ex)
 			{
@@ -133,11 +146,23 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 			return ObjectHelper.FindEntities(mService, EntityName, new ColumnSet(true), false, new ConditionExpression(ParentAttribute, ConditionOperator.Equal, ParentId)).Entities;
 		}
 
-		private static TreeNode AddNode(TreeNodeCollection Nodes, object Item, string Text)
+		/// <summary>
+		/// The tree list's data: the assemblies read are its root nodes, and each record gives its children.
+		/// </summary>
+		private class AssemblyList : List<CustomizationAssembly>, TreeList.IVirtualTreeListData
 		{
-			TreeNode Node = Nodes.Add(Text);
-			Node.Tag = Item;
-			return Node;
+			public void VirtualTreeGetChildNodes(VirtualTreeGetChildNodesInfo info)
+			{
+				info.Children = this;
+			}
+
+			public void VirtualTreeGetCellValue(VirtualTreeGetCellValueInfo info)
+			{
+			}
+
+			public void VirtualTreeSetCellValue(VirtualTreeSetCellValueInfo info)
+			{
+			}
 		}
 
 		#endregion
@@ -146,49 +171,44 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 
 		private void UpdateButtons()
 		{
-			object Item = TreeViewPlugins.SelectedNode == null ? null : TreeViewPlugins.SelectedNode.Tag;
+			object Item = TreeListPlugins.GetDataRecordByNode(TreeListPlugins.FocusedNode);
 			ToolStripButtonEdit.Enabled = Item is CustomizationAssembly || Item is CustomizationClass || Item is CustomizationStep;
-			ToolStripButtonNewStep.Enabled = Item is CustomizationClass;
+		}
+
+		private void TreeListPlugins_MouseDoubleClick(object sender, MouseEventArgs e)
+		{
+			TreeListHitInfo Hit = TreeListPlugins.CalcHitInfo(e.Location);
+			if (Hit.HitInfoType == HitInfoType.Cell || Hit.HitInfoType == HitInfoType.Row)
+			{
+				EditNode(Hit.Node);
+			}
 		}
 
 		/// <summary>
 		/// An assembly opens with the file it is linked to in the solution, if any; a class opens the registration
 		/// of its steps; a step opens itself. The list is read again after a change.
 		/// </summary>
-		private void EditNode(TreeNode Node)
+		private void EditNode(TreeListNode Node)
 		{
-			if (Node == null)
-			{
-				return;
-			}
-
+			object Item = TreeListPlugins.GetDataRecordByNode(Node);
 			Form Dialog = null;
-			if (Node.Tag is CustomizationAssembly)
+			if (Item is CustomizationAssembly)
 			{
-				CustomizationAssembly Assembly = (CustomizationAssembly)Node.Tag;
+				CustomizationAssembly Assembly = (CustomizationAssembly)Item;
 				CRMOrganization Organization = CRM_Solution_ManagerPackage.CurrentOrganization;
 				AssemblyFile File = Organization == null ? null : Organization.GetAllFiles().OfType<AssemblyFile>().FirstOrDefault(FileTemp => FileTemp.CRMId == Assembly.Id);
 				Dialog = new frmEditAssembly(mService, Assembly, File);
 			}
-			else if (Node.Tag is CustomizationClass)
+			else if (Item is CustomizationClass)
 			{
-				Dialog = new frmRegisterSteps(mService, (CustomizationClass)Node.Tag);
+				Dialog = new frmRegisterSteps(mService, (CustomizationClass)Item);
 			}
-			else if (Node.Tag is CustomizationStep)
+			else if (Item is CustomizationStep)
 			{
-				Dialog = new frmEditStep(mService, (CustomizationStep)Node.Tag);
+				Dialog = new frmEditStep(mService, (CustomizationStep)Item);
 			}
 
 			if (Dialog != null && Dialog.ShowDialog() == DialogResult.OK)
-			{
-				RefreshPlugins();
-			}
-		}
-
-		private void NewStep(TreeNode Node)
-		{
-			CustomizationClass Class = Node == null ? null : Node.Tag as CustomizationClass;
-			if (Class != null && new frmEditStep(mService, new CustomizationStep() { Class = Class }).ShowDialog() == DialogResult.OK)
 			{
 				RefreshPlugins();
 			}
