@@ -26,7 +26,7 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 	/// <summary>
 	/// The plug-ins tool window: the plug-in assemblies registered in the organization with their classes, steps and
 	/// images, in a tree list in virtual mode over their records. Edit opens the assembly, a class's step registration
-	/// or a step.
+	/// or a step. Nothing is listed without a valid licence.
 	/// </summary>
 	public class PluginsControl : XtraUserControl
 	{
@@ -68,7 +68,7 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 
 			Controls.Add(TreeListPlugins);
 			Controls.Add(ToolStripPlugins);
-			Load += (sender, e) => RefreshPlugins();
+			Load += PluginsControl_Load;
 			UpdateButtons();
 		}
 
@@ -80,6 +80,22 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 		}
 
 		#region Loading
+
+		/// <summary>
+		/// As the explorer does: without a valid licence it asks for one, and nothing is read or listed.
+		/// </summary>
+		private void PluginsControl_Load(object sender, EventArgs e)
+		{
+			if (CRM_Solution_ManagerPackage.IsValidLicense(true))
+			{
+				RefreshPlugins();
+			}
+			else
+			{
+				TreeListPlugins.EmptyRecordsetText = "Invalid CRM Solution Manager License";
+				Enabled = false;
+			}
+		}
 
 		/// <summary>
 		/// Reads the assemblies, their classes, steps and images from the organization logged on to; nothing is
