@@ -7,7 +7,12 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using GaldeRel.CRM_Solution_Manager;
+using GaldeRel.Crm.Common2011.Helpers;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
+using GaldeRel.CRM_Solution_Manager.Forms;
+using GaldeRel.CRM_Solution_Manager.Helpers;
+using GaldeRel.CRM_Solution_Manager.ToolWindows;
+using Microsoft.Xrm.Sdk.Query;
 using Microsoft.VisualStudio.Shell.Interop;
 using Xunit;
 
@@ -185,6 +190,42 @@ namespace CRMSolutionManager.Tests
                 Assert.True(Result.Successfull, Result.Error);
                 Assert.EndsWith("Contoso.Plugins.dll", Result.OutputFilePath);
                 Assert.True(File.Exists(Result.OutputFilePath));
+            });
+        }
+
+        [Fact]
+        public void AddPluginAssemblyRegistersEachClassOfTheBuiltAssemblyAndThePluginsWindowListsThem()
+        {
+            InHost((Server, Step, Dialogs) =>
+            {
+                // As Add Plugin Assembly to CRM does past its licence check: the project built and read, and its
+                // assembly registered from the assembly dialog.
+                CRM_Solution_ManagerPackage.LogonToOrganization(Server.Connection());
+                AssemblyProject Project = (AssemblyProject)CRM_Solution_ManagerPackage.CurrentOrganization.Projects.Single();
+                CRM_Solution_ManagerPackage.BuildResult Result = CRM_Solution_ManagerPackage.Instance.BuildProject(Project, CRM_Solution_ManagerPackage.Application.Solution.Projects.Cast<EnvDTE.Project>().Single(ProjectTemp => ProjectTemp.Name == "Contoso.Plugins"));
+                AssemblyFile File = new AssemblyFile();
+                Project.Files.Add(File);
+                File.RelativeFilePath = CRM_Solution_ManagerPackage.GetRelativePath(Path.GetDirectoryName(Project.FilePath), Result.OutputFilePath);
+                using (frmEditAssembly Dialog = new frmEditAssembly(CRM_Solution_ManagerPackage.CreateNewService(), MonoHelper.GetCustomizationAssembly(Result.OutputFilePath, CRM_Solution_ManagerPackage.CurrentOrganization.OrganizationVersion), File))
+                {
+                    Dialog.Show();
+                    UserScript.Find<SimpleButton>(Dialog, "SimpleButtonUpdate").PerformClick();
+                    Assert.Equal(DialogResult.OK, Dialog.DialogResult);
+                }
+
+                string[] Classes = { "Contoso.Plugins.AccountPlugin", "Contoso.Plugins.ContactPlugin" };
+                Assert.Equal(Classes, ObjectHelper.FindEntities(CRM_Solution_ManagerPackage.CreateNewService(), "plugintype", false, new ConditionExpression("pluginassemblyid", ConditionOperator.Equal, File.CRMId)).Entities.Select(Class => Class.GetAttributeValue<string>("typename")).OrderBy(Name => Name));
+                PluginsControl Plugins = (PluginsControl)new PluginToolWindow().Window;
+                Plugins.RefreshPlugins();
+                Assert.All(Classes, Class => Assert.Equal("Contoso.Plugins", PluginScreenTests.Nodes(Plugins, Class).Single().ParentNode.GetDisplayText("Name")));
+            }, Server =>
+            {
+                CRMSolutionFile Linked = new CRMSolutionFile(Path.Combine(mFolder, "Contoso.crmsolution"));
+                CRMOrganization Organization = new CRMOrganization { OrganizationURL = Server.OrganizationURL, DiscoveryURL = Server.OrganizationURL, OrganizationName = "Contoso" };
+                Linked.Organizations.Add(Organization);
+                Organization.Projects.Add(new AssemblyProject { Name = "Contoso.Plugins" });
+                Linked.Save();
+                System.IO.File.WriteAllText(Path.Combine(mFolder, "Contoso.Plugins", "ContactPlugin.cs"), "namespace Contoso.Plugins { public class ContactPlugin : Microsoft.Xrm.Sdk.IPlugin { public void Execute(System.IServiceProvider ServiceProvider) { } } }");
             });
         }
 

@@ -1047,8 +1047,9 @@ namespace GaldeRel.CRM_Solution_Manager
         }
 
         /// <summary>
-        /// Sends the assembly on disk to its registration in CRM, as the assembly dialog's Update
-        /// does, and keeps a backup when the file asks for one.
+        /// Sends the assembly on disk (its content and version) to its registration in CRM, as the
+        /// assembly dialog's Update does, keeping the settings saved on it; registers the classes
+        /// a new build adds, and keeps a backup when the file asks for one.
         /// </summary>
         private void PublishAssemblyFile(AssemblyFile File)
         {
@@ -1057,10 +1058,12 @@ namespace GaldeRel.CRM_Solution_Manager
             UpdateSplashScreenDescription("Reading the plugins");
             CustomizationAssembly Assembly = MonoHelper.GetCustomizationAssembly(File.FilePath, CurrentOrganization.OrganizationVersion);
             Assembly.Id = File.CRMId;
+            Assembly.PopulateFromEntity(Service.GetEntityById("pluginassembly", File.CRMId, new string[] { "description", "sourcetype", "isolationmode", "path" }));
             Assembly.Content = File.GetFileContent();
 
             UpdateSplashScreenDescription("Updating CRM");
             Assembly.Publish(Service);
+            Assembly.PublishClasses(Service);
             CreateHistoryItem(File, Assembly.GetEntity());
 
             SaveCRMSolutionFile();

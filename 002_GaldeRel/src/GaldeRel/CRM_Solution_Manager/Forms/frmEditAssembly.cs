@@ -383,6 +383,7 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
 			{
 				CRM_Solution_ManagerPackage.UpdateSplashScreenDescription("Updating CRM");
 				mAssembly.Publish(mService);
+				mAssembly.PublishClasses(mService);
 				// Publish assigns the Id on a new registration, so the file link is copied after
 				// it. An assembly opened from the plug-ins window may have no file link.
 				if (mUserSolutionFile != null)

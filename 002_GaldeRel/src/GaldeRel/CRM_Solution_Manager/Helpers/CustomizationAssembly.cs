@@ -6,6 +6,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Collections;
 using Microsoft.Xrm.Sdk;
+using Microsoft.Xrm.Sdk.Query;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Data;
 
@@ -167,6 +168,24 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
         public ReadOnlyCollection<CustomizationClass> Classes
         {
             get { return mClasses.AsReadOnly(); }
+        }
+
+        /// <summary>
+        /// Registers each class that the assembly's registration lacks (known by its type name) as a plugintype of
+        /// it; a class already registered takes the id of its record, which keeps what is saved on it. Called
+        /// once the assembly itself is published.
+        /// </summary>
+        public void PublishClasses(IOrganizationService Service)
+        {
+            DataCollection<Entity> Registered = Service.FindEntities("plugintype", false, new ConditionExpression("pluginassemblyid", ConditionOperator.Equal, Id)).Entities;
+            foreach (CustomizationClass ClassTemp in Classes)
+            {
+                Entity Record = Registered.FirstOrDefault(EntityTemp => EntityTemp.Attribute<string>("typename") == ClassTemp.TypeName);
+                if (Record != null)
+                    ClassTemp.Id = Record.Id;
+                else
+                    ClassTemp.Publish(Service);
+            }
         }
 
         /// <summary>
