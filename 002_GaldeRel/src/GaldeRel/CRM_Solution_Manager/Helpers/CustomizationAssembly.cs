@@ -4,7 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Collections;
 using Microsoft.Xrm.Sdk;
+using Microsoft.Xrm.Sdk.Query;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Data;
 
 namespace GaldeRel.CRM_Solution_Manager.Helpers
 {
@@ -15,7 +19,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
     /// or from its pluginassembly record.
     /// </summary>
     [Serializable]
-    public class CustomizationAssembly : CRMObjectBase
+    public class CustomizationAssembly : CRMObjectBase, TreeList.IVirtualTreeListData
     {
         #region Private Variables
 
@@ -164,6 +168,47 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
         public ReadOnlyCollection<CustomizationClass> Classes
         {
             get { return mClasses.AsReadOnly(); }
+        }
+
+        /// <summary>
+        /// Registers each class that the assembly's registration lacks (known by its type name) as a plugintype of
+        /// it; a class already registered takes the id of its record, which keeps what is saved on it. Called
+        /// once the assembly itself is published.
+        /// </summary>
+        public void PublishClasses(IOrganizationService Service)
+        {
+            DataCollection<Entity> Registered = Service.FindEntities("plugintype", false, new ConditionExpression("pluginassemblyid", ConditionOperator.Equal, Id)).Entities;
+            foreach (CustomizationClass ClassTemp in Classes)
+            {
+                Entity Record = Registered.FirstOrDefault(EntityTemp => EntityTemp.Attribute<string>("typename") == ClassTemp.TypeName);
+                if (Record != null)
+                    ClassTemp.Id = Record.Id;
+                else
+                    ClassTemp.Publish(Service);
+            }
+        }
+
+        /// <summary>
+        /// Only the Name column is filled; every other column shows an empty cell.
+        /// </summary>
+        public void VirtualTreeGetCellValue(VirtualTreeGetCellValueInfo info)
+        {
+            if (info.Column.FieldName == "Name")
+            {
+                info.CellData = Name;
+                return;
+            }
+
+            info.CellData = null;
+        }
+
+        public void VirtualTreeGetChildNodes(VirtualTreeGetChildNodesInfo info)
+        {
+            info.Children = (IList)Classes;
+        }
+
+        public void VirtualTreeSetCellValue(VirtualTreeSetCellValueInfo info)
+        {
         }
 
         /// <summary>
