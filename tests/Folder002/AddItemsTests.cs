@@ -92,11 +92,11 @@ namespace CRMSolutionManager.Tests
         }
 
         /// <summary>
-        /// Focuses the node of the given name, its folders opened, and presses the space bar on it.
+        /// Focuses the node of the given name (in the given category), its folders opened, and presses the space bar on it.
         /// </summary>
-        private static void Check(TreeList Tree, string Name)
+        internal static void Check(TreeList Tree, string Name, string Category = null)
         {
-            TreeListNode Node = Tree.AllNodes().First(NodeTemp => NodeTemp.GetDisplayText("Name") == Name);
+            TreeListNode Node = Tree.AllNodes().First(NodeTemp => NodeTemp.GetDisplayText("Name") == Name && (Category == null || NodeTemp.ParentNode.GetDisplayText("Name") == Category));
             for (TreeListNode Parent = Node.ParentNode; Parent != null; Parent = Parent.ParentNode)
             {
                 Parent.Expanded = true;

@@ -6,7 +6,10 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using CRM_Solution_Manager.Forms;
+using CustomControls;
 using DevExpress.XtraEditors;
+using GaldeRel.Crm.Common2011.Metadata;
 using GaldeRel.CRM_Solution_Manager;
 using GaldeRel.Crm.Common2011.Helpers;
 using GaldeRel.CRM_Solution_Manager.ApplicationObjects;
@@ -111,6 +114,10 @@ namespace CRMSolutionManager.Tests
                             UserScript.Find<TextEdit>(Dialog, "textEditUserName").Text = @"CONTOSO\administrator";
                             UserScript.Find<TextEdit>(Dialog, "textEditPassword").Text = "pass@word1";
                             UserScript.Find<SimpleButton>(Dialog, "simpleButtonOK").PerformClick();
+                        }
+                        else if (Dialog is frmAddProjectItems)
+                        {
+                            // The script plays this one.
                         }
                         else if (Dialog is XtraMessageBoxForm)
                         {
@@ -309,16 +316,64 @@ namespace CRMSolutionManager.Tests
                 Step(new[] { "--select", "Contoso.WebResources/Javascript/contoso_account.js" });
                 Step(new[] { "--run", "cmdidCRMSolutionManagerRemoveItem" });
                 Assert.Empty(SolutionFile().Organizations.Single().Projects.Single().Files);
-            }, Server =>
+            }, Server => LinkSolution(Server, new JavascriptFile { CRMId = Guid.NewGuid(), RelativeFilePath = @"Javascript\account.js" }));
+        }
+
+        /// <summary>
+        /// Links the sample solution to the stand-in's organization, its web-resources project holding the given files.
+        /// </summary>
+        private void LinkSolution(StandInServer Server, params FileLinkBase[] Files)
+        {
+            CRMSolutionFile Linked = new CRMSolutionFile(Path.Combine(mFolder, "Contoso.crmsolution"));
+            CRMOrganization Organization = new CRMOrganization { OrganizationURL = Server.OrganizationURL, DiscoveryURL = Server.OrganizationURL, OrganizationName = "Contoso" };
+            Linked.Organizations.Add(Organization);
+            WebsiteProject Project = new WebsiteProject { Name = "Contoso.WebResources" };
+            Organization.CurrentSolution.Id = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e72");
+            Organization.Projects.Add(Project);
+            foreach (FileLinkBase File in Files)
             {
-                CRMSolutionFile Linked = new CRMSolutionFile(Path.Combine(mFolder, "Contoso.crmsolution"));
-                CRMOrganization Organization = new CRMOrganization { OrganizationURL = Server.OrganizationURL, DiscoveryURL = Server.OrganizationURL, OrganizationName = "Contoso" };
-                Linked.Organizations.Add(Organization);
-                WebsiteProject Project = new WebsiteProject { Name = "Contoso.WebResources" };
-                Organization.Projects.Add(Project);
-                Project.Files.Add(new JavascriptFile { CRMId = Guid.NewGuid(), RelativeFilePath = @"Javascript\account.js" });
-                Linked.Save();
-            });
+                Project.Files.Add(File);
+            }
+            Linked.Save();
+        }
+
+        /// <summary>
+        /// Add project items on the web-resources project, as its command runs behind the licence gate: the account form's
+        /// TypeScript intellisense file is generated from the form and named after its node, with the Xrm definitions beside
+        /// it; its link reloads as what it is, and a download (which the metadata refresh makes) generates it again.
+        /// </summary>
+        [Fact]
+        public void AFormsTypeScriptIntellisenseFileIsGeneratedBesideTheXrmDefinitionsAndDownloadedAgain()
+        {
+            InHost((Server, Step, Dialogs) =>
+            {
+                Step(new[] { "--select", "Contoso.WebResources" });
+                Assert.True(CRM_Solution_ManagerPackage.LogonToOrganizationIfNecessary());
+                // The metadata refresh that the logon starts is behind the licence gate: the organization's entry is made as it makes it.
+                CRM_Solution_ManagerPackage.MetadataCache.OrganizationMetadatas.Add(new OrganizationMetadata { OrganizationURL = CRM_Solution_ManagerPackage.OrganizationURL });
+                EnvDTE.Project Project = CRM_Solution_ManagerPackage.Application.Solution.Projects.Cast<EnvDTE.Project>().Single(ProjectTemp => ProjectTemp.Name == "Contoso.WebResources");
+                using (frmAddProjectItems Dialog = new frmAddProjectItems(CRM_Solution_ManagerPackage.DiscoveryService, CRM_Solution_ManagerPackage.CreateNewService(), CRM_Solution_ManagerPackage.DeploymentVersion, Project, CRM_Solution_ManagerPackage.FindProject(Project)))
+                using (new UserScript(
+                    // The items load (metadata first) once the solution is chosen, while the dialog waits disabled.
+                    () => { for (DateTime Until = DateTime.Now.AddMinutes(1); !Dialog.Enabled && DateTime.Now < Until; ) { Application.DoEvents(); } },
+                    () => AddItemsTests.Check(UserScript.Find<MyTreeList>(Dialog, "TreeListResources"), "Account Form - Account", "TypeScript Intellisense Entity Files"),
+                    () => UserScript.Find<SimpleButton>(Dialog, "simpleButtonAddToProject").PerformClick()))
+                {
+                    Assert.Equal(DialogResult.OK, Dialog.ShowDialog());
+                }
+                CRM_Solution_ManagerPackage.SaveCRMSolutionFile();
+
+                TypeScriptIntellisenseFile Intellisense = (TypeScriptIntellisenseFile)CRM_Solution_ManagerPackage.CurrentOrganization.GetAllFiles().Single();
+                Assert.IsType<TypeScriptIntellisenseFile>(SolutionFile().Organizations.Single().Projects.Single().Files.Single());
+                Assert.Equal(@"TypeScript\Intellisense Files\Account Form - Account.ts", Intellisense.RelativeFilePath);
+                Assert.StartsWith("var EntityLogicalName = \"account\";", File.ReadAllText(Intellisense.FilePath));
+                Assert.True(File.Exists(Path.Combine(mFolder, "Contoso.WebResources", "TypeScript", "Intellisense Files", "Xrm.d.ts")));
+
+                File.WriteAllText(Intellisense.FilePath, "");
+                CRM_Solution_ManagerPackage.DownloadFilesFromCRM(CRM_Solution_ManagerPackage.CreateNewService(), new List<FileLinkBase> { Intellisense }, null);
+                Assert.StartsWith("var EntityLogicalName = \"account\";", File.ReadAllText(Intellisense.FilePath));
+                Assert.DoesNotContain("XtraMessageBoxForm", Dialogs);
+            }, Server => LinkSolution(Server));
         }
     }
 }

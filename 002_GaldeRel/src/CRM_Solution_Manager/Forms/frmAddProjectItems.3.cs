@@ -193,7 +193,7 @@ namespace CRM_Solution_Manager.Forms
                             // Script and TypeScript intellisense files are named after the tree
                             // node rather than the record's "name" attribute; other types fall
                             // back to the node name only when "name" is null or empty.
-                            if (GlobalSolutionFile.FileType == eResourceType.Script || GlobalSolutionFile.FileType == eResourceType.TypeScript || String.IsNullOrEmpty(strName))
+                            if (GlobalSolutionFile.FileType == eResourceType.Script || GlobalSolutionFile.FileType == eResourceType.TypeScriptIntellisense || String.IsNullOrEmpty(strName))
                             {
                                 strName = NodeTemp.Name;
                             }
@@ -247,7 +247,7 @@ namespace CRM_Solution_Manager.Forms
                                 contentString = JavaScriptHelper.GetJavascriptIntellisenseCode(this.mService, this.mDeploymentVersion, FullEntity, entityMetadataMatch);
                                 ((JavaScriptIntellisenseFile)GlobalSolutionFile).AutoRefreshOnChanges = this.mOrgPrefs.AutoRefreshIntellisenseFilesOnMetadataChanges;
                             }
-                            if (GlobalSolutionFile.FileType == (eResourceType.TypeScript))
+                            if (GlobalSolutionFile.FileType == (eResourceType.TypeScriptIntellisense))
                             {
                                 bAddedTypeScripts = true;
                                 EntityMetadata entityMetadataMatch = this.EntityMetaDatas.Where(EntityMetaTemp => EntityMetaTemp.LogicalName == FullEntity.Attribute<string>("objecttypecode")).FirstOrDefault();

@@ -253,7 +253,7 @@ namespace GaldeRel.CRM_Solution_Manager
                                 // intellisense code built from the record and its entity metadata.
                                 // The raw content read above is discarded for these two types.
                                 if (file.FileType == eResourceType.Script ||
-                                        file.FileType == eResourceType.TypeScript)
+                                        file.FileType == eResourceType.TypeScriptIntellisense)
                                 {
                                     string typeName = fileFromCRM.Attribute<string>("objecttypecode");
                                     var entityMeta = CurrentOrganizationMetadata.Entities[typeName];
@@ -275,7 +275,7 @@ namespace GaldeRel.CRM_Solution_Manager
                                         }
                                         content = JavaScriptHelper.GetJavascriptIntellisenseCode(Service, CurrentOrganization.OrganizationVersion, fileFromCRM, entityMeta);
                                     }
-                                    else if (file.FileType == eResourceType.TypeScript)
+                                    else if (file.FileType == eResourceType.TypeScriptIntellisense)
                                     {
                                         if (updatedTypescriptProjects.Contains(file.Project) == false)
                                         {
@@ -498,7 +498,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     case eResourceType.Silverlight:
                     case eResourceType.EmailTemplate:
                     case eResourceType.Script:
-                    case eResourceType.TypeScript:
+                    case eResourceType.TypeScriptIntellisense:
                         fileEntity = Service.GetEntityById(File.FileType.GetEntityName(), File.CRMId, cols);
                         break;
                     default:
