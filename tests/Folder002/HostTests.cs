@@ -28,6 +28,8 @@ namespace CRMSolutionManager.Tests
     /// </summary>
     public class HostTests : IDisposable
     {
+        private static readonly Guid AccountsByIndustryId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e55");
+
         private readonly string mRoot;
         private readonly string mFolder = Path.Combine(Path.GetTempPath(), "HostSample" + Guid.NewGuid().ToString("N"));
 
@@ -374,6 +376,23 @@ namespace CRMSolutionManager.Tests
                 Assert.StartsWith("var EntityLogicalName = \"account\";", File.ReadAllText(Intellisense.FilePath));
                 Assert.DoesNotContain("XtraMessageBoxForm", Dialogs);
             }, Server => LinkSolution(Server));
+        }
+
+        /// <summary>
+        /// Download from CRM, as its command runs behind the licence gate: a linked system chart gets the chart's content
+        /// from its own entity.
+        /// </summary>
+        [Fact]
+        public void ALinkedSystemChartIsDownloadedFromItsOwnEntity()
+        {
+            InHost((Server, Step, Dialogs) =>
+            {
+                Assert.True(CRM_Solution_ManagerPackage.LogonToOrganizationIfNecessary());
+                FileLinkBase Chart = CRM_Solution_ManagerPackage.CurrentOrganization.GetAllFiles().Single();
+                CRM_Solution_ManagerPackage.DownloadFilesFromCRM(CRM_Solution_ManagerPackage.CreateNewService(), new List<FileLinkBase> { Chart }, null);
+                Assert.DoesNotContain("XtraMessageBoxForm", Dialogs);
+                Assert.Contains("<name>Accounts by Industry</name>", File.ReadAllText(Chart.FilePath));
+            }, Server => LinkSolution(Server, new SystemChartFile { CRMId = AccountsByIndustryId, RelativeFilePath = @"Charts\Accounts by Industry.crmsystemchart" }));
         }
     }
 }

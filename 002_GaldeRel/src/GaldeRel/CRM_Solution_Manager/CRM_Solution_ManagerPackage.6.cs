@@ -497,6 +497,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     case eResourceType.Report:
                     case eResourceType.Silverlight:
                     case eResourceType.EmailTemplate:
+                    case eResourceType.SystemChart:
                     case eResourceType.Script:
                     case eResourceType.TypeScriptIntellisense:
                         fileEntity = Service.GetEntityById(File.FileType.GetEntityName(), File.CRMId, cols);
