@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using CRM_Solution_Manager.Forms;
@@ -18,6 +19,7 @@ using GaldeRel.CRM_Solution_Manager.Helpers;
 using GaldeRel.CRM_Solution_Manager.ToolWindows;
 using Microsoft.Xrm.Sdk.Query;
 using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.Xrm.Sdk;
 using Xunit;
 
 namespace CRMSolutionManager.Tests
@@ -28,6 +30,8 @@ namespace CRMSolutionManager.Tests
     /// </summary>
     public class HostTests : IDisposable
     {
+        private static readonly Guid AccountScriptId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e20");
+        private static readonly Guid AccountFormId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e40");
         private static readonly Guid AccountsByIndustryId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e55");
 
         private readonly string mRoot;
@@ -393,6 +397,31 @@ namespace CRMSolutionManager.Tests
                 Assert.DoesNotContain("XtraMessageBoxForm", Dialogs);
                 Assert.Contains("<name>Accounts by Industry</name>", File.ReadAllText(Chart.FilePath));
             }, Server => LinkSolution(Server, new SystemChartFile { CRMId = AccountsByIndustryId, RelativeFilePath = @"Charts\Accounts by Industry.crmsystemchart" }));
+        }
+
+        /// <summary>
+        /// Update and publish all on the web-resources project, as its command runs behind the licence gate: of a proxy
+        /// class, the two intellisense files of the account form and the script, only the script is sent, and it is published.
+        /// </summary>
+        [Fact]
+        public void UpdateAndPublishAllSendsOnlyWhatTheItemMenuPublishes()
+        {
+            InHost((Server, Step, Dialogs) =>
+            {
+                Step(new[] { "--select", "Contoso.WebResources" });
+                Assert.True(CRM_Solution_ManagerPackage.LogonToOrganizationIfNecessary());
+                List<FileLinkBase> Files = CRM_Solution_ManagerPackage.Instance.GetFilesToUpdate();
+                Assert.IsType<JavascriptFile>(Files.Single());
+
+                CRM_Solution_ManagerPackage.Instance.PublishFiles(Files, true);
+                Assert.DoesNotContain("XtraMessageBoxForm", Dialogs);
+                Entity Script = CRM_Solution_ManagerPackage.CreateNewService().Retrieve("webresource", AccountScriptId, new ColumnSet("content"));
+                Assert.Equal(File.ReadAllText(Files.Single().FilePath), Encoding.UTF8.GetString(Convert.FromBase64String(Script.GetAttributeValue<string>("content"))));
+            }, Server => LinkSolution(Server,
+                new ProxyFile { CRMId = Guid.NewGuid(), EntityLogicalName = "account", RelativeFilePath = @"Proxy Classes\Account.cs" },
+                new JavaScriptIntellisenseFile { CRMId = AccountFormId, RelativeFilePath = @"Javascript\Intellisense Files\Account.js" },
+                new TypeScriptIntellisenseFile { CRMId = AccountFormId, RelativeFilePath = @"TypeScript\Intellisense Files\Account.ts" },
+                new JavascriptFile { CRMId = AccountScriptId, RelativeFilePath = @"Javascript\account.js" }));
         }
     }
 }

@@ -492,25 +492,9 @@ namespace GaldeRel.CRM_Solution_Manager
             {
                 if (IsValidLicense(true) && LogonToOrganizationIfNecessary())
                 {
-                    List<FileLinkBase> Files;
-                    Project SelectedProject = GetSelectedProjects().FirstOrDefault();
-                    ProjectBase ProjectLink = SelectedProject != null ? FindProject(SelectedProject) : null;
-
-                    if (ProjectLink != null)
-                    {
-                        Files = ProjectLink.Files.ToList();
-                    }
-                    else
-                    {
-                        Files = CurrentOrganization.GetAllFiles();
-                    }
-
-                    // Only items that stand for a CRM record are sent.
-                    Files = Files.Where(FileTemp => FileTemp.CRMId != Guid.Empty).ToList();
-
                     ShowSplashScreen(Publish ? "Updating and publishing items..." : "Updating items...", "");
 
-                    PublishFiles(Files, Publish);
+                    PublishFiles(GetFilesToUpdate(), Publish);
                 }
             }
             catch (Exception ex)
@@ -524,9 +508,32 @@ namespace GaldeRel.CRM_Solution_Manager
         }
 
         /// <summary>
+        /// The linked items of the selected project, or of the whole organization when no linked
+        /// project is selected, that Update all sends: those that stand for a CRM record (a proxy
+        /// class keeps its entity's metadata id) and that the item menu lets the user publish.
+        /// </summary>
+        internal List<FileLinkBase> GetFilesToUpdate()
+        {
+            List<FileLinkBase> Files;
+            Project SelectedProject = GetSelectedProjects().FirstOrDefault();
+            ProjectBase ProjectLink = SelectedProject != null ? FindProject(SelectedProject) : null;
+
+            if (ProjectLink != null)
+            {
+                Files = ProjectLink.Files.ToList();
+            }
+            else
+            {
+                Files = CurrentOrganization.GetAllFiles();
+            }
+
+            return Files.Where(FileTemp => FileTemp.CRMId != Guid.Empty && !(FileTemp is ProxyFile) && FileTemp.FileType != eResourceType.SilverlightPackage && FileTemp.FileType != eResourceType.JScriptClient && FileTemp.FileType != eResourceType.Library).ToList();
+        }
+
+        /// <summary>
         /// Sends each file to CRM through the publish helper, then saves the links.
         /// </summary>
-        private void PublishFiles(List<FileLinkBase> Files, bool Publish)
+        internal void PublishFiles(List<FileLinkBase> Files, bool Publish)
         {
             IOrganizationService Service = CreateNewService();
 
