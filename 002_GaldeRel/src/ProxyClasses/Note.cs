@@ -79,7 +79,8 @@ namespace CRM_Solution_Manager_Common.ProxyClasses
         }
 
         /// <summary>
-        /// The attached document, base64-encoded.
+        /// The attached document: a backup keeps it as CRM gives the record (CreateHistoryItem), base64-encoded for a web
+        /// resource or an assembly, plain text for a sitemap, report, chart or form.
         /// </summary>
         public string Document
         {
