@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -53,6 +54,29 @@ namespace CRMSolutionManager.Tests
         public static void PressOK(Form Dialog)
         {
             Find<SimpleButton>(Dialog, "SimpleButtonOK").PerformClick();
+        }
+
+        /// <summary>
+        /// Lets the screens work until the condition holds (a minute at most).
+        /// </summary>
+        public static void WaitFor(Func<bool> Condition)
+        {
+            DateTime Until = DateTime.Now.AddMinutes(1);
+            while (!Condition() && DateTime.Now < Until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        public static T Open<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().FirstOrDefault();
+        }
+
+        public static T Field<T>(object Owner, string Name)
+        {
+            return (T)Owner.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Owner);
         }
 
         public void Dispose()

@@ -23,6 +23,7 @@ using GaldeRel.CRM_Solution_Manager.Forms;
 using Microsoft.Xrm.Sdk;
 using Microsoft.Xrm.Sdk.Query;
 using Xunit;
+using static CRMSolutionManager.Tests.UserScript;
 
 namespace CRMSolutionManager.Tests
 {
@@ -86,29 +87,6 @@ namespace CRMSolutionManager.Tests
             Project.Files.Add(File);
             System.IO.File.WriteAllText(File.RelativeFilePath, "function onLoad() {\n    // version 2\n}");
             return File;
-        }
-
-        /// <summary>
-        /// Lets the screens work until the condition holds (a minute at most).
-        /// </summary>
-        private static void WaitFor(Func<bool> Condition)
-        {
-            DateTime Until = DateTime.Now.AddMinutes(1);
-            while (!Condition() && DateTime.Now < Until)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
-        private static T Open<T>() where T : Form
-        {
-            return Application.OpenForms.OfType<T>().FirstOrDefault();
-        }
-
-        private static T Field<T>(object Owner, string Name)
-        {
-            return (T)Owner.GetType().GetField(Name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Owner);
         }
 
         /// <summary>
