@@ -178,7 +178,18 @@ namespace CRMSolutionManager.Tests
                     () => UserScript.PressOK(Lookup),
                     () => UserScript.Find<SimpleButton>(Dialog, "simpleButtonOK").PerformClick()))
                 {
-                    Assert.Equal(DialogResult.OK, Dialog.ShowDialog());
+                    // The lookup's search continues where it was awaited, on the UI thread as in Visual Studio: with no
+                    // forms' context it went on on a pool thread, racing the grid's painting.
+                    SynchronizationContext Previous = SynchronizationContext.Current;
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    try
+                    {
+                        Assert.Equal(DialogResult.OK, Dialog.ShowDialog());
+                    }
+                    finally
+                    {
+                        SynchronizationContext.SetSynchronizationContext(Previous);
+                    }
                     Assert.Empty(User.MessageBoxes);
                 }
 
