@@ -136,6 +136,30 @@ namespace CRMSolutionManager.Tests
             }
         }
 
+        /// <summary>
+        /// Runs what is posted to it on the thread of the given control's window, through its message loop. (Mono's
+        /// WindowsFormsSynchronizationContext posts to the thread that first made one, which a test need not be on.)
+        /// </summary>
+        private sealed class DialogThreadContext : SynchronizationContext
+        {
+            private readonly Control mControl;
+
+            public DialogThreadContext(Control Control)
+            {
+                mControl = Control;
+            }
+
+            public override void Post(SendOrPostCallback Callback, object State)
+            {
+                mControl.BeginInvoke(Callback, State);
+            }
+
+            public override void Send(SendOrPostCallback Callback, object State)
+            {
+                mControl.Invoke(Callback, State);
+            }
+        }
+
         [Fact]
         public void EditItemSavesTheDescriptionAndDebugsOnTheRecordChosenInTheLookup()
         {
@@ -178,10 +202,10 @@ namespace CRMSolutionManager.Tests
                     () => UserScript.PressOK(Lookup),
                     () => UserScript.Find<SimpleButton>(Dialog, "simpleButtonOK").PerformClick()))
                 {
-                    // The lookup's search continues where it was awaited, on the UI thread as in Visual Studio: with no
-                    // forms' context it went on on a pool thread, racing the grid's painting.
+                    // The lookup's search continues where it was awaited, on the dialogs' thread as on Visual Studio's UI
+                    // thread: with no forms' context it went on on a pool thread, racing the grid's painting.
                     SynchronizationContext Previous = SynchronizationContext.Current;
-                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    SynchronizationContext.SetSynchronizationContext(new DialogThreadContext(Dialog));
                     try
                     {
                         Assert.Equal(DialogResult.OK, Dialog.ShowDialog());
