@@ -25,6 +25,7 @@ namespace CRMSolutionManager.Tests
     public class AddItemsTests : IDisposable
     {
         private static readonly Guid AccountScriptId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e20");
+        private static readonly Guid WelcomePageId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e22");
         private static readonly Guid ContosoSolutionId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e72");
 
         private readonly string mDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
@@ -119,6 +120,12 @@ namespace CRMSolutionManager.Tests
                 EnvDTE.Project Project;
                 WebsiteProject Link = LinkProject(Server, out Project);
                 Link.Organization.CurrentSolution.Id = ContosoSolutionId;
+                // The seeded welcome page is made a component of the solution too.
+                Entity Component = new Entity("solutioncomponent");
+                Component["solutionid"] = new Microsoft.Xrm.Sdk.EntityReference("solution", ContosoSolutionId);
+                Component["objectid"] = WelcomePageId;
+                Component["componenttype"] = new OptionSetValue(61);
+                Server.Connection().GetOrganizationService().Create(Component);
                 // An older copy of the script is on disk where it goes: the user is asked and overwrites it.
                 string OldScript = Path.Combine(Directory.CreateDirectory(Path.Combine(mDirectory, "Web", "Javascript", "new_", "scripts")).FullName, "account.js");
                 File.WriteAllText(OldScript, "// old");
@@ -143,6 +150,7 @@ namespace CRMSolutionManager.Tests
                         () => Items = Listed(Tree),
                         () => Check(Tree, "Account form script"),
                         () => Check(Tree, "Sitemap"),
+                        () => Check(Tree, "Welcome page"),
                         () => UserScript.Find<SimpleButton>(Dialog, "simpleButtonAddToProject").PerformClick()))
                     {
                         Assert.Equal(DialogResult.OK, Dialog.ShowDialog());
@@ -159,13 +167,15 @@ namespace CRMSolutionManager.Tests
 
                 JavascriptFile Script = Link.Files.OfType<JavascriptFile>().Single();
                 SitemapFile Sitemap = Link.Files.OfType<SitemapFile>().Single();
-                Assert.Equal(2, Link.Files.Count);
+                HTMLFile Page = Link.Files.OfType<HTMLFile>().Single();
+                Assert.Equal(3, Link.Files.Count);
                 Assert.Equal(AccountScriptId, Script.CRMId);
                 Assert.Equal(new[] { "Overwrite Existing File?" }, Prompts);
                 Assert.Equal(Path.GetFullPath(OldScript), Path.GetFullPath(Script.FilePath));
                 Assert.Equal(ScriptContent(Server), File.ReadAllText(Script.FilePath));
                 Assert.StartsWith("<SiteMap>", File.ReadAllText(Sitemap.FilePath));
-                Assert.Equal(new[] { Script.FilePath, Sitemap.FilePath }.Select(Path.GetFullPath).OrderBy(PathTemp => PathTemp), mAddedToProject.Select(Path.GetFullPath).OrderBy(PathTemp => PathTemp));
+                Assert.Contains("<h1>Welcome</h1>", File.ReadAllText(Page.FilePath));
+                Assert.Equal(new[] { Script.FilePath, Sitemap.FilePath, Page.FilePath }.Select(Path.GetFullPath).OrderBy(PathTemp => PathTemp), mAddedToProject.Select(Path.GetFullPath).OrderBy(PathTemp => PathTemp));
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -36,6 +37,7 @@ namespace CRMSolutionManager.Tests
         private static readonly Guid AccountScriptId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e20");
         private static readonly Guid CustomizationsSolutionId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e72");
         private static readonly Guid LitwareId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e12");
+        private static readonly Guid AccountSummaryId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e60");
         private static readonly Guid SitemapId = new Guid("5d1c43c2-8d5e-4b2e-9b6f-0a1b2c3d4e30");
 
         private readonly string mDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
@@ -266,39 +268,52 @@ namespace CRMSolutionManager.Tests
             }
         }
 
-        [Fact]
-        public void ASitemapPublishedTwiceWithBackupsIsRevertedToTheFirstSitemapsXml()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ASitemapOrReportPublishedTwiceWithBackupsPreviewsEachVersionAndIsRevertedToTheFirstXml(bool Report)
         {
             using (StandInServer Server = new StandInServer())
             {
                 IOrganizationService Service;
                 GenericProject Project = LogOn(Server, out Service);
-                SitemapFile Sitemap = new SitemapFile { RelativeFilePath = Path.Combine(mDirectory, "Sitemap.crmsitemap"), CRMId = SitemapId, AutoBackupFileOnPublish = true };
-                Project.Files.Add(Sitemap);
-                string First = "<SiteMap><Area Id=\"Workplace\"><Group Id=\"Customers\"><SubArea Id=\"nav_accts\" Entity=\"account\" /></Group></Area></SiteMap>";
-                System.IO.File.WriteAllText(Sitemap.RelativeFilePath, First);
-                Assert.True(CRM_Solution_ManagerPackage.PublishHelper.Update(Service, Sitemap, null, null, true).Successfull);
+                FileLinkBase Linked = Report
+                    ? (FileLinkBase)new ReportFile { RelativeFilePath = Path.Combine(mDirectory, "Account Summary.rdl"), CRMId = AccountSummaryId, AutoBackupFileOnPublish = true }
+                    : new SitemapFile { RelativeFilePath = Path.Combine(mDirectory, "Sitemap.crmsitemap"), CRMId = SitemapId, AutoBackupFileOnPublish = true };
+                Project.Files.Add(Linked);
+                string First = Report
+                    ? "<Report xmlns=\"http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition\"><Description>Customers</Description></Report>"
+                    : "<SiteMap><Area Id=\"Workplace\"><Group Id=\"Customers\"><SubArea Id=\"nav_accts\" Entity=\"account\" /></Group></Area></SiteMap>";
+                System.IO.File.WriteAllText(Linked.RelativeFilePath, First);
+                Assert.True(CRM_Solution_ManagerPackage.PublishHelper.Update(Service, Linked, null, null, true).Successfull);
                 // A backup is named after the second it was made in.
                 Thread.Sleep(1000);
-                System.IO.File.WriteAllText(Sitemap.FilePath, First.Replace("Customers", "Sales"));
-                Assert.True(CRM_Solution_ManagerPackage.PublishHelper.Update(Service, Sitemap, null, null, true).Successfull);
+                System.IO.File.WriteAllText(Linked.FilePath, First.Replace("Customers", "Sales"));
+                Assert.True(CRM_Solution_ManagerPackage.PublishHelper.Update(Service, Linked, null, null, true).Successfull);
 
-                // Revert to Previous Version: the older backup chosen, and written as the revert handler writes it.
-                using (frmPreviousVersions Dialog = new frmPreviousVersions(Service, Sitemap))
+                // Revert to Previous Version: each version previewed, newest first, then the older backup chosen, and
+                // written as the revert handler writes it.
+                List<string> Previews = new List<string>();
+                using (frmPreviousVersions Dialog = new frmPreviousVersions(Service, Linked))
                 using (UserScript User = new UserScript(
                     () =>
                     {
                         TreeList Versions = UserScript.Find<TreeList>(Dialog, "TreeListHistoryItems");
-                        Versions.FocusedNode = Versions.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().OrderBy(NodeTemp => ((frmPreviousVersions.HistoryItem)Versions.GetDataRecordByNode(NodeTemp)).DatePublished).First();
+                        foreach (DevExpress.XtraTreeList.Nodes.TreeListNode Node in Versions.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().OrderByDescending(NodeTemp => ((frmPreviousVersions.HistoryItem)Versions.GetDataRecordByNode(NodeTemp)).DatePublished))
+                        {
+                            Versions.FocusedNode = Node;
+                            Previews.Add(XElement.Parse(UserScript.Find<RichEditControl>(Dialog, "RichEditControl").Document.Text).ToString());
+                        }
                     },
                     // Revert, its question answered Yes.
                     () => Dialog.DialogResult = DialogResult.OK))
                 {
                     Assert.Equal(DialogResult.OK, Dialog.ShowDialog());
                     Assert.Empty(User.MessageBoxes);
-                    Assert.True(CRM_Solution_ManagerPackage.WriteFileToDisk(Sitemap.FileType, Sitemap.FilePath, Dialog.SelectedHistoryItem.Content));
+                    Assert.Equal(new[] { First.Replace("Customers", "Sales"), First }.Select(Text => XElement.Parse(Text).ToString()), Previews);
+                    Assert.True(CRM_Solution_ManagerPackage.WriteFileToDisk(Linked.FileType, Linked.FilePath, Dialog.SelectedHistoryItem.Content));
                 }
-                Assert.Equal(XElement.Parse(First).ToString(), XElement.Parse(System.IO.File.ReadAllText(Sitemap.FilePath)).ToString());
+                Assert.Equal(XElement.Parse(First).ToString(), XElement.Parse(System.IO.File.ReadAllText(Linked.FilePath)).ToString());
             }
         }
     }

@@ -309,20 +309,25 @@ namespace CRMSolutionManager.Tests
         }
 
         /// <summary>
-        /// A solution linked to the stand-in's organization, with the sample's script linked to a web resource.
+        /// A solution linked to the stand-in's organization, with the sample's script and page linked to web resources.
         /// </summary>
         [Fact]
-        public void ALinkedFileRenamedInTheSolutionKeepsItsLinkAndRemoveItemDropsIt()
+        public void ALinkedFileRenamedInTheSolutionKeepsItsLinkTheItemMenuNamesItsKindAndRemoveItemDropsIt()
         {
             InHost((Server, Step, Dialogs) =>
             {
                 Step(new[] { "--rename", "Contoso.WebResources/Javascript/account.js", "contoso_account.js" });
-                Assert.Equal(@"Javascript\contoso_account.js", SolutionFile().Organizations.Single().Projects.Single().Files.Single().RelativeFilePath);
+                Assert.Equal(@"Javascript\contoso_account.js", SolutionFile().Organizations.Single().Projects.Single().Files.OfType<JavascriptFile>().Single().RelativeFilePath);
+
+                Step(new[] { "--select", "Contoso.WebResources/Web Files/account.html" });
+                object Commands = Type.GetType("Host.Program, Host").GetField("Commands").GetValue(null);
+                object PublishItem = ((System.Collections.IEnumerable)Commands.GetType().GetField("Entries").GetValue(Commands)).Cast<object>().Single(Entry => (string)Entry.GetType().GetField("Name").GetValue(Entry) == "cmdidCRMSolutionManagerPublishItem");
+                Assert.Equal("Publish HTML file to CRM", Commands.GetType().GetMethod("QueryStatus").Invoke(Commands, new[] { PublishItem }));
 
                 Step(new[] { "--select", "Contoso.WebResources/Javascript/contoso_account.js" });
                 Step(new[] { "--run", "cmdidCRMSolutionManagerRemoveItem" });
-                Assert.Empty(SolutionFile().Organizations.Single().Projects.Single().Files);
-            }, Server => LinkSolution(Server, new JavascriptFile { CRMId = Guid.NewGuid(), RelativeFilePath = @"Javascript\account.js" }));
+                Assert.IsType<HTMLFile>(SolutionFile().Organizations.Single().Projects.Single().Files.Single());
+            }, Server => LinkSolution(Server, new JavascriptFile { CRMId = Guid.NewGuid(), RelativeFilePath = @"Javascript\account.js" }, new HTMLFile { CRMId = Guid.NewGuid(), RelativeFilePath = @"Web Files\account.html" }));
         }
 
         /// <summary>

@@ -74,6 +74,9 @@ namespace CRM_Solution_Manager.Forms
                     case eResourceType.RichText:
                     case eResourceType.WebResourceSet:
                     case eResourceType.XML:
+                    case eResourceType.Report:
+                    case eResourceType.UserChart:
+                    case eResourceType.SystemChart:
                     case eResourceType.XSL:
                         //Get the Syntax Highlight Service
                         RichEditControl.GetService<DevExpress.XtraRichEdit.Services.ISyntaxHighlightService>();
@@ -205,6 +208,9 @@ namespace CRM_Solution_Manager.Forms
                             break;
                         case eResourceType.WebResourceSet:
                         case eResourceType.XML:
+                        case eResourceType.Report:
+                        case eResourceType.UserChart:
+                        case eResourceType.SystemChart:
                         case eResourceType.XSL:
                             mMemoryStream = new MemoryStream();
                             // Disposing the writer also closes mMemoryStream. That is why the

@@ -203,6 +203,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
                 case eResourceType.GIF:
                     return ".gif";
                 case eResourceType.HTML:
+                case eResourceType.WebPage:
                     return ".html";
                 case eResourceType.ICO:
                     return ".ico";

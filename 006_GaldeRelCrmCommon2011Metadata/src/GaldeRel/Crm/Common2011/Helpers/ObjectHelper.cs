@@ -3681,6 +3681,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
                 case eResourceType.JavascriptIntellisense: return "JavaScript Intellisense";
                 case eResourceType.TypeScriptIntellisense: return "TypeScript Intellisense";
                 case eResourceType.GIF: return "GIF Image";
+                case eResourceType.WebPage:
                 case eResourceType.HTML: return "HTML";
                 case eResourceType.ICO: return "ICO Image";
                 case eResourceType.Javascript: return "JavaScript";
