@@ -317,7 +317,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     // they currently carry. The rewrites below must keep the words Publish, Edit,
                     // Remove, debug, Previous, Download and Site Map in the text, or the next
                     // query will match the wrong branch.
-                    if (oCommand.Text.Contains("Publish") && oUserSolutionItems[0].FileType != eResourceType.SilverlightPackage && oUserSolutionItems[0].FileType != eResourceType.JScriptClient && oUserSolutionItems[0].FileType != eResourceType.Library ||
+                    if (oCommand.Text.Contains("Publish") && CanPublish(oUserSolutionItems[0].FileType) ||
                     oCommand.Text.Contains("Edit") || oCommand.Text.Contains("Remove"))
                     {
                         // Items such as Edit and Remove pass this test. Debug commands are enabled

@@ -527,7 +527,16 @@ namespace GaldeRel.CRM_Solution_Manager
                 Files = CurrentOrganization.GetAllFiles();
             }
 
-            return Files.Where(FileTemp => FileTemp.CRMId != Guid.Empty && !(FileTemp is ProxyFile) && FileTemp.FileType != eResourceType.SilverlightPackage && FileTemp.FileType != eResourceType.JScriptClient && FileTemp.FileType != eResourceType.Library).ToList();
+            return Files.Where(FileTemp => FileTemp.CRMId != Guid.Empty && !(FileTemp is ProxyFile) && CanPublish(FileTemp.FileType)).ToList();
+        }
+
+        /// <summary>
+        /// Silverlight packages, client scripts and libraries are never published, from the item menu
+        /// or by Update all.
+        /// </summary>
+        private static bool CanPublish(eResourceType FileType)
+        {
+            return FileType != eResourceType.SilverlightPackage && FileType != eResourceType.JScriptClient && FileType != eResourceType.Library;
         }
 
         /// <summary>
