@@ -58,9 +58,9 @@ namespace CRM_Solution_Manager_Common
                     if (url.Contains("/"))
                         url = url.Substring(0, url.IndexOf("/"));
                     // Returns the host from its first dot on, e.g. "org.example.com" gives
-                    // ".example.com"; a host with no dot makes IndexOf return -1 and Substring
-                    // throw.
-                    url = url.Substring(url.IndexOf("."));
+                    // ".example.com"; a host with no dot is returned whole.
+                    if (url.Contains("."))
+                        url = url.Substring(url.IndexOf("."));
                     return url;
                 }
                 else
