@@ -515,6 +515,7 @@ namespace CRM_Solution_Manager_Common
 		{
 			DevExpress.XtraTreeList.TreeList TreelistTemp = sender as DevExpress.XtraTreeList.TreeList;
 
+			mCurrentTreeList = TreelistTemp;
 			mFocusedNode = e.Node;
 			SetCurrentObject((BaseSiteMapControl)(TreelistTemp.GetDataRecordByNode(mFocusedNode)));
 		}
