@@ -346,8 +346,11 @@ namespace CRM_Solution_Manager_Common
                     {
                         // Content that does not decode as an image is skipped, so one bad resource
                         // does not stop the rest from loading.
-                        var ImageTemp = System.Drawing.Image.FromStream(MemoryStreamTemp);
-                        AddImageToCollection(new ImageInfo(WebResourcePath, ImageTemp));
+                        using (var StreamImage = System.Drawing.Image.FromStream(MemoryStreamTemp))
+                        {
+                            var ImageTemp = new Bitmap(StreamImage);
+                            AddImageToCollection(new ImageInfo(WebResourcePath, ImageTemp));
+                        }
                     }
                     catch (Exception)
                     {
