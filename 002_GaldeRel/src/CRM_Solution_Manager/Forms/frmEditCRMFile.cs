@@ -201,9 +201,9 @@ namespace CRM_Solution_Manager.Forms
                         }
 
                         // Only the primary name column is fetched, and it is used as the display
-                        // text for the reference. EntityMeta comes from the lookup above and is
-                        // used here even when no metadata matched the logical name.
-                        var entity = ObjectHelper.GetEntityById(mService, DebuggableFile.DebugInfo.Entity.LogicalName, DebuggableFile.DebugInfo.Entity.Id, new string[] { EntityMeta.PrimaryNameAttribute });
+                        // text for the reference. EntityMeta comes from the lookup above, and the
+                        // record is not fetched when no metadata matched the logical name.
+                        var entity = EntityMeta == null ? null : ObjectHelper.GetEntityById(mService, DebuggableFile.DebugInfo.Entity.LogicalName, DebuggableFile.DebugInfo.Entity.Id, new string[] { EntityMeta.PrimaryNameAttribute });
                         if (entity != null)
                         {
                             var reference = entity.ToEntityReference();
@@ -407,13 +407,14 @@ namespace CRM_Solution_Manager.Forms
                     if (DebuggableFile.DebugInfo.Entity == null)
                         DebuggableFile.DebugInfo.Entity = new GaldeRel.CRM_Solution_Manager.ApplicationObjects.EntityReference();
 
-                    // Both CreateEntity and EditEntity read the entity type lookup, so it must
-                    // hold an EntityMetadata here. A cleared lookup makes this cast throw. The
+                    // Both CreateEntity and EditEntity read the entity type lookup. A cleared
+                    // lookup keeps the stored logical name. The
                     // entity id is only copied for EditEntity, which means a CreateEntity setting
                     // keeps whatever id was stored before.
-                    DebuggableFile.DebugInfo.Entity.LogicalName = ((EntityMetadata)lookUpEditEntityType.EditValue).LogicalName;
+                    if (lookUpEditEntityType.EditValue is EntityMetadata)
+                        DebuggableFile.DebugInfo.Entity.LogicalName = ((EntityMetadata)lookUpEditEntityType.EditValue).LogicalName;
 
-                    if (DebuggableFile.DebugInfo.DebugType == eDebugType.EditEntity)
+                    if (DebuggableFile.DebugInfo.DebugType == eDebugType.EditEntity && buttonEditEntity.EditValue is EntityReference)
                     {
                         DebuggableFile.DebugInfo.Entity.Id = ((EntityReference)buttonEditEntity.EditValue).Id;
                     }
@@ -427,23 +428,23 @@ namespace CRM_Solution_Manager.Forms
             }
 
             //update CRM properties
-            if (!TextEditName.Properties.ReadOnly)
+            if (CurrentProxyEntity != null && !TextEditName.Properties.ReadOnly)
                 CurrentProxyEntity.SetPropertyValue("name", TextEditName.Text);
             // Visibility is read back as the marker for whether the record has this attribute; the
             // load handler hides this row when "displayname" is absent.
-            if (LayoutControlItemDisplayName.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Always)
+            if (CurrentProxyEntity != null && LayoutControlItemDisplayName.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Always)
                 CurrentProxyEntity.SetPropertyValue("displayname", TextEditDisplayName.Text);
-            if (LayoutControlItemDescription.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Always)
+            if (CurrentProxyEntity != null && LayoutControlItemDescription.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Always)
                 CurrentProxyEntity.SetPropertyValue("description", MemoEditDescription.Text);
-            if (LayoutControlItemIsCustomizable.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Always)
+            if (CurrentProxyEntity != null && LayoutControlItemIsCustomizable.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Always)
                 CurrentProxyEntity.SetPropertyValue("iscustomizable", new BooleanManagedProperty { Value = CheckEditIsCustomizable.Checked });
-            if (LayoutControlItemIsPersonal.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Always)
+            if (CurrentProxyEntity != null && LayoutControlItemIsPersonal.Visibility == DevExpress.XtraLayout.Utils.LayoutVisibility.Always)
                 CurrentProxyEntity.SetPropertyValue("ispersonal", CheckEditIsPersonal.Checked);
 
             // Nothing is saved or published unless a property set above changed the proxy, so
             // pressing OK with no edits makes no server calls. The debug, minify and auto backup
             // settings above and below are kept on the local file object either way.
-            if (CurrentProxyEntity.IsDirty)
+            if (CurrentProxyEntity != null && CurrentProxyEntity.IsDirty)
             {
                 //save to CRM
                 CRM_Solution_ManagerPackage.ShowSplashScreen("Updating Entity", "");
