@@ -133,6 +133,7 @@ namespace CRM_Solution_Manager.Forms
                 if (IsNewItem)
                 {
                     e.Page = WizardPageFileProperties;
+                    mFile.CRMId = Guid.Empty;
                     TextEditName.Text = mSuggestedName;
                     TextEditDisplayName.Text = mSuggestedDisplayName;
                 }
@@ -292,12 +293,12 @@ namespace CRM_Solution_Manager.Forms
         {
             get
             {
-                // When the name row is visible, the result is the selected publisher's prefix,
-                // "_", then the typed text, for example "new" + "_" + "script.js" gives
+                // When the name row is visible, the result is the prefix (the selected publisher's
+                // for a new item, the shown label for an existing one), then the text, for example "new" + "_" + "script.js" gives
                 // "new_script.js". For reports and charts the name row is hidden and the display
                 // name is used instead.
                 if (LayoutControlItemName.Visibility == LayoutVisibility.Always)
-                    return this.SelectedPublisher.Prefix + "_" + TextEditName.Text;
+                    return (IsNewItem ? this.SelectedPublisher.Prefix + "_" : (LayoutControlItemName.TextVisible ? LayoutControlItemName.Text : "")) + TextEditName.Text;
                 else
                     return TextEditDisplayName.Text;
             }
