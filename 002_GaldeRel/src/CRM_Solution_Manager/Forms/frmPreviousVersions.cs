@@ -201,10 +201,11 @@ namespace CRM_Solution_Manager.Forms
                         case eResourceType.JS:
                         case eResourceType.RichText:
                             mMemoryStream = new MemoryStream(Convert.FromBase64String(HistoryItem.Content));
-                            // The same stream feeds both the browser and the editor, so both
-                            // previews read from one decoded buffer.
+                            // The browser and the editor each read their own stream over the
+                            // same decoded content.
                             webBrowser1.DocumentStream = mMemoryStream;
-                            RichEditControl.Document.LoadDocument(mMemoryStream, DocumentFormat.PlainText);
+                            using (var editorStream = new MemoryStream(Convert.FromBase64String(HistoryItem.Content)))
+                                RichEditControl.Document.LoadDocument(editorStream, DocumentFormat.PlainText);
                             break;
                         case eResourceType.WebResourceSet:
                         case eResourceType.XML:
