@@ -146,7 +146,7 @@ namespace CRM_Solution_Manager.Forms
         /// <summary>
         /// The form stays disabled until LoadItems finishes and enables it again. Setting
         /// LookUpEditSolution.EditValue at the end raises EditValueChanged, and that handler runs
-        /// the first LoadItems.
+        /// the first LoadItems. When EditValue stays null, the handler is called directly.
         /// </summary>
         private void frmCRMProjectWizard_Load(object sender, EventArgs e)
         {
@@ -177,6 +177,11 @@ namespace CRM_Solution_Manager.Forms
                                                ? mCurrentDefaultSolution
                                                : mSolutionContainers.Where(SolutionTemp => SolutionTemp.Name.StartsWith("Default"))
                                                                     .FirstOrDefault();
+
+            if (LookUpEditSolution.EditValue == null)
+            {
+                LookUpEditSolution_EditValueChanged(LookUpEditSolution, EventArgs.Empty);
+            }
         }
 
         #endregion
@@ -803,7 +808,16 @@ namespace CRM_Solution_Manager.Forms
                 layoutControlItemCurrentSolution.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
             }
 
-            await LoadItems();
+            try
+            {
+                await LoadItems();
+            }
+            catch (Exception ex)
+            {
+                Logger.LogException(ex);
+                CRM_Solution_ManagerPackage.CloseSplashScreen();
+                this.Enabled = true;
+            }
         }
 
         #region Repository Events
