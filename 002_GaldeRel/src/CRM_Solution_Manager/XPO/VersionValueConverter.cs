@@ -20,7 +20,7 @@ namespace CRM_Solution_Manager.XPO
         public override object ConvertToStorageType(object value)
         {
             if (value != null)
-                return ((Version)value).ToString(4);
+                return ((Version)value).ToString();
             else
                 return null;
         }
