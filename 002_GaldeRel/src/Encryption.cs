@@ -59,7 +59,7 @@ public class Encryption : ValueConverter
     public static string Encrypt(Byte[] Key, Byte[] IV, string value)
     {
         if (string.IsNullOrEmpty(value) || value == null) return "";
-        ASCIIEncoding textConverter = new ASCIIEncoding();
+        UTF8Encoding textConverter = new UTF8Encoding();
         byte[] outputBuffer = null;
         byte[] valueBuffer = null;
         RijndaelManaged rijndael = new RijndaelManaged();
@@ -85,7 +85,7 @@ public class Encryption : ValueConverter
         rijndael.Key = Key;
         rijndael.IV = IV;
         ICryptoTransform transform = rijndael.CreateDecryptor(rijndael.Key, rijndael.IV);
-        ASCIIEncoding textConverter = new ASCIIEncoding();
+        UTF8Encoding textConverter = new UTF8Encoding();
         byte[] encryptedBuffer = Convert.FromBase64String(value);
         byte[] outputBuffer = new byte[encryptedBuffer.Length + 1];
         MemoryStream memStreamEncryptedData = new MemoryStream(encryptedBuffer);
