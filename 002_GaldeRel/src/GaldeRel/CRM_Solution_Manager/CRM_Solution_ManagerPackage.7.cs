@@ -220,6 +220,7 @@ namespace GaldeRel.CRM_Solution_Manager
             mSDKMessages = null;
             mSDKMessageFilters = null;
             mPublishHelper = null;
+            mUsers = null;
         }
 
         internal static DiscoveryServiceProxy DiscoveryService
