@@ -231,9 +231,9 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
                 // if the rows hold 1, 3 and -2, then 1 becomes 2 and the others are unchanged.
                 int DepthTemp = 3;
 
-                // RowCount and GetRow(i) follow the view's visible row order. Group rows give no
-                // RoleContainer, so the null checks skip them.
-                for (int i = 0; i < GridViewPermissions.RowCount; i++)
+                // DataRowCount and GetRow(i) cover every data row handle, including rows inside
+                // collapsed groups. The null checks skip anything that gives no RoleContainer.
+                for (int i = 0; i < GridViewPermissions.DataRowCount; i++)
                 {
                     var RoleContainerTemp = GridViewPermissions.GetRow(i) as RoleContainer;
 
@@ -248,7 +248,7 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
 
                 var NewDepth = GetNextValue(DepthTemp);
 
-                for (int i = 0; i < GridViewPermissions.RowCount; i++)
+                for (int i = 0; i < GridViewPermissions.DataRowCount; i++)
                 {
                     var RoleContainerTemp = GridViewPermissions.GetRow(i) as RoleContainer;
 
@@ -399,6 +399,8 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
                 }
             }
 
+            AggregateException SaveException = null;
+
             try
             {
                 // Built before any request runs, so it lists every role that had changes,
@@ -408,6 +410,8 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
 
                 // The parallel loop is capped at the degree set above and passes the form's
                 // service to each task as its local state.
+                try
+                {
                 Parallel.ForEach(TaskList, new ParallelOptions { MaxDegreeOfParallelism = MaxDegreeOfParallelism }, () => Service as OrganizationServiceProxy, (x, loopState, index, proxy) =>
                 {
                     CRM_Solution_ManagerPackage.UpdateSplashScreenDescription("Updating: " + x.Item1.RoleName);
@@ -447,6 +451,15 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
                                 {
                                     proxy = null;
                                 });
+                }
+                catch (AggregateException ex)
+                {
+                    SaveException = ex;
+                    foreach (var InnerTemp in ex.Flatten().InnerExceptions)
+                    {
+                        CRM_Solution_ManagerPackage.Logger.LogException(InnerTemp);
+                    }
+                }
                 
                 try
                 {
@@ -475,11 +488,19 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
                     CRM_Solution_ManagerPackage.Logger.LogException(ex);
                 }
             }
-            catch (AggregateException)
+            catch (AggregateException ex)
             {
+                SaveException = ex;
+                CRM_Solution_ManagerPackage.Logger.LogException(ex);
             }
             
             CRM_Solution_ManagerPackage.CloseSplashScreen();
+
+            if (SaveException != null)
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show("One or more role privileges could not be updated. See the log for details.", "Save",
+                                                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             // Recomputes the Save buttons from whatever is still dirty after the requests.
             OnPrivilegeChanged();
             Enabled = true;

@@ -73,6 +73,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
+        /// Every row is a data row here: groups are runs of rows, not rows of their own.
+        /// </summary>
+        public int DataRowCount
+        {
+            get { return mRows.Count; }
+        }
+
+        /// <summary>
         /// The sorted columns, in the order they sort by.
         /// </summary>
         public GridColumnReadOnlyCollection SortedColumns
