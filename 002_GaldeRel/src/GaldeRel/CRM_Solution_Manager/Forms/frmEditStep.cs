@@ -350,9 +350,13 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
                     var filterTemp = CRM_Solution_ManagerPackage.SDKMessageFilters.Where(MessageFilterTemp => MessageFilterTemp.PrimaryObjectTypeCode == SelectedEntity.LogicalName && MessageFilterTemp.SDKMessageID.Id == SelectedMessage.Id).FirstOrDefault();
                     mStep.MessageFilter = filterTemp;
                 }
-                // The first user row is a placeholder with no entity Id. Picking it leaves
-                // ImpersonatingUser unchanged, so only a real user is ever written as the
-                // impersonating user.
+                else
+                {
+                    mStep.MessageFilter = null;
+                }
+                // The first user row is a placeholder with no entity Id. Picking it clears
+                // ImpersonatingUser, so the step runs as the calling user, and only a real user is
+                // ever written as the impersonating user.
                 if (LookUpEditExecutingUser.EditValue != null)
                 {
                     if (((CRMUser)LookUpEditExecutingUser.EditValue).Entity != null)
@@ -360,6 +364,10 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
                         if (((CRMUser)LookUpEditExecutingUser.EditValue).Entity.Id != Guid.Empty)
                         {
                             mStep.ImpersonatingUser = ((CRMUser)LookUpEditExecutingUser.EditValue).Entity.ToEntityReference();
+                        }
+                        else
+                        {
+                            mStep.ImpersonatingUser = null;
                         }
                     }
                 }
