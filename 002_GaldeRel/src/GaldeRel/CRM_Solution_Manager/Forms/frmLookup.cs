@@ -119,7 +119,10 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
             public void DoAction(NavigatorButtonType type)
             {
                 if (type == NavigatorButtonType.First)
+                {
                     mPagingInfo.PageNumber = 1;
+                    mPagingInfo.PagingCookie = null;
+                }
                 else
                     if (type == NavigatorButtonType.PrevPage)
                         mPagingInfo.PageNumber -= 1;
@@ -128,7 +131,10 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
                         mPagingInfo.PageNumber += 1;
                 else
                     if (type == NavigatorButtonType.Last)
+                    {
                         mPagingInfo.PageNumber = (int)Math.Ceiling((double)((double)mDataSource.TotalRecordCount / (double)mPagingInfo.Count));
+                        mPagingInfo.PagingCookie = null;
+                    }
 
                 OnDoSearch();
                 navigatableHelper.UpdateButtons();
@@ -456,12 +462,16 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
             {
                 ShowLoadingPanel();
                 Logger.LogInfo("Starting the search task.");
-                // This lambda runs on a worker thread through Task.Run, yet it reads the lookup
-                // edits, the search box and the grid's sorted columns.
+                // This lambda runs on a worker thread through Task.Run, so the lookup edits, the
+                // search box and the grid's columns are read here on the UI thread first.
+                EntityMetadata SearchEntityInfo = lookUpEditEntityType.EditValue as EntityMetadata;
+                string SearchInputText = buttonEditSearch.Text;
+                string[] ColumnFieldNames = GridViewResults.Columns.Cast<GridColumn>().Select(GridColumnTemp => GridColumnTemp.FieldName).ToArray();
+                List<KeyValuePair<string, ColumnSortOrder>> SortColumns = GridViewResults.SortedColumns.Cast<GridColumn>().Select(GridColumnTemp => new KeyValuePair<string, ColumnSortOrder>(GridColumnTemp.FieldName, GridColumnTemp.SortOrder)).ToList();
                 Func<EntityCollection> Search = () =>
                 {
                     QueryExpression Query = null;
-                    EntityMetadata EntityInfoTemp = lookUpEditEntityType.EditValue as EntityMetadata;
+                    EntityMetadata EntityInfoTemp = SearchEntityInfo;
                     Logger.LogInfo("Generating the query for CRM.");
 
                     if (!string.IsNullOrEmpty(SelectedView.FetchXML))
@@ -469,14 +479,14 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
                     else
                     {
                         Query = new QueryExpression() { EntityName = SelectedView.ReturnedType };
-                        Query.ColumnSet = new ColumnSet(GridViewResults.Columns.Cast<GridColumn>().Select(GridColumnTemp => GridColumnTemp.FieldName).ToArray());
+                        Query.ColumnSet = new ColumnSet(ColumnFieldNames);
                     }
 
                     Query.PageInfo = mPagingInfo;
 
-                    if (!string.IsNullOrEmpty(buttonEditSearch.Text))
+                    if (!string.IsNullOrEmpty(SearchInputText))
                     {
-                        Logger.LogInfo("Contains search text: " + buttonEditSearch.Text);
+                        Logger.LogInfo("Contains search text: " + SearchInputText);
                         // The view's own criteria are kept and combined with the text filter by
                         // AND. The text filter is an OR of LIKE conditions, one for each string
                         // column in the layout.
@@ -485,7 +495,7 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
                         // A "*" wildcard becomes the server's "%" and a trailing "%" is added, so
                         // the search is a prefix match. For example, "con*to" becomes "con%to%"
                         // and "acme" becomes "acme%".
-                        string SearchText = buttonEditSearch.Text.Replace("*", "%");
+                        string SearchText = SearchInputText.Replace("*", "%");
 
                         if (!SearchText.EndsWith("%"))
                             SearchText += "%";
@@ -520,11 +530,12 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
 
                     // Grid sort columns replace the view's saved ordering, so server paging
                     // follows the order the user clicked in the grid.
-                    if (GridViewResults.SortedColumns.Count > 0)
+                    if (SortColumns.Count > 0)
                     {
                         Query.Orders.Clear();
-                        foreach (GridColumn SortColumn in GridViewResults.SortedColumns)
-                            Query.AddOrder(SortColumn.FieldName, SortColumn.SortOrder == ColumnSortOrder.Ascending ? OrderType.Ascending : OrderType.Descending);
+                        foreach (KeyValuePair<string, ColumnSortOrder> SortColumn in SortColumns)
+                            if (!SortColumn.Key.Contains("."))
+                                Query.AddOrder(SortColumn.Key, SortColumn.Value == ColumnSortOrder.Ascending ? OrderType.Ascending : OrderType.Descending);
                     }
 
                     Logger.LogInfo("Searching CRM based on the generated query.");
