@@ -168,7 +168,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
             Assembly ass = Assembly.LoadFrom(AssemblyPath);
 
             CustomizationAssembly returnObject = new CustomizationAssembly(ass);
-            returnObject.Name = Path.GetFileNameWithoutExtension(AssemblyPath); // name is the .dll file name without extension
+            returnObject.Name = ass.GetName().Name; // name is the assembly's simple name, which stays the same when loaded from a temp copy
 
             // Get classes
             List<string> Errors = new List<string>();
@@ -247,7 +247,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
                     CustomizationClass customizationClass = new CustomizationClass { TypeName = t.FullName, Name = CustomName, FriendlyName = CustomName, CustomizationType = ctype, Isolatable = IsIsolated };
                     if (customizationClass.CustomizationType == eClassType.Workflow)
                     {
-                        // The workflow group is the assembly's file name, not the GroupName read
+                        // The workflow group is the assembly's name, not the GroupName read
                         // from the attribute.
                         customizationClass.WorkflowActivityGroupName = returnObject.Name;
                     }
