@@ -42,7 +42,11 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
 
           foreach (string path in AssembliesToLoad)
           {
-            LoadAssemby(path);
+            try
+            {
+              LoadAssemby(path);
+            }
+            catch (BadImageFormatException) { }
           }
 
           AppDomain.CurrentDomain.AssemblyResolve -= ResolveAssembly;
