@@ -64,8 +64,6 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
             {
                 base.OnAddingNew(e);
             }
-
-            mUnFilteredCollection.Add((T)e.NewObject);
         }
 
         protected override void RemoveItem(int index)
