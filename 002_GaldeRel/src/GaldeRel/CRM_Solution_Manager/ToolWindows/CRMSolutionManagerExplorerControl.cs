@@ -74,13 +74,22 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
 
                     // Awaiting here returns control to the UI thread during the fetch; the loading
                     // panel stays up until the list is bound.
-                    var EntityMetas = await CRM_Solution_ManagerPackage.CurrentOrganizationMetadata.GetEntityMetadatas(CRM_Solution_ManagerPackage.CreateNewDiscoveryService, CRM_Solution_ManagerPackage.CreateNewService);
+                    try
+                    {
+                        var EntityMetas = await CRM_Solution_ManagerPackage.CurrentOrganizationMetadata.GetEntityMetadatas(CRM_Solution_ManagerPackage.CreateNewDiscoveryService, CRM_Solution_ManagerPackage.CreateNewService);
 
-                    ProcessEntityMetadata(EntityMetas);
+                        ProcessEntityMetadata(EntityMetas);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.LogError(ex.ToString());
+                    }
+                    finally
+                    {
+                        HideLoadingPanel();
 
-					HideLoadingPanel();
-
-					Cursor = Cursors.Default;
+                        Cursor = Cursors.Default;
+                    }
 				}
 				else
 				{
