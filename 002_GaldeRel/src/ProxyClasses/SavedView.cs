@@ -306,10 +306,10 @@ namespace CRM_Solution_Manager_Common.ProxyClasses
         /// Version Number</para>
         /// <para>Type: BigInt, Format: None, Location: Userdefined, Required Level: None, Min Value: -9223372036854775808, Max Value: 9223372036854775807</para>
         /// </summary>
-        public int? VersionNumber
+        public long? VersionNumber
         {
-            // The metadata calls this a BigInt, but it is read as int?.
-            get { return GetPropertyValue<int?>("versionnumber"); }
+            // The metadata calls this a BigInt, so it is read as long?.
+            get { return GetPropertyValue<long?>("versionnumber"); }
         }
         #endregion
         #region uniqueidentifiers
