@@ -594,7 +594,7 @@ namespace Microsoft.Xrm.Sdk.Helpers
                 FilterExpression ActiveFilter = new FilterExpression();
 
                 // Determine the entity type.  These entity types do not have a state/status field.
-                List<string> ExcludedEntities = new List<string> { "annotation", "publisher", "usersettings", "plugintype" };
+                List<string> ExcludedEntities = new List<string> { "annotation", "publisher", "usersettings", "plugintype", "role", "savedqueryvisualization", "userqueryvisualization", "report" };
 
                 // Check to see if the entity type is systemuser.  It has a state attribute but it works
                 // different than the other entities.
@@ -614,16 +614,15 @@ namespace Microsoft.Xrm.Sdk.Helpers
 
                 // If there were originally criteria, make sure it respects the additional
                 // active only condition, we need to do use an And relationship.
-                if (Filter != null && ActiveFilter.Conditions.Count > 0)
+                if (ActiveFilter.Conditions.Count > 0)
                 {
                     // The caller's filter is nested under a new AND filter rather than merged into
                     // it. That way an OR filter from the caller is still ANDed with the active
                     // condition as a whole.
-                    ActiveFilter.Filters.Add(Filter);
+                    if (Filter != null) ActiveFilter.Filters.Add(Filter);
                     // When no active condition applies (the excluded types), the caller's filter
                     // is used unchanged. When the caller gave no filter, the active condition is
-                    // not applied at all, because ActiveFilter is only used when Filter is not
-                    // null.
+                    // the whole filter.
                     Filter = ActiveFilter;
                 }
             }
@@ -1158,27 +1157,29 @@ namespace Microsoft.Xrm.Sdk.Helpers
         {
             WriteTrace("ObjectHelper.GetEntityMetadata called");
 
-            // Make sure the dictionary has been initalized.
-            if (mEntityMetadata == null)
+            EntityMetadata CachedEntityMetadata = null;
+            lock (mEntityMetadataLockObject)
             {
-                mEntityMetadata = new Dictionary<string, EntityMetadata>();
-            }
+                // Make sure the dictionary has been initalized.
+                if (mEntityMetadata == null)
+                {
+                    mEntityMetadata = new Dictionary<string, EntityMetadata>();
+                }
 
-
-            // The whole cache is dropped once it is more than 8 hours old. Because
-            // mDateLastRetrieved starts at DateTime.MinValue, the first call always clears and
-            // stamps the time.
-            if (DateTime.Now.Subtract(mDateLastRetrieved).TotalHours > 8)
-            {
-                lock (mEntityMetadataLockObject)
+                // The whole cache is dropped once it is more than 8 hours old. Because
+                // mDateLastRetrieved starts at DateTime.MinValue, the first call always clears and
+                // stamps the time.
+                if (DateTime.Now.Subtract(mDateLastRetrieved).TotalHours > 8)
                 {
                     mEntityMetadata.Clear();
                     mDateLastRetrieved = DateTime.Now;
                 }
+
+                if (RefreshFromDatabase != true) mEntityMetadata.TryGetValue(EntityName, out CachedEntityMetadata);
             }
 
             // Determine whether the entity name has not been populated.
-            if (!mEntityMetadata.ContainsKey(EntityName) || RefreshFromDatabase == true)
+            if (CachedEntityMetadata == null)
             {
                 // Setup the request for the entity.
                 RetrieveEntityRequest Request = new RetrieveEntityRequest();
@@ -1194,6 +1195,7 @@ namespace Microsoft.Xrm.Sdk.Helpers
                 // Retrieve the response.
                 RetrieveEntityResponse Response = (RetrieveEntityResponse)Service.Execute(Request);
                 EntityMetadata Temp = Response.EntityMetadata;
+                CachedEntityMetadata = Temp;
 
                 lock (mEntityMetadataLockObject)
                 {
@@ -1211,9 +1213,9 @@ namespace Microsoft.Xrm.Sdk.Helpers
                 }
             }
 
-            // Returns the cached entry. A refresh replaces it in place, so every later caller sees
-            // the new metadata.
-            return mEntityMetadata[EntityName];
+            // Either the entry read from the cache under the lock or the one retrieved above. A
+            // refresh replaces the cached entry, so every later caller sees the new metadata.
+            return CachedEntityMetadata;
         }
 
         /// <summary>
@@ -2061,10 +2063,9 @@ namespace Microsoft.Xrm.Sdk.Helpers
                                 }
 
                                 // Add the ID attribute to the entity.
-                                Item.Attributes.Add(Metadata[Item.LogicalName].PrimaryIdAttribute, ID);
+                                Item.Attributes[Metadata[Item.LogicalName].PrimaryIdAttribute] = ID;
                                 // The key and Id are only set after the item's commands succeed.
-                                // The Add would throw if a later pass reached the same item again
-                                // with the key already present.
+                                // A later pass that reaches the same item again replaces the key.
                                 Item.Id = ID;
                             }
 
@@ -2403,7 +2404,7 @@ namespace Microsoft.Xrm.Sdk.Helpers
                 AttributeMetadata TempAttribute = ItemMeta.Attribute(AttributeName);
                 string FieldName = TempAttribute.SchemaName;
 
-                if (TempAttribute.IsCustomAttribute.Value == false)
+                if (TempAttribute.IsCustomAttribute.Value == false && TempAttribute.LogicalName != ItemMeta.PrimaryIdAttribute)
                 {
                     if (!string.IsNullOrEmpty(SqlText1))
                     {
@@ -2807,11 +2808,14 @@ namespace Microsoft.Xrm.Sdk.Helpers
                 else
                 {
                     FilterExpression Filter = new FilterExpression(LogicalOperator.And);
-                    Filter.AddCondition(
-                        new ConditionExpression(
-                            "webresourcetype",
-                            ConditionOperator.In,
-                            ResourceTypes.Select<CRMHelpers.eResourceType, int>((CRMHelpers.eResourceType ResourceTemp) => { return (int)ResourceTemp; }).ToArray()));
+                    if (!ResourceTypes.Contains(CRMHelpers.eResourceType.All))
+                    {
+                        Filter.AddCondition(
+                            new ConditionExpression(
+                                "webresourcetype",
+                                ConditionOperator.In,
+                                ResourceTypes.Select<CRMHelpers.eResourceType, int>((CRMHelpers.eResourceType ResourceTemp) => { return (int)ResourceTemp; }).ToArray()));
+                    }
 
                     if (NonHiddenOnly)
                     {
@@ -2921,6 +2925,8 @@ namespace Microsoft.Xrm.Sdk.Helpers
                 case CRMHelpers.eResourceType.JPG:
                 case CRMHelpers.eResourceType.GIF:
                 case CRMHelpers.eResourceType.Silverlight:
+                case CRMHelpers.eResourceType.XML:
+                case CRMHelpers.eResourceType.XSL:
                 case CRMHelpers.eResourceType.ICO:
                     return ObjectHelper.eSolutionComponentType.WebResource;
                 case CRMHelpers.eResourceType.CustomAssembly:
