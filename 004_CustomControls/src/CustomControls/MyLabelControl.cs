@@ -29,22 +29,33 @@ namespace CustomControls
             Setup();
         }
 
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            base.OnTextChanged(e);
+            Setup();
+        }
+
 
         /// <summary>
-        /// This runs from the constructor, so only the Text present at that moment is measured;
-        /// text set later is not.
+        /// This runs from the constructor and again whenever Text changes, so the current Text
+        /// is always the one measured.
         /// </summary>
         private void Setup()
         {
             int left = 0;
+            linkSizes.Clear();
             using (System.Drawing.Graphics graphic = CreateGraphics())
             {
                 foreach (string s in Text.Split(new string[] { "<u>" }, System.StringSplitOptions.RemoveEmptyEntries))
                 {
-                    // Every piece after a split on "<u>" must contain "</u>", or IndexOf returns
-                    // -1 and Substring throws; text that does not begin with "<u>" makes its first
-                    // piece plain text.
+                    // A piece without "</u>" is plain text and only moves the offset on; text that
+                    // does not begin with "<u>" makes its first piece plain text.
                     int i = s.IndexOf("</u>");
+                    if (i < 0)
+                    {
+                        left = (int)Appearance.CalcTextSize(graphic, s, 0).Width + left;
+                        continue;
+                    }
                     string str = s.Substring(0, i);
                     linkSizes.Add(new Link(left, (int)Appearance.CalcTextSize(graphic, str, 0).Width + left, str));
 
@@ -55,6 +66,9 @@ namespace CustomControls
 
             }
 
+            MouseLeave -= MyLabelControl_MouseLeave;
+            MouseDown -= MyLabelControl_MouseDown;
+            MouseMove -= MyLabelControl_MouseMove;
             MouseLeave += MyLabelControl_MouseLeave;
             MouseDown += MyLabelControl_MouseDown;
             MouseMove += MyLabelControl_MouseMove;
