@@ -132,7 +132,7 @@ namespace CustomControls
                 ColumnInfo columnInfo = e.ObjectArgs as ColumnInfo;
 
                 // Leaves 18 pixels for the 12-pixel checkbox so the caption does not overlap it.
-                if (columnInfo.CaptionRect.Left < 18)
+                if (columnInfo.CaptionRect.Left < e.Bounds.Left + 18)
                 {
                     //Push the header a little to the right
                     columnInfo.CaptionRect = new Rectangle(new Point(columnInfo.CaptionRect.Left + 18, columnInfo.CaptionRect.Top), columnInfo.CaptionRect.Size);
@@ -169,7 +169,7 @@ namespace CustomControls
             // of the two is changed, clicks and the drawn box no longer line up.
             Point downPoint = new Point(e.X, e.Y);
             TreeListHitInfo info = CalcHitInfo(downPoint);
-            if (info.Column != null)
+            if (info.Column != null && info.Column.VisibleIndex == 0 && mAllowCheckAll)
             {
                 ColumnInfo columnInfo = ViewInfo.ColumnsInfo[info.Column];
                 Rectangle r = new Rectangle(columnInfo.Bounds.Left + 3, columnInfo.Bounds.Top + 3, 12, 12);
