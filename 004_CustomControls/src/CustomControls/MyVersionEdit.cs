@@ -48,6 +48,8 @@ namespace CustomControls
             {
                 // A single number becomes major.0, for example "3" gives 3.0, because Version
                 // needs at least two parts.
+                try
+                {
                 if (((string) e.NewValue).IndexOf(".") < 0)
                 {
                     Version = new Version(int.Parse((string) e.NewValue), 0);
@@ -60,6 +62,19 @@ namespace CustomControls
                 else
                 {
                     Version = new Version((string) e.NewValue);
+                }
+                }
+                catch (FormatException)
+                {
+                    e.Cancel = true;
+                }
+                catch (ArgumentException)
+                {
+                    e.Cancel = true;
+                }
+                catch (OverflowException)
+                {
+                    e.Cancel = true;
                 }
             }
             else
@@ -84,9 +99,8 @@ namespace CustomControls
                 {
                     if (mVersion != null)
                     {
-                        // Four parts are always written; a Version with fewer parts makes
-                        // ToString(4) throw.
-                        Text = mVersion.ToString(4);
+                        // All parts the Version defines are written.
+                        Text = mVersion.ToString();
                     }
                     else
                     {
