@@ -994,8 +994,11 @@ namespace MyXtraForms
                 GlobalUnlock(hDevMode);
                 // Both settings objects are loaded from devModeData before either buffer is freed;
                 // the two frees must stay after these calls.
-                printerSettings.SetHdevmode(devModeData);
-                printerSettings.DefaultPageSettings.SetHdevmode(devModeData);
+                if (ret == 1)
+                {
+                    printerSettings.SetHdevmode(devModeData);
+                    printerSettings.DefaultPageSettings.SetHdevmode(devModeData);
+                }
                 GlobalFree(hDevMode);
                 Marshal.FreeHGlobal(devModeData);
             }
