@@ -427,7 +427,7 @@ namespace GaldeRel.Crm.Common2011.Metadata
             }
 
             //Add the attributes back
-            var orderedAttributes = CRMEntityMeta.Attributes.OrderBy(AttributeTemp => AttributeTemp.LogicalName).ToList();
+            var orderedAttributes = (CRMEntityMeta.Attributes ?? new Microsoft.Xrm.Sdk.Metadata.AttributeMetadata[0]).OrderBy(AttributeTemp => AttributeTemp.LogicalName).ToList();
             foreach (var attribute in orderedAttributes)
             {
                 // A failure on one attribute is swallowed so the remaining attributes are still
@@ -446,7 +446,7 @@ namespace GaldeRel.Crm.Common2011.Metadata
             // Each relationship is stored once in the organization collection and referenced here
             // by id. A missing MetadataId is stored as Guid.Empty. Requires OrganizationMetadata
             // to be non-null.
-            foreach (var relationship in CRMEntityMeta.OneToManyRelationships)
+            foreach (var relationship in CRMEntityMeta.OneToManyRelationships ?? new Microsoft.Xrm.Sdk.Metadata.OneToManyRelationshipMetadata[0])
             {
                 this.OrganizationMetadata.Relationships.AddOrUpdateRelationshipMetadata(relationship);
 
@@ -454,25 +454,28 @@ namespace GaldeRel.Crm.Common2011.Metadata
             }
 
 
-            foreach (var relationship in CRMEntityMeta.ManyToManyRelationships)
+            foreach (var relationship in CRMEntityMeta.ManyToManyRelationships ?? new Microsoft.Xrm.Sdk.Metadata.ManyToManyRelationshipMetadata[0])
             {
                 this.OrganizationMetadata.Relationships.AddOrUpdateRelationshipMetadata(relationship);
 
                 this.ManyToManyRelationshipIds.AddOrUpdateMetadataId(relationship.MetadataId.GetValueOrDefault());
             }
 
-            foreach (var relationship in CRMEntityMeta.ManyToOneRelationships)
+            foreach (var relationship in CRMEntityMeta.ManyToOneRelationships ?? new Microsoft.Xrm.Sdk.Metadata.OneToManyRelationshipMetadata[0])
             {
                 this.OrganizationMetadata.Relationships.AddOrUpdateRelationshipMetadata(relationship);
 
                 this.ManyToOneRelationshipIds.AddOrUpdateMetadataId(relationship.MetadataId.GetValueOrDefault());
             }
 
-            // These counts are unused; evaluating them runs the id-to-relationship lookup and
-            // throws if OrganizationMetadata is null.
-            var testRel = this.OneToManyRelationships.Count();
-            var testRel2 = this.ManyToManyRelationships.Count();
-            var testRel3 = this.ManyToOneRelationships.Count();
+            // These counts are unused; evaluating them runs the id-to-relationship lookup, so it
+            // is skipped when OrganizationMetadata is null.
+            if (this.OrganizationMetadata != null)
+            {
+                var testRel = this.OneToManyRelationships.Count();
+                var testRel2 = this.ManyToManyRelationships.Count();
+                var testRel3 = this.ManyToOneRelationships.Count();
+            }
 
             //Add the privileges back
             this.Privileges.Clear();
