@@ -457,8 +457,8 @@ namespace GaldeRel.Crm.Common2011.Helpers
                 Columns = new ColumnSet(true);
             }
 
-            // No caller filter is passed here, so the ActiveOnly branch in the next overload adds
-            // no active condition to this query.
+            // No caller filter is passed here; the ActiveOnly branch in the next overload still adds
+            // the active condition to this query.
             return FindEntities(Service, ChildEntityTypeName, Columns, null, new List<LinkEntity>() { middleEntity }, ActiveOnly);
         }
         #endregion
@@ -545,7 +545,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
                 FilterExpression TempFilter = new FilterExpression();
                 // These entity types have no statecode column, so no active condition is added for
                 // them and the caller's filter is used unchanged.
-                List<string> NoStateList = new List<string>() { "annotation", "publisher", "usersettings", "plugintype" };
+                List<string> NoStateList = new List<string>() { "annotation", "publisher", "usersettings", "plugintype", "role", "savedqueryvisualization", "userqueryvisualization", "report" };
 
                 //System Users have a different way of determining their active state
                 if (EntityTypeName == "systemuser")
@@ -563,9 +563,9 @@ namespace GaldeRel.Crm.Common2011.Helpers
                 // (OR by default) still applies inside the active-record condition.
                 TempFilter.FilterOperator = LogicalOperator.And;
                 //Make it an And Filter
-                if (Filter != null && TempFilter.Conditions.Count > 0)
+                if (TempFilter.Conditions.Count > 0)
                 {
-                    TempFilter.Filters.Add(Filter);
+                    if (Filter != null) TempFilter.Filters.Add(Filter);
                     Filter = TempFilter;
                 }
             }
@@ -1305,25 +1305,28 @@ namespace GaldeRel.Crm.Common2011.Helpers
         public static EntityMetadata GetEntityMetadata(IOrganizationService Service, string EntityName, bool RefreshFromDatabase = false, EntityFilters Filters = EntityFilters.All)
         {
             WriteTrace("ObjectHelper.GetEntityMetadata called");
-            if (mEntityMetadata == null)
+            EntityMetadata CachedEntityMetadata = null;
+            lock (mEntityMetadataLockObject)
             {
-                mEntityMetadata = new Dictionary<string, EntityMetadata>();
-            }
+                if (mEntityMetadata == null)
+                {
+                    mEntityMetadata = new Dictionary<string, EntityMetadata>();
+                }
 
-            //Clear the metadata if 8 hours has passed since it was retrieved.  This doesn't entirely clear the cached context but
-            // helps some.
-            if (DateTime.Now.Subtract(mDateLastRetrieved).TotalHours > 8)
-            {
-                lock (mEntityMetadataLockObject)
+                //Clear the metadata if 8 hours has passed since it was retrieved.  This doesn't entirely clear the cached context but
+                // helps some.
+                if (DateTime.Now.Subtract(mDateLastRetrieved).TotalHours > 8)
                 {
                     mEntityMetadata.Clear();
                     mDateLastRetrieved = DateTime.Now;
                 }
+
+                if (!RefreshFromDatabase) mEntityMetadata.TryGetValue(EntityName, out CachedEntityMetadata);
             }
 
             // The server call happens outside the lock, so two threads may both fetch the same
             // entity. The second result replaces the first under the lock.
-            if (!mEntityMetadata.ContainsKey(EntityName) || RefreshFromDatabase)
+            if (CachedEntityMetadata == null)
             {
                 //This actually calls an execute on the server so we will want to cache it.
                 RetrieveEntityRequest MetaRequest = new RetrieveEntityRequest();
@@ -1335,6 +1338,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
                 MetaRequest.RetrieveAsIfPublished = true;
                 RetrieveEntityResponse Response = (RetrieveEntityResponse)Service.Execute(MetaRequest);
                 EntityMetadata TempEntityMetadata = Response.EntityMetadata;
+                CachedEntityMetadata = TempEntityMetadata;
 
                 lock (mEntityMetadataLockObject)
                 {
@@ -1350,9 +1354,8 @@ namespace GaldeRel.Crm.Common2011.Helpers
                 }
             }
 
-            // Read outside the lock. The entry was added above or by an earlier call unless a
-            // concurrent 8-hour clear removed it in between.
-            return mEntityMetadata[EntityName];
+            // Either the entry read from the cache under the lock or the one retrieved above.
+            return CachedEntityMetadata;
         }
 
         /// <summary>
@@ -2419,7 +2422,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
                                 }
 
                                 //Set the id after we're sure all commands have run.
-                                ItemToCreate.Attributes.Add(ItemMeta[ItemToCreate.LogicalName].PrimaryIdAttribute, TempGUID);
+                                ItemToCreate.Attributes[ItemMeta[ItemToCreate.LogicalName].PrimaryIdAttribute] = TempGUID;
                                 ItemToCreate.Id = TempGUID;
                             }
 
@@ -2734,7 +2737,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
             {
                 AttributeMetadata PropertyAttribute = ItemMeta.Attribute(AttributeValueKeys);
                 string AttributeName = PropertyAttribute.SchemaName;
-                if (PropertyAttribute.IsCustomAttribute.Value == false)
+                if (PropertyAttribute.IsCustomAttribute.Value == false && PropertyAttribute.LogicalName != ItemMeta.PrimaryIdAttribute)
                 {
                     if (!string.IsNullOrEmpty(BaseTableUpdateKeyValues))
                     {
@@ -3085,9 +3088,11 @@ namespace GaldeRel.Crm.Common2011.Helpers
                 {
                     Filter = new FilterExpression(LogicalOperator.And);
 
-                    // With All in the list this path still filters by type, using each enum value
-                    // including All.
-                    Filter.AddCondition(new ConditionExpression("webresourcetype", ConditionOperator.In, (int[])ResourceTypes.Select(ResourceTemp => (int)ResourceTemp).ToArray()));
+                    // With All in the list no type condition is added, so every type is returned.
+                    if (!ResourceTypes.Contains(eResourceType.All))
+                    {
+                        Filter.AddCondition(new ConditionExpression("webresourcetype", ConditionOperator.In, (int[])ResourceTypes.Select(ResourceTemp => (int)ResourceTemp).ToArray()));
+                    }
                     if (NonHiddenOnly)
                     {
                         Filter.AddCondition(new ConditionExpression("ishidden", ConditionOperator.Equal, false));
