@@ -64,10 +64,10 @@ namespace GaldeRel.Crm.Common2011.Metadata
 
         public void Remove(Microsoft.Xrm.Sdk.Metadata.OptionSetMetadata Metadata)
         {
-            // Passes the id boxed as object, which selects the base Remove overload taking an
-            // object rather than the Guid overload here.
-            object MetadataId = Metadata.MetadataId;
-            base.Remove(MetadataId);
+            // Passes the id as a Guid, which selects the Guid overload here that removes the
+            // entry with a matching metadata id.
+            Guid MetadataId = Metadata.MetadataId.GetValueOrDefault();
+            Remove(MetadataId);
         }
     }
 }
