@@ -153,18 +153,29 @@ namespace GaldeRel.Crm.Common2011.Metadata
             // in the process, not just this one. Both locks are held while the cache is checked
             // and filled, so parallel callers cannot each start a full download.
             await mEntityMetadataLock.WaitAsync();
-
-            await mRefreshFromCRMLock.WaitAsync();
-            if (this.Entities == null || this.Entities.Count == 0)
+            try
             {
-                // The refresh lock is already held here, so the lock skip flag must be true.
-                // SemaphoreSlim is not reentrant, and passing false would make RefreshFromCRM wait
-                // on its own caller forever. The discovery service factory is invoked only when
-                // the cache is empty.
-                await RefreshFromCRM(getDiscoveryServiceMethod(), getOrganizationServiceMethod(), null, true);
+                await mRefreshFromCRMLock.WaitAsync();
+                try
+                {
+                    if (this.Entities == null || this.Entities.Count == 0)
+                    {
+                        // The refresh lock is already held here, so the lock skip flag must be true.
+                        // SemaphoreSlim is not reentrant, and passing false would make RefreshFromCRM wait
+                        // on its own caller forever. The discovery service factory is invoked only when
+                        // the cache is empty.
+                        await RefreshFromCRM(getDiscoveryServiceMethod(), getOrganizationServiceMethod(), null, true);
+                    }
+                }
+                finally
+                {
+                    mRefreshFromCRMLock.Release();
+                }
             }
-            mRefreshFromCRMLock.Release();
-            mEntityMetadataLock.Release();
+            finally
+            {
+                mEntityMetadataLock.Release();
+            }
             return this.mEntities;
         }
 
@@ -183,12 +194,20 @@ namespace GaldeRel.Crm.Common2011.Metadata
             {
                 //Don't have the entity metadata. Need to redownload!
                 Microsoft.Xrm.Sdk.Metadata.EntityMetadata Meta = await GetEntityMetadataFromCRM(EntityLogicalName, getOrganizationServiceMethod()).ConfigureAwait(false);
-                if (Meta != null)
-                    this.Entities.AddOrUpdateEntityMetadata(Meta);
+                await mRefreshFromCRMLock.WaitAsync().ConfigureAwait(false);
+                try
+                {
+                    if (Meta != null)
+                        this.Entities.AddOrUpdateEntityMetadata(Meta);
 
-                // The lookup reruns against mEntities itself, so it sees the entry that was just
-                // added.
-                Result = Entities.Where(EntityTemp => EntityLogicalName == EntityTemp.LogicalName).FirstOrDefault();
+                    // The lookup reruns against mEntities itself, so it sees the entry that was just
+                    // added.
+                    Result = Entities.Where(EntityTemp => EntityLogicalName == EntityTemp.LogicalName).FirstOrDefault();
+                }
+                finally
+                {
+                    mRefreshFromCRMLock.Release();
+                }
             }
             return Result;
         }
@@ -392,15 +411,19 @@ namespace GaldeRel.Crm.Common2011.Metadata
             }
             catch (Exception ex)
             {
-                // Errors are only logged. The method returns true whether or not the refresh
-                // worked, and the lock is released after the catch.
+                // Errors are logged, the lock is released, and the method returns false.
                 MetadataCache.LogException(ex);
+                if (!IgnoreAsyncLocks)
+                {
+                    mRefreshFromCRMLock.Release();
+                }
+                return false;
             }
             if (!IgnoreAsyncLocks)
             {
                 mRefreshFromCRMLock.Release();
             }
-            // Callers cannot tell a failed refresh from a successful one by this value.
+            // This value is reached only when the refresh completed.
             return true;
         }
 
@@ -577,6 +600,11 @@ namespace GaldeRel.Crm.Common2011.Metadata
             catch (Exception ex)
             {
                 MetadataCache.LogException(ex);
+                if (!IgnoreAsyncLocks)
+                {
+                    mRefreshFromCRMLock.Release();
+                }
+                return false;
             }
             if (!IgnoreAsyncLocks)
             {
