@@ -32,7 +32,7 @@ namespace GaldeRel.Utils
                 {
                     using (var LocalStream = new FileStream(LocalDestination, FileMode.Create, FileAccess.Write, FileShare.None))
                     {
-                        var Buffer = new byte[FileSize];
+                        var Buffer = new byte[4096];
                         int NumOfBytesRead = await WebStream.ReadAsync(Buffer, 0, Buffer.Length);
 
                         while (NumOfBytesRead > 0)
@@ -42,11 +42,11 @@ namespace GaldeRel.Utils
                             BytesRead += NumOfBytesRead;
 
                             double ConvertedBytesRead = Convert.ToDouble(BytesRead);
-                            double ConvertedBytesLength = Convert.ToDouble(Buffer.Length);
+                            double ConvertedBytesLength = Convert.ToDouble(FileSize);
                             double TotalPercent = ConvertedBytesRead / ConvertedBytesLength;
-                            int TruncValue = Convert.ToInt32(Math.Truncate(TotalPercent * 100));
+                            int TruncValue = FileSize > 0 ? Convert.ToInt32(Math.Truncate(TotalPercent * 100)) : 0;
 
-                            if (Progress != null)
+                            if (Progress != null && FileSize > 0)
                                 Progress.Report(TruncValue);
 
                             NumOfBytesRead = await WebStream.ReadAsync(Buffer, 0, Buffer.Length);
