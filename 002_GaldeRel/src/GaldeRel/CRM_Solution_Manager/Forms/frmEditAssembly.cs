@@ -164,7 +164,7 @@ namespace GaldeRel.CRM_Solution_Manager.Forms
 			RadioGroupIsolationMode.EditValue = (int)mAssembly.IsolationMode;
 			RadioGroupAssemblyLocation.EditValue = (int)mAssembly.SourceType;
 			MemoEditDescription.Text = mAssembly.Description;
-			TextEditVersion.Text = mAssembly.Version.ToString(4);
+			TextEditVersion.Text = mAssembly.Version.ToString();
 			TextEditAssemblyFileName.Text = mAssembly.ServerPath;
 			// New registrations default the disk file name to the assembly name plus ".dll".
 			if (mAssembly.Id == Guid.Empty)
