@@ -189,8 +189,11 @@ namespace CRM_Solution_Manager.Forms
 				this.checkEditAddToCurrentSolution.Text = "Add the items to the selected CRM solution for this project: '" + mCurrentDefaultSolution.DisplayName + "'";
 
 			// When the project's current solution is not in the visible list, the first solution
-			// whose name starts with "Default" is chosen; null if there is none.
+			// whose name starts with "Default" is chosen; null if there is none, and then the
+			// handler that loads the items is called directly.
 			this.LookUpEditSolution.EditValue = this.mCurrentDefaultSolution != null ? mCurrentDefaultSolution : mSolutionContainers.Where(SolutionTemp => SolutionTemp.Name.StartsWith("Default")).FirstOrDefault();
+			if (this.LookUpEditSolution.EditValue == null)
+				LookUpEditSolution_EditValueChanged(this.LookUpEditSolution, EventArgs.Empty);
 		}
 
 		async Task<bool> LoadItems()
