@@ -122,6 +122,13 @@ namespace CRMSolutionManager.Tests
                 Assert.Equal(5, Rating.MaxValue);
                 Assert.True(File.Exists(Cache.FileName));
                 File.Delete(Cache.FileName);
+
+                // A failed connection on an empty cache must not leave the shared locks held.
+                var Empty = new OrganizationMetadata { OrganizationURL = Connection.OrganizationURL };
+                await Assert.ThrowsAsync<EndpointNotFoundException>(() => Empty.GetEntityMetadatas(() => { throw new EndpointNotFoundException("down"); }, () => Service));
+                var Fetch = Empty.GetEntityMetadatas(() => Server.Discovery(Connection), () => Service);
+                Assert.Same(Fetch, await System.Threading.Tasks.Task.WhenAny(Fetch, System.Threading.Tasks.Task.Delay(30000)));
+                Assert.Contains(await Fetch, e => e.LogicalName == "account");
             }
         }
 
