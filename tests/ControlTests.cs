@@ -117,6 +117,12 @@ namespace CRMSolutionManager.Tests
 
                 Tree.Nodes[1].Checked = true;
                 Assert.Equal(new[] { Tree.Nodes[1] }, Tree.CheckedNodes.ToArray());
+
+                // With AllowCheckAll off no box is drawn there, so the same click checks nothing.
+                Tree.Nodes[1].Checked = false;
+                Tree.AllowCheckAll = false;
+                Tree.ClickHeaderCheckBox();
+                Assert.Empty(Tree.CheckedNodes);
             }
         }
 
@@ -131,6 +137,10 @@ namespace CRMSolutionManager.Tests
                 Edit.Text = "abc";
                 Assert.Equal(new Version(1, 2, 3, 4), Edit.Version);
                 Assert.Equal("1.2.3.4", Edit.Text);
+                Edit.Text = "1a";
+                Assert.Equal(new Version(1, 2, 3, 4), Edit.Version);
+                Edit.Version = new Version(1, 2);
+                Assert.Equal("1.2", Edit.Text);
             }
         }
     }

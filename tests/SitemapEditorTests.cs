@@ -195,6 +195,12 @@ namespace CRMSolutionManager.Tests
                 Assert.True(Open.Shows("layoutControlItem14"));
                 Assert.False(Open.Field<BarButtonItem>("BarButtonItemMoveUp").Enabled);
 
+                // With the Settings area expanded too, a sub-area focused in the Sales area's tree is still shown.
+                typeof(SitemapEditor).GetMethod("GroupFocused", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Open.Editor, new object[] { Open.NavBar.Groups[1] });
+                Assert.Equal("Area: Settings", Open.Caption);
+                Open.Focus("nav_accts");
+                Assert.Equal("Sub Area: Accounts", Open.Caption);
+
                 // Showing and moving around edits nothing.
                 Assert.True(XNode.DeepEquals(XDocument.Parse(Sitemap), Open.Editor.Document));
             }
