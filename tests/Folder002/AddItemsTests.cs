@@ -188,11 +188,14 @@ namespace CRMSolutionManager.Tests
                 WebsiteProject Link = LinkProject(Server, out Project);
 
                 List<string> Items = null;
+                // No current solution, and the stand-in's "Default" solution is hidden: the wizard loads with no solution chosen.
+                bool Loaded = false;
                 using (frmWebResourceProjectWizard Wizard = new frmWebResourceProjectWizard(CRM_Solution_ManagerPackage.CreateNewService(), CRM_Solution_ManagerPackage.DeploymentVersion, Project, Link))
                 {
                     MyTreeList Tree = UserScript.Find<MyTreeList>(Wizard, "TreeListResources");
                     LookUpEdit Solutions = UserScript.Find<LookUpEdit>(Wizard, "LookUpEditSolution");
                     using (UserScript User = new UserScript(
+                        () => { UserScript.WaitFor(() => Wizard.Enabled); Loaded = Wizard.Enabled; },
                         () => Solutions.EditValue = ((IEnumerable<CRM_Solution_Manager_Common.ProxyClasses.Solution>)Solutions.Properties.DataSource).Single(SolutionTemp => SolutionTemp.Name == "ContosoCustomizations"),
                         () => Items = Listed(Tree),
                         () => Check(Tree, "Account form script"),
@@ -203,6 +206,7 @@ namespace CRMSolutionManager.Tests
                     }
                 }
 
+                Assert.True(Loaded);
                 Assert.Contains("Account form script", Items);
                 Assert.DoesNotContain("Site styles", Items);
                 Assert.Contains("Accounts by Industry", Items);

@@ -99,6 +99,14 @@ namespace CRMSolutionManager.Tests
             UserScript.Find<WizardControl>(Wizard, "wizardControl1").Controls.OfType<Button>().First(ButtonTemp => ButtonTemp.Text == "Next >" || ButtonTemp.Text == "Finish").PerformClick();
         }
 
+        /// <summary>
+        /// Presses the wizard's Back.
+        /// </summary>
+        private static void Back(Form Wizard)
+        {
+            UserScript.Find<WizardControl>(Wizard, "wizardControl1").Controls.OfType<Button>().First(ButtonTemp => ButtonTemp.Text == "< Back").PerformClick();
+        }
+
         [Fact]
         public void NewItemWizardCreatesTheFilesWebResourceInTheProjectsSolution()
         {
@@ -113,8 +121,16 @@ namespace CRMSolutionManager.Tests
                 File.RelativeFilePath = Path.Combine(mDirectory, "rating.js");
                 System.IO.File.WriteAllText(File.RelativeFilePath, "var rating = 1;");
 
+                // The user first links an existing script, then goes back and makes a new item after all.
+                Guid Linked = Guid.Empty;
                 using (frmNewCRMFile Wizard = new frmNewCRMFile(CRM_Solution_ManagerPackage.DiscoveryService, Service, File, "rating.js"))
                 using (UserScript User = new UserScript(
+                    () => UserScript.Find<RadioGroup>(Wizard, "RadioGroupFileType").EditValue = "Existing",
+                    () => Next(Wizard),
+                    () => { Next(Wizard); Linked = File.CRMId; },
+                    () => Back(Wizard),
+                    () => Back(Wizard),
+                    () => UserScript.Find<RadioGroup>(Wizard, "RadioGroupFileType").EditValue = "New",
                     () => Next(Wizard),
                     () => UserScript.Find<TextEdit>(Wizard, "TextEditDisplayName").Text = "Rating",
                     () => UserScript.Find<MemoEdit>(Wizard, "MemoEditDescription").Text = "Rates accounts.",
@@ -126,6 +142,8 @@ namespace CRMSolutionManager.Tests
                     Assert.True(new CRM_Solution_ManagerPackage().UpdateFile(Service, File, Wizard.Entity, Wizard.SelectedSolutionUniqueName, false).Successfull);
                 }
 
+                Assert.NotEqual(Guid.Empty, Linked);
+                Assert.NotEqual(Linked, File.CRMId);
                 Entity Record = Service.Retrieve("webresource", File.CRMId, new ColumnSet("name", "displayname", "description", "content", "webresourcetype"));
                 Assert.StartsWith("new_", Record.GetAttributeValue<string>("name"));
                 Assert.EndsWith("rating.js", Record.GetAttributeValue<string>("name"));
@@ -224,6 +242,17 @@ namespace CRMSolutionManager.Tests
                 Assert.Equal(LitwareId, File.DebugInfo.Entity.Id);
                 // Saved, unpublished: the form publishes only the app's own web resource categories.
                 Assert.Equal("Runs on the account and lead forms.", ObjectHelper.GetUnPublishedEntityById(Service, "webresource", AccountScriptId, new ColumnSet("description")).GetAttributeValue<string>("description"));
+
+                // Reopened as creating an account (no record id, so no entity type shown), the dialog saves as it is.
+                File.DebugInfo.DebugType = eDebugType.CreateEntity;
+                File.DebugInfo.Entity.Id = Guid.Empty;
+                using (frmEditCRMFile Dialog = new frmEditCRMFile(File))
+                using (UserScript User = new UserScript(() => { WaitFor(() => !Field<bool>(Dialog, "mIsLoading")); UserScript.Find<SimpleButton>(Dialog, "simpleButtonOK").PerformClick(); }))
+                {
+                    Assert.Equal(DialogResult.OK, Dialog.ShowDialog());
+                }
+                Assert.Equal(eDebugType.CreateEntity, File.DebugInfo.DebugType);
+                Assert.Equal("account", File.DebugInfo.Entity.LogicalName);
             }
         }
 
