@@ -241,7 +241,7 @@ namespace GaldeRel.Crm.Common2011
         RichText = CodeFile,
 
         TypeScriptFile = TypeScript,
-        // Addable, but never downloaded (menus in CRM_Solution_ManagerPackage.5).
+        // Addable, but never downloaded (menus in CRM_Solution_ManagerPackage.QueryStatus).
         JScriptServer = TypeScript,
         // Script text previewed like JS (frmPreviousVersions).
         CustomScript = TypeScript,
@@ -271,7 +271,7 @@ namespace GaldeRel.Crm.Common2011
         HtmlWebpage = WebPage,
         ClassicWebpage = WebPage,
         Webresource = WebPage,
-        // Text to decode on revert (CRM_Solution_ManagerPackage.6), where HTML alone misses HTMLFile.
+        // Text to decode on revert (CRM_Solution_ManagerPackage.Download), where HTML alone misses HTMLFile.
         Xaml = WebPage,
 
         Vector_Image = Vector
