@@ -1038,7 +1038,7 @@ namespace CRM_Solution_Manager_Common
             this.LookUpEditDefaultDashboard.StyleController = this.layoutControl1;
             this.LookUpEditDefaultDashboard.TabIndex = 11;
             this.LookUpEditDefaultDashboard.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.LookUpEditDefaultDashboard_ButtonClick);
-            this.LookUpEditDefaultDashboard.EditValueChanged += new System.EventHandler(this.LookUpEditDashboard_EditValueChanged);
+            this.LookUpEditDefaultDashboard.EditValueChanged += new System.EventHandler(this.LookUpEditDefaultDashboard_EditValueChanged);
             // 
             // ImageComboBoxEditOutlookShortcutIcon
             // 

@@ -14,7 +14,7 @@ namespace CRM_Solution_Manager_Common
 {
     public partial class SitemapEditor : DevExpress.XtraEditors.XtraUserControl
     {
-        private void LookUpEditDashboard_EditValueChanged(object sender, EventArgs e)
+        private void LookUpEditDefaultDashboard_EditValueChanged(object sender, EventArgs e)
         {
             // Validating first pushes the text the user picked into EditValue before the bindings
             // read it, so the write below uses the new choice.

@@ -520,7 +520,7 @@ namespace CRM_Solution_Manager.Forms
             this.TreeListResources.GetCustomSummaryValue += TreeListResources_GetCustomSummaryValue;
             this.TreeListResources.BeforeCheckNode += TreeListResources_BeforeCheckNode;
             this.TreeListResources.AfterCheckNode += TreeListResources_AfterCheckNode;
-            this.TreeListResources.CustomDrawNodeCheckBox += treeList1_CustomDrawNodeCheckBox;
+            this.TreeListResources.CustomDrawNodeCheckBox += TreeListResources_CustomDrawNodeCheckBox;
             this.TreeListResources.FilterNode += TreeListResources_FilterNode;
             // 
             // TreeListColumnName
@@ -1206,7 +1206,7 @@ namespace CRM_Solution_Manager.Forms
             this.Name = "frmAddProjectItems";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Add Items to Project from CRM";
-            this.Load += new System.EventHandler(this.frmCRMProjectWizard_Load);
+            this.Load += new System.EventHandler(this.frmAddProjectItems_Load);
             this.Shown += new System.EventHandler(this.frmAddProjectItems_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.layoutControl1)).EndInit();
             this.layoutControl1.ResumeLayout(false);

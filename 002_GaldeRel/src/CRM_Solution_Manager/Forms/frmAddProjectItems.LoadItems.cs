@@ -39,7 +39,7 @@ namespace CRM_Solution_Manager.Forms
         /// tree is left as far as it got; the splash screen is still closed, the form re-enabled
         /// and true returned, so the caller never sees an error.
         /// </summary>
-        private async Task<bool> InitializeAndParseCode()
+        private async Task<bool> LoadItemsFromCRM()
         {
             try
             {

@@ -166,7 +166,7 @@ namespace CRM_Solution_Manager.Forms
 
 		#region Events
 
-		private void frmCRMProjectWizard_Load(object sender, EventArgs e)
+		private void frmAddProjectItems_Load(object sender, EventArgs e)
 		{
 			// The form stays disabled through the load; nothing shown re-enables it or closes the
 			// splash screen.
@@ -198,7 +198,7 @@ namespace CRM_Solution_Manager.Forms
 
 		async Task<bool> LoadItems()
 		{
-			return await InitializeAndParseCode();
+			return await LoadItemsFromCRM();
 		}
 
 		private bool AreChildNodesChecked(TreeListNode Node)
@@ -387,7 +387,7 @@ namespace CRM_Solution_Manager.Forms
 
 		}
 
-		private void treeList1_CustomDrawNodeCheckBox(object sender, DevExpress.XtraTreeList.CustomDrawNodeCheckBoxEventArgs e)
+		private void TreeListResources_CustomDrawNodeCheckBox(object sender, DevExpress.XtraTreeList.CustomDrawNodeCheckBoxEventArgs e)
 		{
 			// Drawn disabled to match BeforeCheckNode, which refuses the check for the same nodes.
 			if (!this.CanCheckNode(e.Node))

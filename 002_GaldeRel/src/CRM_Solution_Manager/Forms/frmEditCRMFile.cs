@@ -129,7 +129,7 @@ namespace CRM_Solution_Manager.Forms
         /// </summary>
         /// <param name="sender">Not used</param>
         /// <param name="e">Not used</param>
-        private async void frmCRMFile_Load(object sender, EventArgs e)
+        private async void frmEditCRMFile_Load(object sender, EventArgs e)
         {
             DateEditPublished.Visible = true;
             mService = CRM_Solution_ManagerPackage.CreateNewService();
@@ -225,7 +225,7 @@ namespace CRM_Solution_Manager.Forms
         /// </summary>
         /// <param name="sender">Not used</param>
         /// <param name="e">Not used</param>
-        private void lookUpEditEntity_ButtonPressed(object sender, ButtonPressedEventArgs e)
+        private void lookUpEditEntityType_ButtonPressed(object sender, ButtonPressedEventArgs e)
         {
             // Only the Delete button clears the entity type. Other buttons just revalidate, and
             // the combo opens on its own.
@@ -292,7 +292,7 @@ namespace CRM_Solution_Manager.Forms
         /// </summary>
         /// <param name="sender">Not used</param>
         /// <param name="e">Not used</param>
-        private void lookUpEditEntity_EditValueChanged(object sender, EventArgs e)
+        private void lookUpEditEntityType_EditValueChanged(object sender, EventArgs e)
         {
             ValidateForm();
         }
@@ -716,8 +716,8 @@ namespace CRM_Solution_Manager.Forms
             this.lookUpEditEntityType.Size = new System.Drawing.Size(293, 20);
             this.lookUpEditEntityType.StyleController = this.layoutControl2;
             this.lookUpEditEntityType.TabIndex = 20;
-            this.lookUpEditEntityType.ButtonPressed += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.lookUpEditEntity_ButtonPressed);
-            this.lookUpEditEntityType.EditValueChanged += new System.EventHandler(this.lookUpEditEntity_EditValueChanged);
+            this.lookUpEditEntityType.ButtonPressed += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.lookUpEditEntityType_ButtonPressed);
+            this.lookUpEditEntityType.EditValueChanged += new System.EventHandler(this.lookUpEditEntityType_EditValueChanged);
             // 
             // TextEditCustomDebugURL
             // 
@@ -976,7 +976,7 @@ namespace CRM_Solution_Manager.Forms
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Edit File Properties";
-            this.Load += new System.EventHandler(this.frmCRMFile_Load);
+            this.Load += new System.EventHandler(this.frmEditCRMFile_Load);
             ((System.ComponentModel.ISupportInitialize)(this.layoutControl2)).EndInit();
             this.layoutControl2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.CheckEditAutoBackup.Properties)).EndInit();

@@ -529,7 +529,7 @@ namespace CRM_Solution_Manager.Forms
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "frmNewCRMFile";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Load += new System.EventHandler(this.frmCRMFile_Load);
+            this.Load += new System.EventHandler(this.frmNewCRMFile_Load);
             ((System.ComponentModel.ISupportInitialize)(this.wizardControl1)).EndInit();
             this.wizardControl1.ResumeLayout(false);
             this.WizardPageType.ResumeLayout(false);

@@ -61,7 +61,7 @@ namespace CRM_Solution_Manager.Forms
             mFileNameForSuggestedNames = FileNameForSuggestedNames;
         }
 
-        private void frmCRMFile_Load(object sender, EventArgs e)
+        private void frmNewCRMFile_Load(object sender, EventArgs e)
         {
             mPublishers = mService.RetrieveProxies<Publisher>();
             mSolutionContainers = mService.RetrieveProxies<Solution>();

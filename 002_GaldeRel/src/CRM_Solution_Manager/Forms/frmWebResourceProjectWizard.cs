@@ -148,7 +148,7 @@ namespace CRM_Solution_Manager.Forms
         /// LookUpEditSolution.EditValue at the end raises EditValueChanged, and that handler runs
         /// the first LoadItems. When EditValue stays null, the handler is called directly.
         /// </summary>
-        private void frmCRMProjectWizard_Load(object sender, EventArgs e)
+        private void frmWebResourceProjectWizard_Load(object sender, EventArgs e)
         {
             this.Enabled = false;
 
@@ -736,7 +736,7 @@ namespace CRM_Solution_Manager.Forms
         /// Non-checkable nodes are drawn with a disabled checkbox. This matches what
         /// BeforeCheckNode refuses.
         /// </summary>
-        private void treeList1_CustomDrawNodeCheckBox(object sender, CustomDrawNodeCheckBoxEventArgs e)
+        private void TreeListResources_CustomDrawNodeCheckBox(object sender, CustomDrawNodeCheckBoxEventArgs e)
         {
             if (!CanCheckNode(e.Node))
             {
@@ -1708,7 +1708,7 @@ namespace CRM_Solution_Manager.Forms
             this.TreeListResources.GetCustomSummaryValue += new DevExpress.XtraTreeList.GetCustomSummaryValueEventHandler(this.TreeListResources_GetCustomSummaryValue);
             this.TreeListResources.BeforeCheckNode += new DevExpress.XtraTreeList.CheckNodeEventHandler(this.TreeListResources_BeforeCheckNode);
             this.TreeListResources.AfterCheckNode += new DevExpress.XtraTreeList.NodeEventHandler(this.TreeListResources_AfterCheckNode);
-            this.TreeListResources.CustomDrawNodeCheckBox += new DevExpress.XtraTreeList.CustomDrawNodeCheckBoxEventHandler(this.treeList1_CustomDrawNodeCheckBox);
+            this.TreeListResources.CustomDrawNodeCheckBox += new DevExpress.XtraTreeList.CustomDrawNodeCheckBoxEventHandler(this.TreeListResources_CustomDrawNodeCheckBox);
             // 
             // TreeListColumnName
             // 
@@ -2237,7 +2237,7 @@ namespace CRM_Solution_Manager.Forms
             this.Name = "frmWebResourceProjectWizard";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Add Web Resources from CRM";
-            this.Load += new System.EventHandler(this.frmCRMProjectWizard_Load);
+            this.Load += new System.EventHandler(this.frmWebResourceProjectWizard_Load);
             ((System.ComponentModel.ISupportInitialize)(this.layoutControl1)).EndInit();
             this.layoutControl1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.textEditCSSPath.Properties)).EndInit();

@@ -411,8 +411,8 @@ namespace GaldeRel.CRM_Solution_Manager
                                                                                             proxyClass.ProgrammingLanguage,
                                                                                             proxyClass.Project.Organization.OrganizationPreferences);
 
-                                string iproxyClassCode = proxyHelper.GetProxyClass(proxyClass.Project, refreshedMeta, existingProxyClasses);
-                                WriteFileToDisk(eResourceType.ServiceContext, proxyClass.FilePath, iproxyClassCode);
+                                string proxyClassCode = proxyHelper.GetProxyClass(proxyClass.Project, refreshedMeta, existingProxyClasses);
+                                WriteFileToDisk(eResourceType.ServiceContext, proxyClass.FilePath, proxyClassCode);
                             }
 
                             //

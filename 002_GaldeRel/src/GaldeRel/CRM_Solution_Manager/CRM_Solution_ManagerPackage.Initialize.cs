@@ -142,12 +142,12 @@ namespace GaldeRel.CRM_Solution_Manager
 
                     // CRM Button
 
-                    CommandID settingsCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 307);
-                    OleMenuCommand settingsCommandMenuItem = new OleMenuCommand(new EventHandler(EditOrganizationDetailsButton_Clicked), settingsCommand);
+                    CommandID editOrganizationDetailsCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 307);
+                    OleMenuCommand editOrganizationDetailsCommandMenuItem = new OleMenuCommand(new EventHandler(EditOrganizationDetailsButton_Clicked), editOrganizationDetailsCommand);
                     // Text set here replaces the caption from the command table at runtime.
-                    settingsCommandMenuItem.Text = "Edit Organization Details";
-                    settingsCommandMenuItem.BeforeQueryStatus += EditOrganizationDetailsButton_BeforeQueryStatus;
-                    mcs.AddCommand(settingsCommandMenuItem);
+                    editOrganizationDetailsCommandMenuItem.Text = "Edit Organization Details";
+                    editOrganizationDetailsCommandMenuItem.BeforeQueryStatus += EditOrganizationDetailsButton_BeforeQueryStatus;
+                    mcs.AddCommand(editOrganizationDetailsCommandMenuItem);
 
                     CommandID changeOrganizationCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 295);
                     OleMenuCommand changeOrganizationCommandMenuItem = new OleMenuCommand(new EventHandler(ChangeOrganizationButton_Clicked), changeOrganizationCommand);

@@ -359,7 +359,7 @@ namespace GaldeRel.CRM_Solution_Manager
 
         private List<Project> GetSelectedProjects()
         {
-            List<Project> PRojectItems = new List<Project>();
+            List<Project> SelectedProjects = new List<Project>();
 
             UIHierarchy uih = (UIHierarchy)mApplicationObject.ToolWindows.SolutionExplorer;
 
@@ -368,11 +368,11 @@ namespace GaldeRel.CRM_Solution_Manager
             {
                 if (item.Object is Project)
                 {
-                    PRojectItems.Add((Project)item.Object);
+                    SelectedProjects.Add((Project)item.Object);
                 }
             }
 
-            return PRojectItems;
+            return SelectedProjects;
         }
 
         internal UpdateResult UpdateFile(IOrganizationService Service, GaldeRel.CRM_Solution_Manager.ApplicationObjects.FileLinkBase File, Entity CRMEntity, string SolutionUniqueName, bool Publish)

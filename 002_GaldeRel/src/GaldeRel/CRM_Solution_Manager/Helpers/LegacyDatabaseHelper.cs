@@ -180,10 +180,10 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
 				ComputerInfo ComputerInfoTemp = FindComputerInfo(UnitOfWork);
 				if (ComputerInfoTemp != null)
 				{
-					BinaryOperator StupidTemp = new BinaryOperator("GlobalSolution.OrganizationURL", OrganizationURL);
-					BinaryOperator OrganizationURLFilterTemp = new BinaryOperator("FilePath", SolutionName);
+					BinaryOperator OrganizationURLFilterTemp = new BinaryOperator("GlobalSolution.OrganizationURL", OrganizationURL);
+					BinaryOperator FilePathFilterTemp = new BinaryOperator("FilePath", SolutionName);
 					BinaryOperator ComputerInfoFilterTemp = new BinaryOperator("ComputerInfo", ComputerInfoTemp);
-					UserSolution UserSolutionTemp = UnitOfWork.FindObject<UserSolution>(new GroupOperator(OrganizationURLFilterTemp, ComputerInfoFilterTemp, StupidTemp));
+					UserSolution UserSolutionTemp = UnitOfWork.FindObject<UserSolution>(new GroupOperator(FilePathFilterTemp, ComputerInfoFilterTemp, OrganizationURLFilterTemp));
 					return UserSolutionTemp;
 				}
 				return null;
@@ -206,9 +206,9 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
 				ComputerInfo ComputerInfoTemp = FindComputerInfo(UnitOfWork);
 				if (ComputerInfoTemp != null)
 				{
-					BinaryOperator OrganizationURLFilterTemp = new BinaryOperator("FilePath", SolutionName);
+					BinaryOperator FilePathFilterTemp = new BinaryOperator("FilePath", SolutionName);
 					BinaryOperator ComputerInfoFilterTemp = new BinaryOperator("ComputerInfo", ComputerInfoTemp);
-					GroupOperator GroupTemp = new GroupOperator(OrganizationURLFilterTemp, ComputerInfoFilterTemp);
+					GroupOperator GroupTemp = new GroupOperator(FilePathFilterTemp, ComputerInfoFilterTemp);
 					XPCollection<UserSolution> SolutionsTemp = new XPCollection<UserSolution>(UnitOfWork, GroupTemp);
 					return SolutionsTemp;
 				}
