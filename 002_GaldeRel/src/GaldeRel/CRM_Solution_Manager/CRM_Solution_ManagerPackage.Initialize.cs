@@ -97,7 +97,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     Logger.LogInfo("Create all the commands.");
                     // SolutionMenu
 
-                    CommandID newSolutionCommand = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, 293);
+                    CommandID newSolutionCommand = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerNewSolution);
                     // Each numeric id must match the command id declared for this command set in
                     // the package's command table. Otherwise the handler is never reached.
                     OleMenuCommand newSolutionCommandMenuItem = new OleMenuCommand(new EventHandler(CreateNewSolutionButton_Clicked), newSolutionCommand);
@@ -107,7 +107,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     mcs.AddCommand(newSolutionCommandMenuItem);
 
                     // ToolsMenu
-                    CommandID solutionOptionsCommand = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, 258);
+                    CommandID solutionOptionsCommand = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerOptions);
                     OleMenuCommand solutionOptionsCommandMenuItem = new OleMenuCommand(new EventHandler(OptionsButton_Clicked), solutionOptionsCommand);
                     // This command has no status handler, so it keeps its default state and is
                     // always shown.
@@ -130,11 +130,11 @@ namespace GaldeRel.CRM_Solution_Manager
 
                     // HelpMenu
 
-                    CommandID helpCommand = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, 294);
+                    CommandID helpCommand = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerHelp);
                     OleMenuCommand helpCommandMenuItem = new OleMenuCommand(new EventHandler(HelpButton_Clicked), helpCommand);
                     mcs.AddCommand(helpCommandMenuItem);
 
-                    CommandID aboutCommand = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, 262);
+                    CommandID aboutCommand = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerAbout);
                     OleMenuCommand aboutCommandMenuItem = new OleMenuCommand(new EventHandler(AboutButton_Clicked), aboutCommand);
                     mcs.AddCommand(aboutCommandMenuItem);
 
@@ -142,20 +142,20 @@ namespace GaldeRel.CRM_Solution_Manager
 
                     // CRM Button
 
-                    CommandID editOrganizationDetailsCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 307);
+                    CommandID editOrganizationDetailsCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerEditOrganizationDetails);
                     OleMenuCommand editOrganizationDetailsCommandMenuItem = new OleMenuCommand(new EventHandler(EditOrganizationDetailsButton_Clicked), editOrganizationDetailsCommand);
                     // Text set here replaces the caption from the command table at runtime.
                     editOrganizationDetailsCommandMenuItem.Text = "Edit Organization Details";
                     editOrganizationDetailsCommandMenuItem.BeforeQueryStatus += EditOrganizationDetailsButton_BeforeQueryStatus;
                     mcs.AddCommand(editOrganizationDetailsCommandMenuItem);
 
-                    CommandID changeOrganizationCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 295);
+                    CommandID changeOrganizationCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerChangeOrganization);
                     OleMenuCommand changeOrganizationCommandMenuItem = new OleMenuCommand(new EventHandler(ChangeOrganizationButton_Clicked), changeOrganizationCommand);
                     changeOrganizationCommandMenuItem.Text = "Change Organization";
                     changeOrganizationCommandMenuItem.BeforeQueryStatus += ChangeOrganizationButton_BeforeQueryStatus;
                     mcs.AddCommand(changeOrganizationCommandMenuItem);
 
-                    CommandID refreshMetadataCacheCommand_Async = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 323);
+                    CommandID refreshMetadataCacheCommand_Async = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerRefreshMetadata);
                     // The async and clear-cache commands share this body and differ only in the
                     // flag passed. Exceptions are logged, not shown to the user.
                     OleMenuCommand refreshMetadataCacheCommandMenuItem_Async = new OleMenuCommand((sender, e) => {
@@ -191,7 +191,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     };
                     mcs.AddCommand(refreshMetadataCacheCommandMenuItem_Async);
 
-                    CommandID refreshMetadataCacheCommand_Clear = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 324);
+                    CommandID refreshMetadataCacheCommand_Clear = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerClearCacheAndRefreshMetadata);
                     OleMenuCommand refreshMetadataCacheCommandMenuItem_Clear = new OleMenuCommand((sender, e) => {
                         Cursor.Current = Cursors.WaitCursor;
 
@@ -217,7 +217,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     };
                     mcs.AddCommand(refreshMetadataCacheCommandMenuItem_Clear);
 
-                    CommandID addOrganizationCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 272);
+                    CommandID addOrganizationCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerAddOrganization);
                     OleMenuCommand addOrganizationCommandMenuItem = new OleMenuCommand(new EventHandler(AddOrganizationButton_Clicked), addOrganizationCommand);
                     addOrganizationCommandMenuItem.Text = "Add Organization";
                     addOrganizationCommandMenuItem.BeforeQueryStatus += (sender, e) =>
@@ -230,7 +230,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     };
                     mcs.AddCommand(addOrganizationCommandMenuItem);
 
-                    CommandID updateAllSelectedItemsButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 313);
+                    CommandID updateAllSelectedItemsButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerUpdateAll);
                     OleMenuCommand updateAllSelectedItemsMenuItem = new OleMenuCommand(new EventHandler(UpdateAllButton_Clicked), updateAllSelectedItemsButton);
                     updateAllSelectedItemsMenuItem.Text = "Update All Items";
                     updateAllSelectedItemsMenuItem.BeforeQueryStatus += (sender, e) =>
@@ -258,7 +258,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     };
                     mcs.AddCommand(updateAllSelectedItemsMenuItem);
 
-                    CommandID updateAndPublishAllSelectedItemsButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 320);
+                    CommandID updateAndPublishAllSelectedItemsButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerUpdateAndPublishAll);
                     OleMenuCommand updateAndPublishAllSelectedItemsMenuItem = new OleMenuCommand(new EventHandler(UpdateAndPublishAllButton_Clicked), updateAndPublishAllSelectedItemsButton);
                     updateAndPublishAllSelectedItemsMenuItem.Text = "Update And Publish All Items";
                     updateAndPublishAllSelectedItemsMenuItem.BeforeQueryStatus += (sender, e) =>
@@ -282,7 +282,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     };
                     mcs.AddCommand(updateAndPublishAllSelectedItemsMenuItem);
 
-                    CommandID removeLinkCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 290);
+                    CommandID removeLinkCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerRemoveSolution);
                     OleMenuCommand removeLinkCommandMenuItem = new OleMenuCommand(new EventHandler(RemoveOrganizationButton_Clicked), removeLinkCommand);
                     removeLinkCommandMenuItem.Text = "Remove Organization Link";
                     removeLinkCommandMenuItem.BeforeQueryStatus += (sender, e) =>
@@ -295,7 +295,7 @@ namespace GaldeRel.CRM_Solution_Manager
                     };
                     mcs.AddCommand(removeLinkCommandMenuItem);
 
-                    CommandID editPluginsAndSteps = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 296);
+                    CommandID editPluginsAndSteps = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerEditPluginsAndSteps);
                     OleMenuCommand editPluginsAndStepsMenuItem = new OleMenuCommand(new EventHandler(EditPluginsAndStepsButton_Clicked), editPluginsAndSteps);
                     editPluginsAndStepsMenuItem.Text = "Edit Plugins and Steps";
                     // All three solution-level editors share one status handler, so they always
@@ -303,13 +303,13 @@ namespace GaldeRel.CRM_Solution_Manager
                     editPluginsAndStepsMenuItem.BeforeQueryStatus += SolutionContextMenuButton_BeforeQueryStatus;
                     mcs.AddCommand(editPluginsAndStepsMenuItem);
 
-                    CommandID editEntitySecurity = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 309);
+                    CommandID editEntitySecurity = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerEditEntitySecurity);
                     OleMenuCommand editEntitySecurityMenuItem = new OleMenuCommand(new EventHandler(EditEntitySecurityButton_Clicked), editEntitySecurity);
                     editEntitySecurityMenuItem.Text = "Edit Entity Security";
                     editEntitySecurityMenuItem.BeforeQueryStatus += SolutionContextMenuButton_BeforeQueryStatus;
                     mcs.AddCommand(editEntitySecurityMenuItem);
 
-                    CommandID editSitemap = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 310);
+                    CommandID editSitemap = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerEditSitemap);
                     OleMenuCommand editSitemapMenuItem = new OleMenuCommand(new EventHandler(EditSitemapButton_Clicked), editSitemap);
                     editSitemapMenuItem.Text = "Edit Sitemap";
                     editSitemapMenuItem.BeforeQueryStatus += SolutionContextMenuButton_BeforeQueryStatus;
@@ -317,25 +317,25 @@ namespace GaldeRel.CRM_Solution_Manager
 
                     // New Project Context Menu
 
-                    CommandID addNewResourcesProjectButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 297);
+                    CommandID addNewResourcesProjectButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionAddNewResourcesProject);
                     OleMenuCommand addNewResourcesProjectMenuItem = new OleMenuCommand(new EventHandler(AddNewResourcesProjectButton_Clicked), addNewResourcesProjectButton);
                     addNewResourcesProjectMenuItem.Text = "Resources Project";
                     addNewResourcesProjectMenuItem.BeforeQueryStatus += AddNewResourcesProjectButton_BeforeQueryStatus;
                     mcs.AddCommand(addNewResourcesProjectMenuItem);
 
-                    CommandID addNewReportsProjectButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 304);
+                    CommandID addNewReportsProjectButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionAddNewReportsProject);
                     OleMenuCommand addNewReportsProjectMenuItem = new OleMenuCommand(new EventHandler(AddNewReportsProjectButton_Clicked), addNewReportsProjectButton);
                     addNewReportsProjectMenuItem.Text = "Report Project";
                     addNewReportsProjectMenuItem.BeforeQueryStatus += AddNewReportsProjectButton_BeforeQueryStatus;
                     mcs.AddCommand(addNewReportsProjectMenuItem);
 
-                    CommandID addNewCustomAssembliesProjectButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 305);
+                    CommandID addNewCustomAssembliesProjectButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionAddNewCustomAssembliesProject);
                     OleMenuCommand addNewCustomAssembliesProjectMenuItem = new OleMenuCommand(new EventHandler(AddNewCustomAssembliesProjectButton_Clicked), addNewCustomAssembliesProjectButton);
                     addNewCustomAssembliesProjectMenuItem.Text = "Plugin / Workflow Project";
                     addNewCustomAssembliesProjectMenuItem.BeforeQueryStatus += AddNewCustomAssembliesProjectButton_BeforeQueryStatus;
                     mcs.AddCommand(addNewCustomAssembliesProjectMenuItem);
 
-                    CommandID addNewSilverlightProjectButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 306);
+                    CommandID addNewSilverlightProjectButton = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionAddNewSilverlightProject);
                     OleMenuCommand addNewSilverlightProjectMenuItem = new OleMenuCommand(new EventHandler(AddNewSilverlightProjectButton_Clicked), addNewSilverlightProjectButton);
                     addNewSilverlightProjectMenuItem.Text = "Silverlight Project";
                     addNewSilverlightProjectMenuItem.BeforeQueryStatus += AddNewSilverlightProjectButton_BeforeQueryStatus;
@@ -343,43 +343,43 @@ namespace GaldeRel.CRM_Solution_Manager
 
                     // Project Context Menu
 
-                    CommandID addProjectCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 273);
+                    CommandID addProjectCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerAddProject);
                     // No caption is set here, so the text comes from the command table or from the
                     // status handler.
                     OleMenuCommand addProjectCommandMenuItem = new OleMenuCommand(new EventHandler(AddProjectButton_Clicked), addProjectCommand);
                     addProjectCommandMenuItem.BeforeQueryStatus += AddProjectButton_BeforeQueryStatus;
                     mcs.AddCommand(addProjectCommandMenuItem);
 
-                    CommandID addPluginAssemblyToCRMCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 322);
+                    CommandID addPluginAssemblyToCRMCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerAddPluginAssemblyToCRM);
                     OleMenuCommand addPluginAssemblyToCRMCommandMenuItem = new OleMenuCommand(new EventHandler(AddPluginAssemblyToCRM_Clicked), addPluginAssemblyToCRMCommand);
                     addPluginAssemblyToCRMCommandMenuItem.BeforeQueryStatus += AddPluginAssemblyToCRM_BeforeQueryStatus;
                     mcs.AddCommand(addPluginAssemblyToCRMCommandMenuItem);
 
-                    CommandID editProjectCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 274);
+                    CommandID editProjectCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerEditProject);
                     OleMenuCommand editProjectCommandMenuItem = new OleMenuCommand(new EventHandler(EditProjectButton_Clicked), editProjectCommand);
                     editProjectCommandMenuItem.Text = "Edit Project";
                     editProjectCommandMenuItem.BeforeQueryStatus += EditProjectButton_BeforeQueryStatus;
                     mcs.AddCommand(editProjectCommandMenuItem);
 
-                    CommandID addProjectItemsCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 321);
+                    CommandID addProjectItemsCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerAddProjectItems);
                     OleMenuCommand addProjectItemsCommandMenuItem = new OleMenuCommand(new EventHandler(AddProjectItemsButton_Clicked), addProjectItemsCommand);
                     addProjectItemsCommandMenuItem.Text = "Add Project Items";
                     addProjectItemsCommandMenuItem.BeforeQueryStatus += AddProjectItemsButton_BeforeQueryStatus;
                     mcs.AddCommand(addProjectItemsCommandMenuItem);
 
-                    CommandID buildProjectCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 280);
+                    CommandID buildProjectCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerBuildAndPublish);
                     OleMenuCommand buildProjectCommandMenuItem = new OleMenuCommand(new EventHandler(BuildAndPublishProjectButton_Clicked), buildProjectCommand);
                     buildProjectCommandMenuItem.Text = "Build and Publish";
                     buildProjectCommandMenuItem.BeforeQueryStatus += BuildAndPublishProjectButton_BeforeQueryStatus;
                     mcs.AddCommand(buildProjectCommandMenuItem);
 
-                    CommandID revertProjectCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 281);
+                    CommandID revertProjectCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerRevertToPreviousProject);
                     OleMenuCommand revertProjectCommandMenuItem = new OleMenuCommand(new EventHandler(RevertToPreviousProjectButton_Clicked), revertProjectCommand);
                     revertProjectCommandMenuItem.Text = "Revert to Previous";
                     revertProjectCommandMenuItem.BeforeQueryStatus += RevertToPreviousProjectButton_BeforeQueryStatus;
                     mcs.AddCommand(revertProjectCommandMenuItem);
 
-                    CommandID removeProjectCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 291);
+                    CommandID removeProjectCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerRemoveProject);
                     OleMenuCommand removeProjectCommandMenuItem = new OleMenuCommand(new EventHandler(RemoveProjectButton_Clicked), removeProjectCommand);
                     removeProjectCommandMenuItem.Text = "Remove Project Link";
                     removeProjectCommandMenuItem.BeforeQueryStatus += RemoveProjectButton_BeforeQueryStatus;
@@ -387,7 +387,7 @@ namespace GaldeRel.CRM_Solution_Manager
 
                     // Item Context Menu
 
-                    CommandID addOrEditItemCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 275);
+                    CommandID addOrEditItemCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerAddItem);
                     // "Add Item" and "Edit Item" route to the same click handler. Any difference
                     // in behaviour must come from the sender or from the current selection.
                     OleMenuCommand addOrEditItemCommandMenuItem = new OleMenuCommand(new EventHandler(AddOrEditItemButton_Clicked), addOrEditItemCommand);
@@ -397,25 +397,25 @@ namespace GaldeRel.CRM_Solution_Manager
                     addOrEditItemCommandMenuItem.BeforeQueryStatus += ItemButtons_BeforeQueryStatus;
                     mcs.AddCommand(addOrEditItemCommandMenuItem);
 
-                    CommandID publishItemCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 276);
+                    CommandID publishItemCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerPublishItem);
                     OleMenuCommand publishItemCommandMenuItem = new OleMenuCommand(new EventHandler(PublishItemButtonClicked), publishItemCommand);
                     publishItemCommandMenuItem.Text = "Publish Item";
                     publishItemCommandMenuItem.BeforeQueryStatus += ItemButtons_BeforeQueryStatus;
                     mcs.AddCommand(publishItemCommandMenuItem);
 
-                    CommandID publishItemAndDebugCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 311);
+                    CommandID publishItemAndDebugCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerPublishItemAndDebug);
                     OleMenuCommand publishItemAndDebugCommandMenuItem = new OleMenuCommand(new EventHandler(PublishItemAndDebugButtonClicked), publishItemAndDebugCommand);
                     publishItemAndDebugCommandMenuItem.Text = "Publish Item and Debug";
                     publishItemAndDebugCommandMenuItem.BeforeQueryStatus += ItemButtons_BeforeQueryStatus;
                     mcs.AddCommand(publishItemAndDebugCommandMenuItem);
 
-                    CommandID editItemCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 277);
+                    CommandID editItemCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerEditItem);
                     OleMenuCommand editItemCommandMenuItem = new OleMenuCommand(new EventHandler(AddOrEditItemButton_Clicked), editItemCommand);
                     editItemCommandMenuItem.Text = "Edit Item";
                     editItemCommandMenuItem.BeforeQueryStatus += ItemButtons_BeforeQueryStatus;
                     mcs.AddCommand(editItemCommandMenuItem);
 
-                    CommandID downloadFromCRMCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 279);
+                    CommandID downloadFromCRMCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerDownloadFromCRM);
                     OleMenuCommand downloadFromCRMCommandMenuItem = new OleMenuCommand(new EventHandler(DownloadFromCRM_Clicked), downloadFromCRMCommand);
                     downloadFromCRMCommandMenuItem.Text = "Download from CRM";
                     // Download is the one item command with its own status handler. It does not
@@ -423,32 +423,32 @@ namespace GaldeRel.CRM_Solution_Manager
                     downloadFromCRMCommandMenuItem.BeforeQueryStatus += DownloadFromCRM_BeforeQueryStatus;
                     mcs.AddCommand(downloadFromCRMCommandMenuItem);
 
-                    CommandID revertToPreviousItemVersionCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 278);
+                    CommandID revertToPreviousItemVersionCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerRevertToPreviousItemVersion);
                     OleMenuCommand revertToPreviousItemVersionCommandMenuItem = new OleMenuCommand(new EventHandler(RevertToPreviousItemVersion_Clicked), revertToPreviousItemVersionCommand);
                     revertToPreviousItemVersionCommandMenuItem.Text = "Revert To Previous Item";
                     revertToPreviousItemVersionCommandMenuItem.BeforeQueryStatus += ItemButtons_BeforeQueryStatus;
                     mcs.AddCommand(revertToPreviousItemVersionCommandMenuItem);
 
-                    CommandID revertToDefaultSitemapCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 289);
+                    CommandID revertToDefaultSitemapCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerLoadDefaultSitemap);
                     OleMenuCommand revertToDefaultSitemapCommandMenuItem = new OleMenuCommand(new EventHandler(RevertToDefaultSitemap_Clicked), revertToDefaultSitemapCommand);
                     revertToDefaultSitemapCommandMenuItem.Text = "Revert To Default Site Map";
                     revertToDefaultSitemapCommandMenuItem.BeforeQueryStatus += ItemButtons_BeforeQueryStatus;
                     mcs.AddCommand(revertToDefaultSitemapCommandMenuItem);
 
-                    CommandID removeItemCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, 292);
+                    CommandID removeItemCommand = new CommandID(GuidList.guidCRM_Solution_ManagerContextMenuCmdSet, (int)PkgCmdIDList.cmdidCRMSolutionManagerRemoveItem);
                     OleMenuCommand removeItemCommandMenuItem = new OleMenuCommand(new EventHandler(RemoveItem_Clicked), removeItemCommand);
                     removeItemCommandMenuItem.Text = "Remove Item";
                     removeItemCommandMenuItem.BeforeQueryStatus += ItemButtons_BeforeQueryStatus;
                     mcs.AddCommand(removeItemCommandMenuItem);
 
                     // Tool Window Menu
-                    CommandID solutionExplorerToolwindowCommandID = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, 257);
+                    CommandID solutionExplorerToolwindowCommandID = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, (int)PkgCmdIDList.ToolIDCRMSolutionManagerExplorer);
                     // These tool-window commands are plain MenuCommands with no status handler, so
                     // they are always enabled.
                     MenuCommand solutionExplorerToolwindowCommandMenuItem = new MenuCommand(new EventHandler(ShowCRMSolutionManagerExplorerToolWindow), solutionExplorerToolwindowCommandID);
                     mcs.AddCommand(solutionExplorerToolwindowCommandMenuItem);
 
-                    CommandID pluginsToolwindowCommandID = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, 308);
+                    CommandID pluginsToolwindowCommandID = new CommandID(GuidList.guidCRM_Solution_ManagerCmdSet, (int)PkgCmdIDList.ToolIDPlugins);
                     MenuCommand pluginsToolwindowCommandMenuItem = new MenuCommand(new EventHandler(ShowPluginsToolWindow), pluginsToolwindowCommandID);
                     mcs.AddCommand(pluginsToolwindowCommandMenuItem);
 

@@ -69,7 +69,7 @@ namespace GaldeRel.CRM_Solution_Manager
     [Microsoft.VisualStudio.Shell.ProvideMenuResourceAttribute("Menus.ctmenu", 1)]
     [Microsoft.VisualStudio.Shell.ProvideToolWindow(typeof(CRMSolutionManagerExplorerToolWindow))]
     [Microsoft.VisualStudio.Shell.ProvideToolWindow(typeof(PluginToolWindow))]
-    [Guid("e5549126-251c-40df-9322-809ea501973d")]
+    [Guid(GuidList.guidCRM_Solution_ManagerPkgString)]
     public sealed partial class CRM_Solution_ManagerPackage : Package
     {
         #region Variable Declarations

@@ -15,7 +15,7 @@ namespace GaldeRel.CRM_Solution_Manager
     /// <summary>
     /// Creates an instance of the sitemap editor
     /// </summary>
-    [Guid("c7e87f1f-e0ed-47c7-83d3-3f8509dc4d68")]
+    [Guid(GuidList.guidCRM_Solution_ManagerSitemapEditorFactoryString)]
     public sealed class SitemapEditorFactory : IVsEditorFactory, IDisposable
     {
         #region Fields

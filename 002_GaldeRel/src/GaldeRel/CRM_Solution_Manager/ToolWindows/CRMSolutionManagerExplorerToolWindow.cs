@@ -12,7 +12,7 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
     /// <summary>
     /// CRM Solution Manager explorer tool window pane.
     /// </summary>
-    [Guid("284ebb52-7d03-4914-b491-c6034916b9a6")]
+    [Guid(GuidList.guidCRMSolutionManagerExplorerToolWindowPersistanceString)]
     public class CRMSolutionManagerExplorerToolWindow : ToolWindowPane
     {
 

@@ -33,7 +33,7 @@ namespace GaldeRel.CRM_Solution_Manager.ToolWindows
     /// This class derives from the ToolWindowPane class provided from the MPF in order to use its 
     /// implementation of the IVsWindowPane interface.
     /// </summary>
-    [Guid("CC48A3DF-D982-4C5A-9B1D-010149535D87")]
+    [Guid(GuidList.guidPluginsToolWindowPersistanceString)]
     public class PluginToolWindow : ToolWindowPane
     {
         private PluginsControl control = null;
