@@ -73,8 +73,7 @@ public class Encryption : ValueConverter
         encryptStream.Write(valueBuffer, 0, valueBuffer.Length);
         encryptStream.FlushFinalBlock();
         outputBuffer = memStreamEncryptedData.ToArray();
-        string asBase64String = Convert.ToBase64String(outputBuffer);
-        return asBase64String;
+        return Convert.ToBase64String(outputBuffer);
     }
 
     public static string Decrypt(Byte[] Key, Byte[] IV, string value)

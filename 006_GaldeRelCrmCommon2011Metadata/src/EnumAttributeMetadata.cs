@@ -72,8 +72,7 @@ namespace GaldeRel.Crm.Common2011.Metadata
                 // attribute not attached to an entity.
                 if (OptionSetId.HasValue && Entity != null && Entity.OrganizationMetadata != null)
                 {
-                    var OptionMetaData = Entity.OrganizationMetadata.OptionSets.Where(OptionTemp => OptionTemp.MetadataId == OptionSetId.Value).FirstOrDefault();
-                    return OptionMetaData;
+                    return Entity.OrganizationMetadata.OptionSets.Where(OptionTemp => OptionTemp.MetadataId == OptionSetId.Value).FirstOrDefault();
                 }
                 return null;
             }

@@ -13,8 +13,7 @@ namespace BusinessObjects.Module.ValueConverters
         {
             if (value != null && !string.IsNullOrEmpty(value.ToString()))
             {
-                System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo((string)value);
-                return culture;
+                return new System.Globalization.CultureInfo((string)value);
             }
             else
             {

@@ -82,8 +82,7 @@ namespace GaldeRel.CRM_Solution_Manager.ApplicationObjects
     {
       get
       {
-        string className = FileHelper.GetClassNameFromFile(this.FilePath);
-        return className;
+        return FileHelper.GetClassNameFromFile(this.FilePath);
       }
     }
     /// <summary>

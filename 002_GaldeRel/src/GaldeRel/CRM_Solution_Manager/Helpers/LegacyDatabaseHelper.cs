@@ -45,8 +45,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
 			var DataLayerTemp = DataLayer;
 			if(DataLayer != null)
 			{
-				var UnitOfWork = new UnitOfWork(DataLayerTemp);
-				return UnitOfWork;
+				return new UnitOfWork(DataLayerTemp);
 			}
 			// Null is returned when no configuration file exists, so callers must handle a missing
 			// unit of work.
@@ -97,8 +96,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
                 // The dictionary is filled from the assembly that holds the persistent classes, so
                 // every mapped type is known before the data layer is built.
                 dict.GetDataStoreSchema(new System.Reflection.Assembly[] { typeof(global::CRM_Solution_Manager.XPO.UserSolution).Assembly });
-				IDataLayer dataLayer = new DevExpress.Xpo.SimpleDataLayer(dict, store);
-				return dataLayer;
+				return new DevExpress.Xpo.SimpleDataLayer(dict, store);
 			}
 			return null;
 		}
@@ -153,8 +151,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
 		internal static GlobalSolution FindGlobalSolution(UnitOfWork UnitOfWork, string URL)
 		{
 			BinaryOperator GlobalSolutionFilterTemp = new BinaryOperator("OrganizationURL", GlobalSolution.FormatURL(URL));
-			GlobalSolution GlobalSolutionTemp = UnitOfWork.FindObject<GlobalSolution>(GlobalSolutionFilterTemp);
-			return GlobalSolutionTemp;
+			return UnitOfWork.FindObject<GlobalSolution>(GlobalSolutionFilterTemp);
 		}
 
 		internal UserSolution FindUserSolution(UnitOfWork UnitOfWork)
@@ -209,8 +206,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
 					BinaryOperator FilePathFilterTemp = new BinaryOperator("FilePath", SolutionName);
 					BinaryOperator ComputerInfoFilterTemp = new BinaryOperator("ComputerInfo", ComputerInfoTemp);
 					GroupOperator GroupTemp = new GroupOperator(FilePathFilterTemp, ComputerInfoFilterTemp);
-					XPCollection<UserSolution> SolutionsTemp = new XPCollection<UserSolution>(UnitOfWork, GroupTemp);
-					return SolutionsTemp;
+					return new XPCollection<UserSolution>(UnitOfWork, GroupTemp);
 				}
 				return null;
 			}
@@ -327,8 +323,7 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
 		internal static UserSolutionFile FindUserSolutionFile(UnitOfWork UnitOfWork, ProjectBase Project, string RelativeFilePath)
 		{
 			GroupOperator GroupTemp = new GroupOperator(GroupOperatorType.And, new BinaryOperator("RelativeFilePath", RelativeFilePath), new BinaryOperator("Project", Project));
-			UserSolutionFile SolutionFileTemp = UnitOfWork.FindObject<UserSolutionFile>(GroupTemp);
-			return SolutionFileTemp;
+			return UnitOfWork.FindObject<UserSolutionFile>(GroupTemp);
 		}
 
 		/// <summary>

@@ -2281,8 +2281,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
         {
             // ActiveOnly is false, so finished and cancelled operations are returned along with
             // running ones.
-            EntityCollection WorkflowRequests = FindEntities(Service, "asyncoperation", false, new ConditionExpression("workflowactivationid", ConditionOperator.Equal, ActiveWorkflowID), new ConditionExpression("regardingobjectid", ConditionOperator.Equal, RelatedEntityID));
-            return WorkflowRequests;
+            return FindEntities(Service, "asyncoperation", false, new ConditionExpression("workflowactivationid", ConditionOperator.Equal, ActiveWorkflowID), new ConditionExpression("regardingobjectid", ConditionOperator.Equal, RelatedEntityID));
         }
 
         /// <summary>
@@ -3821,8 +3820,7 @@ namespace GaldeRel.Crm.Common2011.Helpers
 
             //Get form editor templates for main level forms.
             ConditionExpression FormType = new ConditionExpression("type", ConditionOperator.Equal, 2);
-            EntityCollection existingforms = ObjectHelper.FindEntities(Service, "systemform", false, EntityCondition, FormType);
-            return existingforms;
+            return ObjectHelper.FindEntities(Service, "systemform", false, EntityCondition, FormType);
         }
         #endregion
 

@@ -102,8 +102,7 @@ namespace Microsoft.Xrm.Sdk.Helpers.Plugins
         public T GetSharedVariableRecursive<T>(string Name)
         {
             IPluginExecutionContext context = this.GetPluginExecutionContext();
-            T ret = GetSharedVariableRecursiveInternal<T>(context, Name);
-            return ret;
+            return GetSharedVariableRecursiveInternal<T>(context, Name);
         }
 
         private T GetSharedVariableRecursiveInternal<T>(IPluginExecutionContext Context, string Name)
@@ -630,8 +629,7 @@ namespace Microsoft.Xrm.Sdk.Helpers.Plugins
             WriteLog("Creating service under SystemUserID: " + UserID.ToString());
             // This reads mServiceProvider directly, so it must only be called during Execute.
             IOrganizationServiceFactory orgServiceFactory = (IOrganizationServiceFactory)mServiceProvider.GetService(typeof(IOrganizationServiceFactory));
-            IOrganizationService Service = orgServiceFactory.CreateOrganizationService(UserID);
-            return Service;
+            return orgServiceFactory.CreateOrganizationService(UserID);
                 
         }
 
