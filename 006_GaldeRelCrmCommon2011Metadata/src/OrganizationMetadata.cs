@@ -411,17 +411,16 @@ namespace GaldeRel.Crm.Common2011.Metadata
             }
             catch (Exception ex)
             {
-                // Errors are logged, the lock is released, and the method returns false.
+                // Errors are logged and the method returns false.
                 MetadataCache.LogException(ex);
+                return false;
+            }
+            finally
+            {
                 if (!IgnoreAsyncLocks)
                 {
                     mRefreshFromCRMLock.Release();
                 }
-                return false;
-            }
-            if (!IgnoreAsyncLocks)
-            {
-                mRefreshFromCRMLock.Release();
             }
             // This value is reached only when the refresh completed.
             return true;
@@ -600,15 +599,14 @@ namespace GaldeRel.Crm.Common2011.Metadata
             catch (Exception ex)
             {
                 MetadataCache.LogException(ex);
+                return false;
+            }
+            finally
+            {
                 if (!IgnoreAsyncLocks)
                 {
                     mRefreshFromCRMLock.Release();
                 }
-                return false;
-            }
-            if (!IgnoreAsyncLocks)
-            {
-                mRefreshFromCRMLock.Release();
             }
             return true;
         }

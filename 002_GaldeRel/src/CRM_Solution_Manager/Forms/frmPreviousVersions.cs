@@ -200,11 +200,12 @@ namespace CRM_Solution_Manager.Forms
                         case eResourceType.HTML:
                         case eResourceType.JS:
                         case eResourceType.RichText:
-                            mMemoryStream = new MemoryStream(Convert.FromBase64String(HistoryItem.Content));
+                            var DecodedContent = Convert.FromBase64String(HistoryItem.Content);
+                            mMemoryStream = new MemoryStream(DecodedContent);
                             // The browser and the editor each read their own stream over the
                             // same decoded content.
                             webBrowser1.DocumentStream = mMemoryStream;
-                            using (var editorStream = new MemoryStream(Convert.FromBase64String(HistoryItem.Content)))
+                            using (var editorStream = new MemoryStream(DecodedContent))
                                 RichEditControl.Document.LoadDocument(editorStream, DocumentFormat.PlainText);
                             break;
                         case eResourceType.WebResourceSet:
