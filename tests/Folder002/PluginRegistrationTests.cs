@@ -41,6 +41,19 @@ namespace Contoso.Plugins
     }
 
     public class Formatter { }
+
+    [Microsoft.Crm.Workflow.CrmWorkflowActivity(""Send Reminder"", ""Contoso"")]
+    public class ReminderActivity : System.Workflow.ComponentModel.Activity { }
+}
+
+// The older workflow base and attribute that a CRM 4.0 activity is built against.
+namespace System.Workflow.ComponentModel { public abstract class Activity { } }
+namespace Microsoft.Crm.Workflow
+{
+    public class CrmWorkflowActivityAttribute : System.Attribute
+    {
+        public CrmWorkflowActivityAttribute(string Name, string GroupName) { }
+    }
 }";
 
         private static string BuildPluginAssembly()
@@ -66,8 +79,10 @@ namespace Contoso.Plugins
 
                 CustomizationAssembly Assembly = MonoHelper.GetCustomizationAssembly(FilePath, OrganizationVersion);
                 Assert.Equal("Contoso.Plugins", Assembly.Name);
-                Assert.Equal(new[] { "Contoso.Plugins.AccountPlugin", "Contoso.Plugins.ContactPlugin" }, Assembly.Classes.Select(c => c.TypeName).ToArray());
-                Assert.All(Assembly.Classes, c => Assert.Equal(eClassType.Plugin, c.CustomizationType));
+                Assert.Equal(new[] { "Contoso.Plugins.AccountPlugin", "Contoso.Plugins.ContactPlugin", "Contoso.Plugins.ReminderActivity" }, Assembly.Classes.Select(c => c.TypeName).ToArray());
+                Assert.Equal(new[] { eClassType.Plugin, eClassType.Plugin, eClassType.Workflow }, Assembly.Classes.Select(c => c.CustomizationType).ToArray());
+                Assert.Equal("Send Reminder", Assembly.Classes.Last().Name);
+                Assert.Equal("Contoso", Assembly.GroupName);
                 Assert.Equal(typeof(IPlugin).Assembly.GetName().Version, Assembly.SdkVersion);
 
                 // As the program registers it: the assembly with its content, then a class and a

@@ -121,13 +121,17 @@ namespace GaldeRel.CRM_Solution_Manager.Helpers
                             {
                                 if (Att != null)
                                 {
-                                    if (Att.AttributeType.Name == "Microsoft.Crm.Workflow.CrmWorkflowActivityAttribute")
+                                    if (Att.AttributeType.FullName == "Microsoft.Crm.Workflow.CrmWorkflowActivityAttribute")
                                     {
-                                        dynamic att = Att;
-                                        // Each matching class overwrites the group name on the
-                                        // result, so the last one in sorted order wins.
-                                        Ret.GroupName = att.GroupName;
-                                        ClassName = att.Name;
+                                        // Cecil gives the attribute's arguments, not an instance:
+                                        // the name and group are the constructor's first and second
+                                        // arguments, unless set as named properties. Each matching
+                                        // class overwrites the group name on the result, so the
+                                        // last one in sorted order wins.
+                                        Ret.GroupName = (string)(Att.Properties.Where(PropertyTemp => PropertyTemp.Name == "GroupName").Select(PropertyTemp => PropertyTemp.Argument.Value).FirstOrDefault()
+                                            ?? Att.ConstructorArguments.Skip(1).Select(ArgumentTemp => ArgumentTemp.Value).FirstOrDefault());
+                                        ClassName = (string)(Att.Properties.Where(PropertyTemp => PropertyTemp.Name == "Name").Select(PropertyTemp => PropertyTemp.Argument.Value).FirstOrDefault()
+                                            ?? Att.ConstructorArguments.Select(ArgumentTemp => ArgumentTemp.Value).FirstOrDefault());
                                         if(string.IsNullOrEmpty(ClassName))
                                         {
                                             ErrorText = string.Format("The Custom Workflow Activity {0} class's CrmWorkflowActivity attribute must have the Name property set",Type.FullName);
