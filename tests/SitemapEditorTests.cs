@@ -267,6 +267,14 @@ namespace CRMSolutionManager.Tests
                 Open.Click("BarButtonItemRemoveTitle");
                 Assert.Null(Open.Element("nav_accts").Element("Titles"));
                 Assert.Equal("Sub Area: Accounts", Open.Caption);
+
+                Open.Click("BarButtonItemNewDescription");
+                Open.TypeInCell("GridControlDescriptions", 0, 0, "Every customer account");
+                Assert.Equal("Every customer account", (string)Open.Element("nav_accts").Element("Descriptions").Element("Description").Attribute("Description"));
+                Open.Select("GridControlDescriptions", 0, 0);
+                Open.Click("BarButtonItemRemoveDescription");
+                Open.Click("BarButtonItemRemoveDescription");
+                Assert.Null(Open.Element("nav_accts").Element("Descriptions"));
             }
         }
 

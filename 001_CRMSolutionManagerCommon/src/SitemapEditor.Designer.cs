@@ -570,6 +570,7 @@ namespace CRM_Solution_Manager_Common
         private void BarButtonItemNewDescription_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             this.mCurrentObject.AddNewDescription();
+            this.RefreshTitlesAndDescriptions();
         }
 
         private void BarButtonItemRemoveDescription_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -587,6 +588,7 @@ namespace CRM_Solution_Manager_Common
             {
                 tempParent.Remove();
             }
+            this.RefreshTitlesAndDescriptions();
         }
         #endregion
 
