@@ -3,7 +3,7 @@ using System.Xml.Linq;
 using GaldeRel.Xml;
 
 namespace GaldeRel.Crm.Common2011.Metadata {
-	public class StringCollection : BaseXMLCollectionObject<AttributeMetadata> {
+	public class StringCollection : AttributeMetadataCollection {
 		public StringCollection(EntityMetadata Parent, string CollectionName)
 			: base(Parent, CollectionName) {
 		}
