@@ -200,6 +200,9 @@ namespace GaldeRel.CRM_Solution_Manager
                 {
                     mFileWatchers = new List<FileSystemWatcher>();
                 }
+                // The watchers raise their events on pool threads; a rename is handed back to this
+                // thread, where the solution file's other changes are made.
+                mFileWatcherContext = SynchronizationContext.Current ?? new SynchronizationContext();
                 // Only .rdl files directly in the report project's folder are watched. Files in
                 // subfolders raise no events. Each call adds a new watcher, so calling it twice
                 // for one project adds duplicate watchers, and each of them fires.
@@ -266,7 +269,17 @@ namespace GaldeRel.CRM_Solution_Manager
         private static void ProjectItemRenamed(object sender, RenamedEventArgs e)
         {
             Logger.LogInfo(string.Format("Project item renamed: {0} to {1}", e.OldName, e.Name));
-            ItemRenamed(e.FullPath, e.OldFullPath);
+            mFileWatcherContext.Post(State =>
+            {
+                try
+                {
+                    ItemRenamed(e.FullPath, e.OldFullPath);
+                }
+                catch (Exception ex)
+                {
+                    Logger.LogException(ex);
+                }
+            }, null);
         }
 
         private void mCommandEvents_BeforeExecute(string Guid, int ID, object CustomIn, object CustomOut, ref bool CancelDefault)

@@ -119,6 +119,7 @@ namespace GaldeRel.CRM_Solution_Manager
             private static ConnectionInfo mConnectionInfo = null;
 
             private static List<FileSystemWatcher> mFileWatchers = null;
+            private static SynchronizationContext mFileWatcherContext = null;
             /// <summary>
             /// Static and shared by every package member. Its value is set outside this file.
             /// </summary>
